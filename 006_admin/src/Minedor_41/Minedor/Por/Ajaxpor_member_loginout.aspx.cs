@@ -1,0 +1,38 @@
+using System;
+using Minedor.UICode;
+using System.Collections;
+using Minedor.Entity;
+using Minedor.BusRule;
+using Minedor.BusFacade;
+using Minedor.Common;
+using Minedor.ClassLibrary;
+
+public partial class AjaxPor_member_loginout : PageBase
+{
+ 
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            //在线用户列表中删除
+             
+            string toURL = "/";
+            if (Request.QueryString["urlto"] != null && Request.QueryString["urlto"].ToLower() != "member_index.aspx")
+            {
+                toURL = Request.QueryString["urlto"];
+            }
+            FormsAuthHandle.LogoutAuthTicket(cookiepath);
+            if (FormsAuthHandle.GetUsername() != null && FormsAuthHandle.GetUsername() != "")
+            {
+                if (Application["onlinemember"] != null)
+                {
+                    ((ArrayList)Application["onlinemember"]).Remove(FormsAuthHandle.GetUsername());
+                }
+                else Application.Add("onlinemember", new ArrayList());
+            }        
+            Response.Redirect(toURL);
+        }
+       
+    }
+
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+/// <summary>
+///AdminPage 的摘要说明
+/// </summary>
+public class AdminPage : Minedor.UICode.AdminPage
+{
+    public AdminPage()
+    {
+    }
+
+    #region 文件上传函数
+    /// <summary>
+    /// 文件上传函数
+    /// </summary>
+    /// <param name="fileupload">文件控件</param>
+    /// <param name="txtPowerUserPic">见已上传文件地址放入此文本框</param>
+    /// <param name="upload_msg">返回上传是否成功</param>
+
+    public void AdminUpload(FileUpload fileupload, TextBox txtPowerUserPic, Label upload_msg)
+    {
+        try
+        {
+            DateTime datetime = DateTime.Now;
+            string newdatetimestr = datetime.ToString("yyyyMMddHHmmss");
+            string webpath = "upload/" + DateTime.Now.Year + "/" + DateTime.Now.Month + "/";
+            string serverfilepath = Server.MapPath("~/" + webpath);
+            if (!System.IO.Directory.Exists(serverfilepath))
+            {
+                System.IO.Directory.CreateDirectory(serverfilepath);
+            }
+            string fileext = fileupload.PostedFile.FileName.Substring(fileupload.PostedFile.FileName.LastIndexOf(".") + 1, 3).ToLower();
+            string filetosavewebpath = "~/" + webpath + newdatetimestr + "." + fileext;
+            if (fileext != "jpg" && fileext != "gif" && fileext != "png")
+            {
+                upload_msg.Text = "只持格式:jpg,gif,png";
+                return;
+            }
+            fileupload.PostedFile.SaveAs(Server.MapPath(filetosavewebpath));
+            upload_msg.Text = "上传成功";
+            txtPowerUserPic.Text = webpath + newdatetimestr + "." + fileext;
+        }
+        catch (Exception err)
+        {
+            upload_msg.Text = "上传失败" + err.ToString();
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace Minedor.UICode {
+    public class Member_epoint : Minedor.UICode.PageBase {
+        protected GridView gridview_userfav;
+        protected Minedor.WebCtrlLib.WebPPager WebPPager1;
+        protected Label label_msg;
+
+        protected void Page_Load(object sender, EventArgs e) {
+            if (!isLogin || username == null) {
+                Showerror(2);
+            }
+        }
+    }
+}

@@ -101,8 +101,8 @@ public partial class admin_usersharedetail : AdminPage
         u.IaskCat = drpiaskcatlist.SelectedValue;
         if (Request["id"] == null)
         {
-            UsershareRul e = new UsershareRul();
-            e.InsertEntity(u);
+            UsershareRul e0 = new UsershareRul();
+            e0.InsertEntity(u);
             lblMsg.Text = "添加成功";
         }
         else

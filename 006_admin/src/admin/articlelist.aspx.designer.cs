@@ -1,0 +1,51 @@
+//------------------------------------------------------------------------------
+// <自动生成>
+//     此代码已由工具生成。
+//
+//     对此文件的更改可能会导致不正确的行为，并且如果
+//     重新生成代码，这些更改将会丢失。
+// </自动生成>
+//------------------------------------------------------------------------------
+
+public partial class admin_articlelist {
+    
+    /// <summary>
+    /// drp_catlist 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.DropDownList drp_catlist;
+    
+    /// <summary>
+    /// drp_delitem 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.DropDownList drp_delitem;
+    
+    /// <summary>
+    /// GridView1 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.GridView GridView1;
+    
+    /// <summary>
+    /// WebPPager1 控件。
+    /// </summary>
+    protected global::Minedor.WebCtrlLib.WebPPager WebPPager1;
+    
+    /// <summary>
+    /// txt_title 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txt_title;
+    
+    /// <summary>
+    /// btnDelete 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.Button btnDelete;
+    
+    /// <summary>
+    /// btnDeleteTmp 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.Button btnDeleteTmp;
+    
+    /// <summary>
+    /// lblMsg 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.Label lblMsg;
+}

@@ -1,0 +1,31 @@
+//------------------------------------------------------------------------------
+// <自动生成>
+//     此代码已由工具生成。
+//
+//     对此文件的更改可能会导致不正确的行为，并且如果
+//     重新生成代码，这些更改将会丢失。
+// </自动生成>
+//------------------------------------------------------------------------------
+
+public partial class admin_datasqlexec {
+    
+    /// <summary>
+    /// rad_type 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.RadioButtonList rad_type;
+    
+    /// <summary>
+    /// txt_sql 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.TextBox txt_sql;
+    
+    /// <summary>
+    /// GridView2 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.GridView GridView2;
+    
+    /// <summary>
+    /// label_msg 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.Label label_msg;
+}

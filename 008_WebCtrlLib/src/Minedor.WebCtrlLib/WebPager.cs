@@ -11,9 +11,9 @@ namespace Minedor.WebCtrlLib
     /// <summary>
     /// 动态翻页控件。用于当绑定大量数据时的翻页呈现
     /// </summary>
-    [ToolboxData("<{0}:WebPager runat=server></{0}:WebPager>")]
+    [ToolboxData("<{0}:WebPPager runat=server></{0}:WebPPager>")]
     [DefaultProperty("ID")]
-    public class WebPager : WebControl, INamingContainer
+    public class WebPPager : WebControl, INamingContainer
     {
         #region controls
 
@@ -37,7 +37,7 @@ namespace Minedor.WebCtrlLib
 
         #region property
 
-        private event EventHandler _PageIndexChangedEvent;
+        private event EventHandlerDelegate.PageIndexChangeHandler _PageIndexChangedEvent;
 
         private Color fontColor = Color.Black;
         private Color backColor = Color.White;
@@ -162,6 +162,16 @@ namespace Minedor.WebCtrlLib
             set
             {
                 ViewState["RecordCount"] = value;
+            }
+        }
+
+        [Browsable(false)]
+        public int PageCount
+        {
+            get
+            {
+                accountPageCount();
+                return int.Parse(this.lblPageCount.Text);
             }
         }
 
@@ -292,7 +302,7 @@ namespace Minedor.WebCtrlLib
         [Category("Action")]
         [DefaultValue("")]
         [Bindable(true)]
-        public event EventHandler PageIndexChanged
+        public event EventHandlerDelegate.PageIndexChangeHandler PageIndexChanged
         {
             add
             {
@@ -309,7 +319,7 @@ namespace Minedor.WebCtrlLib
         /// <summary>
         /// 构造器
         /// </summary>
-        public WebPager()
+        public WebPPager()
             : base()
         {
             //初始化控件
@@ -485,7 +495,7 @@ namespace Minedor.WebCtrlLib
         {
             txtPageIndex.Text = "1";
             showStyle();
-            EventArgs oE = new EventArgs();
+            PageIndexChangedEventArgs oE = new PageIndexChangedEventArgs(this.PageIndex);
             if (_PageIndexChangedEvent != null)
             {
                 _PageIndexChangedEvent(this.btnGo, oE);
@@ -496,7 +506,7 @@ namespace Minedor.WebCtrlLib
         {
             this.txtPageIndex.Text = Convert.ToString(Int32.Parse(txtPageIndex.Text.Trim()) - 1);
             showStyle();
-            EventArgs oE = new EventArgs();
+            PageIndexChangedEventArgs oE = new PageIndexChangedEventArgs(this.PageIndex);
             if (_PageIndexChangedEvent != null)
             {
 
@@ -508,7 +518,7 @@ namespace Minedor.WebCtrlLib
         {
             this.txtPageIndex.Text = Convert.ToString(Int32.Parse(txtPageIndex.Text.Trim()) + 1);
             showStyle();
-            EventArgs oE = new EventArgs();
+            PageIndexChangedEventArgs oE = new PageIndexChangedEventArgs(this.PageIndex);
             if (_PageIndexChangedEvent != null)
             {
                 _PageIndexChangedEvent(this.btnGo, oE);
@@ -519,7 +529,7 @@ namespace Minedor.WebCtrlLib
             accountPageCount();
             this.txtPageIndex.Text = this.lblPageCount.Text;
             showStyle();
-            EventArgs oE = new EventArgs();
+            PageIndexChangedEventArgs oE = new PageIndexChangedEventArgs(this.PageIndex);
             if (_PageIndexChangedEvent != null)
             {
                 _PageIndexChangedEvent(this.btnGo, oE);
@@ -529,7 +539,7 @@ namespace Minedor.WebCtrlLib
         private void BtnGo_Click(object sender, System.EventArgs e)
         {
             showStyle();
-            EventArgs oE = new EventArgs();
+            PageIndexChangedEventArgs oE = new PageIndexChangedEventArgs(this.PageIndex);
             if (_PageIndexChangedEvent != null)
             {
                 _PageIndexChangedEvent(this.btnGo, oE);

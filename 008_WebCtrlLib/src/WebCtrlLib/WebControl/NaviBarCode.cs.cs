@@ -8,17 +8,17 @@ namespace Minedor.WebCtrlLib{
 	{
 		public EventHandlerDelegate()
 		{}
-		public delegate void PageIndexChangeHandler(object sender,PageIndexChangeEventArgs e);//委派，用以通知属于委派类型的事件
+		public delegate void PageIndexChangeHandler(object sender,PageIndexChangedEventArgs e);//委派，用以通知属于委派类型的事件
 	}
-	public class PageIndexChangeEventArgs
+	public class PageIndexChangedEventArgs
 	{
 		private int num;
-		public PageIndexChangeEventArgs(int number)
+		public PageIndexChangedEventArgs(int number)
 		{
 			num=number;
 		}
 		//属性
-		public int Number  
+		public int NewPageIndex  
 		{
 			get
 			{

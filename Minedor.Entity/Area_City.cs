@@ -5,6 +5,7 @@ namespace Minedor.Entity
     /// </summary>
     public class Area_City : EntityBase
     {
+        public string City_ID { get; set; }
         public string CityChineseName { get; set; }
         public string Province_ID { get; set; }
     }

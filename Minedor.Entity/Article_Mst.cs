@@ -7,6 +7,7 @@ namespace Minedor.Entity
     /// </summary>
     public class Article_Mst : EntityBase
     {
+        public int ArtID { get; set; }
         public string ArtCatID { get; set; }
         public string Title { get; set; }
         public string Content { get; set; }

@@ -5,6 +5,7 @@ namespace Minedor.Entity
     /// </summary>
     public class Template : EntityBase
     {
+        public int TepID { get; set; }
         public string TepName { get; set; }
         public string TepUrl { get; set; }
         public short Type { get; set; }

@@ -63,6 +63,7 @@ namespace Websharp.Data
 }
 
 // 以下命名空间只被 using 引用，没有用到其中的类型
-namespace Websharp.Data.Sql { }
-namespace Websharp.Data.Oledb { }
-namespace Websharp.Data.Adapter { }
+// A namespace exists in an assembly only through a type in it: one internal marker each, nothing else.
+namespace Websharp.Data.Sql { internal static class NamespaceMarker { } }
+namespace Websharp.Data.Oledb { internal static class NamespaceMarker { } }
+namespace Websharp.Data.Adapter { internal static class NamespaceMarker { } }

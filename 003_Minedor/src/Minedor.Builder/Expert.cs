@@ -14,7 +14,7 @@ namespace Minedor.Builder
         public string PowerUserList(int num, int namelength, bool isintro, string bestclass, string poweruserclass, int style)
         {
             int dacount = 0;
-            DataTable dt = IAskPowerUserFac.GetList("", poweruserclass, num, 1, 1, isintro, "", bestclass, ref dacount);
+            DataTable dt = IAskPowerUserFac.GetList("", poweruserclass, num, 1, 1, isintro, "", bestclass, out dacount);
             if (dt.Rows.Count <= 0) return "no data";
             StringBuilder strreturn = new StringBuilder();
             DataRow dr;

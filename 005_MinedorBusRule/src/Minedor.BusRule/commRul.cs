@@ -170,9 +170,16 @@ namespace Minedor.BusRule
             if (Accredit.Accredit.websiteurl.Trim() == "") return false;
             foreach (string allowhost in Accredit.Accredit.websiteurl.Split('|'))
             {
-                if (HttpContext.Current.Request.Url.Host == Decrypt(allowhost))
+                try
                 {
-                    hostcheck = true;
+                    if (HttpContext.Current.Request.Url.Host == Decrypt(allowhost))
+                    {
+                        hostcheck = true;
+                    }
+                }
+                catch (CryptographicException)
+                {
+                    //不能解密的授权项不匹配任何主机
                 }
             }
             if (HttpContext.Current.Request.Url.Port != 80)

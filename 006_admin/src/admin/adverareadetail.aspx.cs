@@ -1,4 +1,3 @@
-using Microsoft.Web.UI;
 using Minedor.BusFacade;
 using Minedor.BusRule;
 using Minedor.ClassLibrary.RData;
@@ -15,7 +14,7 @@ using System.Web.UI.WebControls.WebParts;
 
 public class admin_adverareadetail : AdminPage
 {
-    protected Microsoft.Web.UI.ScriptManager ScriptManager1;
+    protected System.Web.UI.ScriptManager ScriptManager1;
     protected Label lblInfo;
     protected Label lblMsg;
     protected WebTextBox txtAdverID;

@@ -10,6 +10,7 @@ using Minedor.BusFacade;
 using Minedor.Entity;
 using Minedor.BusRule;
 using Minedor.UICode;
+using Minedor.WebCtrlLib;
 
 
 public partial class admin_iaskpoweruser : AdminPage

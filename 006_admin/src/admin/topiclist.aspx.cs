@@ -25,7 +25,7 @@ public class admin_topiclist : AdminPage
     private void BindList()
     {
         int recordCount = 0;
-        this.GridView1.DataSource = IAsk_TopicFac.GetList(this.WebPPager1.PageSize, this.WebPPager1.PageIndex, "", ref recordCount);
+        this.GridView1.DataSource = IAsk_TopicFac.GetList(this.WebPPager1.PageSize, this.WebPPager1.PageIndex, "", out recordCount);
         this.WebPPager1.RecordCount = recordCount;
         this.GridView1.DataBind();
         if (recordCount == 0)

@@ -11,6 +11,7 @@ using Minedor.BusFacade;
 using Minedor.Entity;
 using Minedor.BusRule;
 using Minedor.UICode;
+using Minedor.WebCtrlLib;
 
 public partial class admin_usermsglist : AdminPage
 {

@@ -13,12 +13,10 @@ using Minedor.BusRule;
 using Minedor.Entity;
 using Minedor.BusFacade;
 using System.Text;
-using Minedor.Accredit.Provider;
 using Minedor.ClassLibrary;
 using Minedor.ClassLibrary.RData;
 using System.Net.Mail;
 using System.Net;
-using Minedor.BusFacade.IService;
 using Websharp.Data;
 
 public partial class mc_Default : PageBase
@@ -646,7 +644,7 @@ public partial class mc_Default : PageBase
             new User_PointRul().InsertEntity(ep);
             if (em.AuditState == 1)
             {
-                FormsAuth.CreateAuthTicket(em.Username, DateTime.Now.ToString(), 600, "/");
+                FormsAuthHandle.CreateAuthTicket(em.Username, DateTime.Now.ToString(), 600, "/");
                 AddonlineMember();
             }
             if (config.EmailReg)

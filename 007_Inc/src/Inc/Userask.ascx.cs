@@ -109,7 +109,7 @@ namespace Minedor.UICode
                 sb.Append(new baselink().getAskLink(drv["AskContentID"].ToString(),drv["AskTitle"].ToString(),100));
                 sb.Append(" [<a href=\"iasklist.aspx?cid=" + drv["AskClass"].ToString() + "&state=2\" class=\"gray\">" + getCatName(drv["AskClass"].ToString()) + "</a>] ");
                 sb.Append("</td>");
-                sb.Append(" <td width=\"60\" class=\"tab02\">" + IAskAnswerFac.SumAskAnswer(int.Parse(drv["AskContentID"].ToString()))+ "</td>");
+                sb.Append(" <td width=\"60\" class=\"tab02\">" + IAskAnswerFac.SumAskAnswer(drv["AskContentID"].ToString())+ "</td>");
                 sb.Append(" <td width=\"60\" class=\"tab02\">" + getAskStatePic(int.Parse(drv["AskState"].ToString()))+ "</td>");
                 sb.Append(" <td width=\"60\" class=\"tab02\">" + System.DateTime.Parse(drv["AskTime"].ToString()).ToString("yy-MM-dd") + "</td>");   
                 sb.Append("</tr></table>");

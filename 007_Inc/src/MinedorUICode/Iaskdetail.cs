@@ -24,10 +24,10 @@ namespace Minedor.UICode
 		protected DataList dllistbyType;
 		protected DataList dlapplist;
 		protected WebPPager taskPager;
-		protected IAskContent iask;
+		protected Minedor.Entity.IAskContent iask;
 		#region 属性
 		protected bool isrefresh=false;
-		protected int cid=0;
+		protected long cid=0;
 		protected string htmlpath="";
 		#endregion
 		#region 事件
@@ -35,8 +35,8 @@ namespace Minedor.UICode
 		{
 			if(Request.QueryString["id"]!=null)
 			{
-				cid=int.Parse(Request.QueryString["id"].ToString());
-				iask=IAskContentFac.GetEntity(cid);
+				cid=long.Parse(Request.QueryString["id"].ToString());
+				iask=IAskContentFac.GetEntity(cid.ToString());
 			}
 			else
 			{
@@ -155,7 +155,7 @@ namespace Minedor.UICode
 					}
 					case"modifyanswer":
 					{
-						int answerid=int.Parse(Request["answerid"]);
+						long answerid=long.Parse(Request["answerid"]);
 						if(CanModifyAnswer(answerid))
 						{
 							string content=Request.Form["answercontent"].Replace("<","&lt;").Replace(">","&gt;");
@@ -170,7 +170,7 @@ namespace Minedor.UICode
 								Showerror(31);
 								return;
 							}
-							IAskAnswer a=IAskAnswerFac.GetEntity(answerid);
+							IAskAnswer a=IAskAnswerFac.GetEntity(answerid.ToString());
 							a.AnswerContent=content;
 							a.AnswerTime=System.DateTime.Now;
 							a.RefURL=url;
@@ -215,7 +215,7 @@ namespace Minedor.UICode
 					{
 						if(CanMakeBest())
 						{
-							int answerid=int.Parse(Request["answerid"]);
+							long answerid=long.Parse(Request["answerid"]);
 							string comment=Request["comment"].Replace("<","&lt;").Replace(">","&gt;");
 							if(SystemConfig.CheckUserInput(comment)[0]=="false")
 							{
@@ -224,7 +224,7 @@ namespace Minedor.UICode
 							}
 							
 							iask.AskState=2;
-							IAskAnswer i=IAskAnswerFac.GetEntity(answerid);
+							IAskAnswer i=IAskAnswerFac.GetEntity(answerid.ToString());
 							iask.AnswerUserName=i.UserName;
 							iask.BestAnswer=i.AnswerContent;
 							if(i.RefURL.Trim()!="")
@@ -401,7 +401,7 @@ namespace Minedor.UICode
 					int PageSize =taskPager.PageSize;
 					int PageIndex =taskPager.PageIndex;
 					int totalnum=0;
-					DataTable dt=IAskAnswerFac.GetList(PageSize,PageIndex,0,0,"",iask.AskContentID,ref totalnum);
+					DataTable dt=IAskAnswerFac.GetList(PageSize,PageIndex,0,0,"",iask.AskContentID,out totalnum);
 					if(this.dlList!=null)
 					{
 						taskPager.RecordCount=totalnum;
@@ -467,7 +467,7 @@ namespace Minedor.UICode
 		/// 能否修改答复
 		/// </summary>
 		/// <returns></returns>
-		protected bool CanModifyAnswer(int answerid)
+		protected bool CanModifyAnswer(long answerid)
 		{
 			if(!(iask.AskState==1))
 			{
@@ -475,7 +475,7 @@ namespace Minedor.UICode
 			}
 			if(CheckRight("answermng"))
 				return true;
-			IAskAnswer a=IAskAnswerFac.GetEntity(answerid);
+			IAskAnswer a=IAskAnswerFac.GetEntity(answerid.ToString());
 			if(a.UserName!=username)
 			{
 				return false;

@@ -1,7 +1,6 @@
 using System.Text;
 using Minedor.Entity;
 using Minedor.BusFacade;
-using Minedor.Area;
 using Minedor.Common;
 
 namespace Minedor.UICode

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Minedor.Entity;
 using Minedor.BusFacade;
-using Minedor.Area;
 using Minedor.Common;
 namespace Minedor.UICode
 {

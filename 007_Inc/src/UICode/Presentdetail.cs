@@ -6,9 +6,6 @@ using Minedor.Entity;
 using Minedor.Common;
 using Minedor.BusFacade;
 using Minedor.BusRule;
-using Minedor.Users;
-using Minedor.Area;
-using DaoFactory;
 namespace Minedor.UICode
 {
 public class Presentdetail : UIBase

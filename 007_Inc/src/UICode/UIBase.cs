@@ -18,7 +18,7 @@ namespace Minedor.UICode
         protected User_Mst user;
         protected string username = "";
         protected bool isLogin = false;
-        protected string appUrl = RPath.GetApplicationPath();
+        protected string appUrl = Minedor.WebCtrlLib.FileClass.GetApplicationPath();
         protected string templatePath = "template/";
         protected string templatelistPath = "/template/";
         protected Minedor.BusRule.SystemConfig config = new SystemConfig();
@@ -68,7 +68,7 @@ namespace Minedor.UICode
             }
             this.username = FormsAuthHandle.GetUsername();
             this.isLogin = FormsAuthHandle.IsAuthUser();
-            this.appUrl = RPath.GetApplicationPath();
+            this.appUrl = Minedor.WebCtrlLib.FileClass.GetApplicationPath();
             this.user = User_MstFac.GetEntity(this.username);
         }
         protected string bindnav(string catName)
@@ -199,7 +199,7 @@ namespace Minedor.UICode
                 word = "示例爱问系统";
             }
             ArrayList arywords = new ArrayList();
-            DataTable dt = IAskContentFac.GetAdver(word, 5, out arywords);
+            DataTable dt = IAskContentFac.GetAdver(word, 5, config.UseCharSplit, out arywords);
             StringBuilder resultsb = new StringBuilder();
             if (!commRul.checkWebSite())
             {
@@ -316,7 +316,7 @@ namespace Minedor.UICode
         protected string head(string title, string keywords, string rsslink, string othermeta)
         {
             Minedor.Builder.baselink blink = new Minedor.Builder.IAskContent();
-            return blink.head(title, keywords, rsslink, othermeta);
+            return blink.BuildHead(title, keywords, rsslink, othermeta);
         }
         protected string head()
         {

@@ -137,8 +137,8 @@ namespace Minedor.Access
             if (getDBType() == 0)
             {
                 string data_source = HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["Data Source"].ToString());
-                path[0] = data_source.Substring(0, data_source.LastIndexOf('\\') + 1);
-                path[1] = data_source.Substring(data_source.LastIndexOf('\\'));
+                path[0] = data_source.Substring(0, data_source.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+                path[1] = data_source.Substring(data_source.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
             }
             else
             {
@@ -487,6 +487,19 @@ namespace Minedor.Access
             {
                 if (!da.IsClosed) da.Close();
             }
+        }
+
+        /// <summary>
+        /// 执行一条带参数的语句，返回数据库中的一个单一数据
+        /// </summary>
+        /// <param name="sql">sql语句</param>
+        /// <returns>返回的数据,没有记录时为null</returns>
+        public static Object GetScalar(string sql, QueryParameterCollection qc)
+        {
+            DataTable dt = GetList(sql, qc);
+            if (dt != null && dt.Rows.Count > 0)
+                return dt.Rows[0][0];
+            return null;
         }
     }
 }

@@ -40,7 +40,7 @@ namespace Minedor.BusRule
 			}
 			catch ( Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作AdverArea表出错"); 
 			}
 		}
@@ -64,7 +64,7 @@ namespace Minedor.BusRule
 			}
 			catch ( Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作AdverArea表出错"); 
 			}
 		}
@@ -85,7 +85,7 @@ namespace Minedor.BusRule
 			}
 			catch ( Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作AdverArea表出错"); 
 			}
 		}

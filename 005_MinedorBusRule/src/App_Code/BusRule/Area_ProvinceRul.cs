@@ -37,7 +37,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作Area_Province表出错");
             }
         }
@@ -60,7 +60,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作Area_Province表出错");
             }
         }
@@ -82,7 +82,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作Area_Province表出错");
             }
         }

@@ -48,7 +48,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作IAskAnswer出错");
             }
         }
@@ -79,7 +79,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作IAskAnswer出错");
             }
         }
@@ -101,7 +101,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作IAskAnswer出错");
             }
         }
@@ -124,7 +124,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作IAskAnswer出错");
             }
         }

@@ -69,7 +69,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作Iask_Cat出错" + ex.Message);
 			}
 		}
@@ -120,7 +120,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作Iask_Cat出错");
 			}
 		}
@@ -141,7 +141,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作Iask_Cat出错");
 			}
 		}
@@ -162,7 +162,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作Iask_Cat出错");
 			}
 		}
@@ -185,7 +185,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作Iask_Cat出错");
 			}
 		}

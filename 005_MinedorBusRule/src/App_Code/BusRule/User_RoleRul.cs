@@ -39,7 +39,7 @@ namespace Minedor.BusRule
             }
             catch ( Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作User_Role出错"); 
             }
         }
@@ -64,7 +64,7 @@ namespace Minedor.BusRule
             }
             catch ( Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
                 throw new Exception("操作User_Role出错"); 
             }
 		}
@@ -86,7 +86,7 @@ namespace Minedor.BusRule
 			}
 			catch ( Exception ex)
 			{
-				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogTypes.Database);
+				LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
 				throw new Exception("操作User_Role出错"); 
 			}
 		}

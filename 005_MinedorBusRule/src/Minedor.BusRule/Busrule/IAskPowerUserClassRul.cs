@@ -37,7 +37,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);
 				throw new Exception("操作IAskPowerUserClass出错" + ex.Message);
 			}
 		}
@@ -60,7 +60,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);
 				throw new Exception("操作IAskPowerUserClass出错");
 			}
 		}
@@ -80,7 +80,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作IAskPowerUserClass出错");	
 			}
 		}

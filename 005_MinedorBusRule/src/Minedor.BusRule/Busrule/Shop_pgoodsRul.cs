@@ -48,7 +48,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作Shop_pgoods表出错");
 			}
 		}
@@ -82,7 +82,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);
 				throw new Exception("操作Shop_pgoods表出错");
 			}
 		}
@@ -102,7 +102,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作Shop_pgoods表出错");	
 			}
 		}
@@ -122,7 +122,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作Shop_pgoods表出错");	
 			}
 		}

@@ -35,7 +35,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作Shop_sendtype表出错");
 			}
 		}
@@ -58,7 +58,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);
 				throw new Exception("操作Shop_sendtype表出错");
 			}
 		}
@@ -78,7 +78,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作Shop_sendtype表出错");	
 			}
 		}

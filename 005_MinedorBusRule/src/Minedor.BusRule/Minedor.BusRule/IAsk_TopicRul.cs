@@ -42,7 +42,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
                 throw new Exception("操作IAsk_Topic出错" + ex.Message);
 			}
 		}
@@ -70,7 +70,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);
 				throw new Exception("操作IAsk_Topic出错");
 			}
 		}
@@ -98,7 +98,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作IAsk_Topic出错");	
 			}
 		}

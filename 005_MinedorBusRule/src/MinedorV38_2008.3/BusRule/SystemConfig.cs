@@ -302,6 +302,13 @@ namespace Minedor.BusRule
             set { _UseCharSplit = value; }
             get { return _UseCharSplit; }
         }
+        /// <summary>
+        /// 是否整合论坛:web.config中设置了论坛数据库BBSDataSource
+        /// </summary>
+        public bool OpenBBS
+        {
+            get { return !string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["BBSDataSource"]); }
+        }
         private DataTable GetAllparams()
         {
             string strSQL = "Select * From [Parameter]";

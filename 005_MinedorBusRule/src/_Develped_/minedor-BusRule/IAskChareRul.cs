@@ -42,7 +42,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)Minedor.LogType.异常);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
                 throw new Exception("操作IAskChare表出错");
             }
 		}
@@ -65,7 +65,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)Minedor.LogType.异常);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
                 throw ex;
             }
 		}

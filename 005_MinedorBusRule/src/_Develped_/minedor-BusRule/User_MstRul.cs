@@ -291,7 +291,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)Minedor.LogType.异常);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
                 throw new Exception("操作User_Mst出错:" + sql);
             }
 		}
@@ -377,7 +377,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)Minedor.LogType.异常);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
                 throw new Exception("操作User_Mst出错" + ex.Message);
             }
 		}
@@ -420,7 +420,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)Minedor.LogType.异常);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
                 throw new Exception("操作User_Mst出错");
             }
 		}
@@ -442,7 +442,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)Minedor.LogType.异常);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
                 throw new Exception("操作User_Mst出错");
             }
 		}
@@ -464,7 +464,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)Minedor.LogType.异常);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
                 throw new Exception("操作User_Mst出错");
             }
 		}
@@ -485,7 +485,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)Minedor.LogType.异常);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
                 throw ex;
             }
 		}

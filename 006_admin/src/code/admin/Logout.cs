@@ -13,7 +13,7 @@ public class admin_Logout : System.Web.UI.Page, System.Web.SessionState.IRequire
     {
         if (!IsPostBack)
         {
-            Minedor.ClassLibrary.FormsAuth.LogoutAuthTicket();
+            Minedor.Common.FormsAuthHandle.LogoutAuthTicket(System.Configuration.ConfigurationManager.AppSettings["cookiepath"]);
             Response.Redirect("login.aspx", true); 
         }
     }

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using Minedor.Entity;
 using Minedor.BusRule;
 using Minedor.BusFacade;
-public partial class admin_iaskpoweruserdetail : Minedor.UICode.AdminPage
+public partial class admin_iaskpoweruserdetail : AdminPage
 {
     protected void Page_Load(object sender, EventArgs e)
     {

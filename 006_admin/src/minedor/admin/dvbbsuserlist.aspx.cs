@@ -65,7 +65,7 @@ public partial class admin_dvbbsuserlist : AdminPage, IRequiresSessionState
         WebPPager1.PageIndex = pageindex;
 
         int intTotalRecords = 0;
-        DataTable list = BBSFac.GetList(pageindex, WebPPager1.PageSize, "", ref intTotalRecords);
+        DataTable list = BBSFac.GetList(pageindex, WebPPager1.PageSize, "", out intTotalRecords);
         
         GridView1.DataSource = list;
         GridView1.DataBind();
@@ -152,7 +152,7 @@ public partial class admin_dvbbsuserlist : AdminPage, IRequiresSessionState
             currentPageIndex = int.Parse(Request["pageindex"]);
         }
         WebPPager1.PageIndex = currentPageIndex;
-        GridView1.DataSource = BBSFac.GetList(WebPPager1.PageIndex, WebPPager1.PageSize, txtUsername.Text, ref intTotalRecords);
+        GridView1.DataSource = BBSFac.GetList(WebPPager1.PageIndex, WebPPager1.PageSize, txtUsername.Text, out intTotalRecords);
         GridView1.DataBind();
         WebPPager1.RecordCount = intTotalRecords;
 

@@ -32,7 +32,7 @@ public partial class admin_Login : PageBase
     private void InitData()
     {
         //检查登陆状态
-        if (FormsAuth.GetUserData() == "adminlogin")
+        if (FormsAuthHandle.GetUserData() == "adminlogin")
         {
             mvLogin.ActiveViewIndex = 1;          
             lblMsg.Text = "您好:<b><font color='red'>" + this.username + "</font></b><br>您已经登陆成功!";

@@ -56,7 +56,7 @@ public partial class admin_roledetail : AdminPage
     private void BindOther()
     {
         DataTable dt = User_RightFac.GetList();
-        RBind.BindCheckBoxList(chklstModel, dt, "Right", "Name");
+        RBind.BindCheckBoxList(chklstModel, dt, "Name", "Right");
     }
 
     /// <summary>

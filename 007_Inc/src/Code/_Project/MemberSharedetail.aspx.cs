@@ -22,7 +22,7 @@ namespace Minedor.UICode
         protected WebTextBox txttitle;
         protected FreeTextBoxControls.FreeTextBox txtcontent;
         protected DropDownList downloadpoint;
-        protected Usershare ushare;
+        protected Minedor.Entity.Usershare ushare;
         protected Button Button1;
 
         protected void Page_Load(object sender, EventArgs e)
@@ -46,7 +46,7 @@ namespace Minedor.UICode
             }
             else
             {
-                ushare = new Usershare();
+                ushare = new Minedor.Entity.Usershare();
             }
 
             if (!IsPostBack)
@@ -180,7 +180,7 @@ namespace Minedor.UICode
 
                 if (Request["id"] == null)
                 {
-                    ushare = new Usershare();
+                    ushare = new Minedor.Entity.Usershare();
                 }
                 else
                 {

@@ -18,7 +18,7 @@ namespace Minedor.UICode
         protected DataList dllistbyType;
         protected int cid = 0;
         protected WebPPager taskPager;
-        protected Usershare ushare;
+        protected Minedor.Entity.Usershare ushare;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -73,7 +73,7 @@ namespace Minedor.UICode
                     e1.AppContent = appcontent;
                     e1.AppTime = DateTime.Now;
                     e1.AppType = 0;
-                    e1.IAskContentID = ushare.ShareID;
+                    e1.IAskContentID = ushare.ShareID.ToString();
                     e1.UserName = username;
                     new IAskAppRul().InsertEntity(e1);
 

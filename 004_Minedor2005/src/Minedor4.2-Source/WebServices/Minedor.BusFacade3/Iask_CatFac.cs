@@ -48,7 +48,7 @@ namespace Minedor.BusFacade
 		//得到类别的导航
 		public static string GetCatNav(string IaskCatID)
 		{
-			string apppath = RPath.GetApplicationPath();
+			string apppath = Minedor.WebCtrlLib.FileClass.GetApplicationPath();
 			string result = IaskCatID;
 			string catnav = "";
 			string childnav="";
@@ -77,7 +77,7 @@ namespace Minedor.BusFacade
 		//专家团导航
 		public static string GetPowerUserNav(string IaskCatID)
 		{
-			string apppath = RPath.GetApplicationPath();
+			string apppath = Minedor.WebCtrlLib.FileClass.GetApplicationPath();
 			string result = IaskCatID;
 			string catnav = "";
 			string childnav="";

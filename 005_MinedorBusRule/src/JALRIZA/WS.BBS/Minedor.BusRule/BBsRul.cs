@@ -24,12 +24,12 @@ namespace Minedor.BusRule
 				+Quote(username)+"'";
 			try
 			{
-				Access acc=new Access();
+				Access.Access acc=new Access.Access();
 				return acc.ExecuteBBSSqls(new string[2]{sql,updateSql});
 			}
 			catch(Exception e)
 			{
-				LogRul.WriteLog("操作动网数据库添加用户出错.用户名:"+username,DBSector.Bbs);
+				LogRul.WriteLog("操作动网数据库添加用户出错.用户名:"+username,LogType.Error);
 				throw e;
 			}
 		}
@@ -38,12 +38,12 @@ namespace Minedor.BusRule
 			string sql=	"Update [Dv_User] Set [UserPassword]='"+Quote(pwd)+"' Where [UserName]='"+Quote(username)+"'";
 			try
 			{
-				Access acc=new Access();
+				Access.Access acc=new Access.Access();
 				return acc.ExecuteBBSSql(sql);
 			}
 			catch
 			{
-				LogRul.WriteLog("操作动网数据库用户修改密码出错.用户名:"+username,DBSector.Bbs);
+				LogRul.WriteLog("操作动网数据库用户修改密码出错.用户名:"+username,LogType.Error);
 				return false;
 			}
 		}
@@ -52,12 +52,12 @@ namespace Minedor.BusRule
 			string sql="Delete From [Dv_User] Where [UserName]='"+Quote(username)+"'";
 			try
 			{
-				Access acc=new Access();
+				Access.Access acc=new Access.Access();
 				return acc.ExecuteBBSSql(sql);
 			}
 			catch
 			{
-				LogRul.WriteLog("操作动网数据库删除用户出错.用户名:"+username,DBSector.Bbs);
+				LogRul.WriteLog("操作动网数据库删除用户出错.用户名:"+username,LogType.Error);
 				return false;
 			}
 		}

@@ -40,7 +40,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作IAskPowerUser出错");
 			}
 		}
@@ -68,7 +68,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);
 				throw new Exception("操作IAskPowerUser出错");
 			}
 		}
@@ -88,7 +88,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作IAskPowerUser出错");	
 			}
 		}
@@ -105,7 +105,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, Minedor.Entity.LogLevel.MinedorDataAccessLog);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作IAskPowerUser出错");
             }
         }
@@ -121,7 +121,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, Minedor.Entity.LogLevel.MinedorDataAccessLog);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作IAskPowerUser出错");
             }
         }

@@ -48,7 +48,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作Usershare出错");
 			}
 		}
@@ -93,7 +93,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);
 				throw ex;
 			}
 		}
@@ -114,7 +114,7 @@ namespace Minedor.BusRule
 			}
 			catch(Exception ex)
 			{
-				LogRul.WriteLog(ex.Message+"SQL:"+sql,Minedor.Entity.LogLevel.MinedorDataAccessLog);				
+				LogRul.WriteLog(ex.Message+"SQL:"+sql,LogType.Error);				
 				throw new Exception("操作Usershare出错");	
 			}
 		}
@@ -130,7 +130,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, Minedor.Entity.LogLevel.MinedorDataAccessLog);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作Usershare出错");
             }
         }
@@ -157,7 +157,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, Minedor.Entity.LogLevel.MinedorDataAccessLog);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作Usershare出错");
             }
         }

@@ -104,7 +104,7 @@ namespace Minedor.BusRule
         /// <returns>返回操作是否成功</returns>
         public bool UpdateUserPoint()
         {
-            if (Minedor.Access.Access.getDBType() == DBType.MSSQL) // SQL数据库
+            if (Minedor.Access.Access.getDBType() == DataBaseType.SqlClient) // SQL数据库
             {
                 string strSql = "Update User_mst set Epoint=(select sum(Point) from User_point where User_point.UserName=User_mst.UserName)";
                 string strSql2 = "Update User_mst set TitlePoint=(select sum(Point) from User_point where User_point.UserName=User_mst.UserName and ChangeLeavl<>1)";
@@ -119,7 +119,7 @@ namespace Minedor.BusRule
                     throw new Exception("操作User_Point出错");
                 }
             }
-            else if(Minedor.Access.Access.getDBType() == DBType.Access) // Access数据库
+            else if(Minedor.Access.Access.getDBType() == DataBaseType.OleDb) // Access数据库
             {
                 string strSql = "";
                 Minedor.Access.Access Acc = new Minedor.Access.Access();

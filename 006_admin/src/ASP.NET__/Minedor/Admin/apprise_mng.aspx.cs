@@ -29,7 +29,7 @@ public partial class admin_apprise_mng : Minedor.UICode.AdminPage
         if (txtIAskContentID.Text != "")
             iaskid = txtIAskContentID.Text;
 
-        DataList1.DataSource = IAskAppFac.GetList(WebPPager1.PageSize, WebPPager1.PageIndex, txtusername.Text, iaskid, int.Parse(drpAppType.SelectedValue), ref count);
+        DataList1.DataSource = IAskAppFac.GetList(WebPPager1.PageSize, WebPPager1.PageIndex, txtusername.Text, iaskid, int.Parse(drpAppType.SelectedValue), out count);
         DataList1.DataBind();
 
         WebPPager1.RecordCount = count;

@@ -157,7 +157,7 @@ public partial class admin_userdetail : Minedor.UICode.AdminPage
             entity.AuditState = short.Parse(drpAuditState.SelectedValue);
             if (entity.AuditState == 1)
             {
-                entity.Auditer = Minedor.ClassLibrary.FormsAuth.GetUsername();
+                entity.Auditer = Minedor.Common.FormsAuthHandle.GetUsername();
                 entity.AuditTime = DateTime.Now;
             }
             entity.IsAdmin = chkIsAdmin.Checked;
@@ -218,7 +218,7 @@ public partial class admin_userdetail : Minedor.UICode.AdminPage
         if (entity.AuditState != 1 && drpAuditState.SelectedValue == "1")
         {
             entity.AuditState = 1;
-            entity.Auditer = Minedor.ClassLibrary.FormsAuth.GetUsername();
+            entity.Auditer = Minedor.Common.FormsAuthHandle.GetUsername();
             entity.AuditTime = DateTime.Now;
         }
         else

@@ -353,7 +353,7 @@ namespace Minedor.PortalPage
                 word = "示例爱问系统";
             }
             ArrayList ary = new ArrayList();
-            DataTable table = IAskContentFac.GetAdver(word, num, this.config.UseCharSplit, ref ary);
+            DataTable table = IAskContentFac.GetAdver(word, num, this.config.UseCharSplit, out ary);
             StringBuilder builder = new StringBuilder();
             if (!commRul.checkWebSite())
             {
@@ -380,7 +380,7 @@ namespace Minedor.PortalPage
             string str3 = "";
             string str4 = "";
             string str5 = "";
-            DataTable list = IAskAppFac.GetList(pagesize, pageindex, "", askid, type, ref recordCount);
+            DataTable list = IAskAppFac.GetList(pagesize, pageindex, "", askid, type, out recordCount);
             if ((list == null) || (list.Rows.Count == 0))
             {
                 builder.Append("<div class='tab01' style='text-align:center;clear:both;'>暂时没有评论信息</div>");
@@ -530,7 +530,7 @@ namespace Minedor.PortalPage
             string str4 = "";
             string str5 = "";
             ArrayList ary = null;
-            DataTable list = IAskContentFac.GetPortalList(skey, pagesize, pageindex, 2, ref ary, this.config.UseCharSplit, ref recordCount);
+            DataTable list = IAskContentFac.GetPortalList(skey, pagesize, pageindex, 2, out ary, this.config.UseCharSplit, out recordCount);
             if ((list == null) || (list.Rows.Count == 0))
             {
                 return "没有找到相关回答";

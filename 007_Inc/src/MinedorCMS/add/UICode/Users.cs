@@ -45,7 +45,7 @@ namespace Minedor.UICode
 
 		private void BindNav()
 		{
-			string appPath = RPath.GetApplicationPath();
+			string appPath = Minedor.WebCtrlLib.FileClass.GetApplicationPath();
 			if(lblNav != null)
 				lblNav.Text =  "您的位置：<a href='"+appPath+"'>首页</a>&nbsp;>>&nbsp;用户排行榜";	
 		}

@@ -62,7 +62,7 @@ namespace Minedor.UICode {
             if (state == 1 || state == 2) {
                 int recordcount = 0;
                 System.Collections.ArrayList ary = new System.Collections.ArrayList();
-                DataTable dt = IAskContentFac.GetPortalList(word, taskPager.PageSize, taskPager.PageIndex, state, ref ary, ref recordcount);
+                DataTable dt = IAskContentFac.GetPortalList(word, taskPager.PageSize, taskPager.PageIndex, state, out ary, config.UseCharSplit, out recordcount);
 
                 if (recordcount > 0) {
 

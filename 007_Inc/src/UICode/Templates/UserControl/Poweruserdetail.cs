@@ -78,7 +78,7 @@ namespace Minedor.UICode
                 sb.Append("<span class='.iasklist_catname'>[" +this.getAskCatLink(dr["AskClass"].ToString(),100) + "]</span>");
                 sb.Append("</td>");
                 sb.Append("<td width=\"50\" class=\"tab02\">");
-                sb.Append(IAskAnswerFac.SumAskAnswer(int.Parse(dr["AskContentID"].ToString())));
+                sb.Append(IAskAnswerFac.SumAskAnswer(dr["AskContentID"].ToString()));
                 sb.Append("</td>");
                 sb.Append("<td width=\"60\" class=\"tab02\">");
                 //答题状态

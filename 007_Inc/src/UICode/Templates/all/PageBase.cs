@@ -24,7 +24,7 @@ namespace Minedor.UICode
         {
             this.username = FormsAuthHandle.GetUsername();
             this.isLogin = FormsAuthHandle.IsAuthUser();
-            this.appUrl = RPath.GetApplicationPath();
+            this.appUrl = Minedor.WebCtrlLib.FileClass.GetApplicationPath();
             this.user = User_MstFac.GetEntity(this.username);
 
             if (HttpContext.Current.Application["cookiepath"] != null)
@@ -104,6 +104,25 @@ namespace Minedor.UICode
             { }
         }
 
+        /// <summary>
+        /// 显示系统信息,并把返回地址url作为aid带给信息页
+        /// </summary>
+        protected void ShowerrorRed(int errorid, string url)
+        {
+            Showerror(errorid, HttpUtility.UrlEncode(url));
+        }
+
+        /// <summary>
+        /// 生成一个编辑框的HTML
+        /// </summary>
+        /// <param name="name">表单字段名</param>
+        /// <param name="toolbar">工具栏(Guest为访客)</param>
+        /// <param name="height">高度</param>
+        /// <param name="width">宽度</param>
+        protected string getEditer(string name, string toolbar, string height, string width)
+        {
+            return "<textarea name=\"" + name + "\" id=\"" + name + "\" style=\"height:" + height + ";width:" + width + "\"></textarea>";
+        }
 
         protected void AddonlineMember()
         {

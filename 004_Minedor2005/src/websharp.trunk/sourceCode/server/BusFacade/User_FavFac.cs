@@ -54,7 +54,7 @@ namespace Minedor.BusFacade
         /// <returns>A bool.</returns>
         public static bool GetIsExist(string username, int taskID)
         {
-            string ApplicationPath = Minedor.ClassLibrary.RPath.GetApplicationPath();//获取应用程序的路径
+            string ApplicationPath = Minedor.WebCtrlLib.FileClass.GetApplicationPath();//获取应用程序的路径
 
             string sqlStr = "Select * From [User_Fav] Where [Username] = '" + commFacade.CheckSqlStr(username) + "' And [FavURL] = '" + ApplicationPath + "" + "iaskdetail.aspx?id=" + taskID + "'";
 			Websharp.Data.DatabaseProperty dp = Access.Access.GetDatabaseProperty();

@@ -42,7 +42,7 @@ namespace Minedor.UICode {
         }
 
         private void binddata() {
-            string appUrl = RPath.GetApplicationPath();
+            string appUrl = Minedor.WebCtrlLib.FileClass.GetApplicationPath();
             amst = Article_MstFac.GetEntity(int.Parse(Request["artid"]));
             System.Web.UI.WebControls.Label catnav = (Label)FindControl("lblCatNav");
             if (catnav != null) {

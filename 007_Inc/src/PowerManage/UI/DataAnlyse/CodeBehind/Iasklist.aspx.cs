@@ -93,7 +93,7 @@ namespace Minedor.UICode {
                 sb.Append("<tr class='iasklist_li'>");
                 sb.Append("<td class='iasklist_title'>" + getAskLink(rv["AskContentID"].ToString(), rv["AskTitle"].ToString(), 100) + "</td>");
                 sb.Append("<td class='iasklist_point'><img src='/" + setuppath + "images/icn_ps.gif'/>" + rv["AskIntegral"].ToString() + "</td>");
-                sb.Append("<td class='iasklist_answernum'>" + IAskAnswerFac.SumAskAnswer(int.Parse(rv["AskContentID"].ToString())) + "</td>");
+                sb.Append("<td class='iasklist_answernum'>" + IAskAnswerFac.SumAskAnswer(rv["AskContentID"].ToString()) + "</td>");
                 sb.Append("<td class='iasklist_statu'>" + getAskStatePic(int.Parse(rv["AskState"].ToString())) + "</td>");
                 sb.Append("<td class='iasklist_date'>" + System.DateTime.Parse(rv["asktime"].ToString()).ToString("yy-MM-dd")+ "</td>");
                 sb.Append("<td class='iasklist_user'>" + getUserLink(rv["username"].ToString(),10)+"</td>");

@@ -48,7 +48,7 @@ namespace Minedor.UICode {
         private void BindList() {
             int recordcount = 0;
             System.Collections.ArrayList tem=new System.Collections.ArrayList();
-            DataTable dt = IAskContentFac.GetPortalShareList(word, taskPager.PageSize, taskPager.PageIndex,ref tem, ref recordcount);
+            DataTable dt = IAskContentFac.GetPortalShareList(word, taskPager.PageSize, taskPager.PageIndex,out tem, config.UseCharSplit, out recordcount);
             if (recordcount > 0) {
                 bindtext(dt,tem);
                 dvList.DataSource = dt;

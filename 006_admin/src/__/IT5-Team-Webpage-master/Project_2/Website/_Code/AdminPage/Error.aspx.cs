@@ -9,7 +9,6 @@ using System.Web.SessionState;
 
 using Minedor.ClassLibrary;
 using Minedor.BusFacade;
-using Minedor.BusRule.cache;
 using Minedor.Entity.PPage;
 using Minedor.BusRule;
 using Minedor.Common;

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
 using Minedor.BusRule;
 using Minedor.UICode;
-using Minedor.BusRule.cache;
 using Minedor.BusFacade;
 using System.Text;
 using Minedor.Entity;

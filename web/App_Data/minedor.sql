@@ -8,7 +8,7 @@
 -- Dates are stored as ISO text 'yyyy-MM-dd HH:mm:ss'; '2001-01-01 00:00:00' stands for "not set" (the admin pages show it as ----).
 -- Names and keys that SQL Server/Access compared case-insensitively are COLLATE NOCASE.
 -- "NOT NULL ON CONFLICT REPLACE DEFAULT x": a NULL written by an INSERT or UPDATE (an entity property left unset) is stored as x.
--- Int ids that an INSERT may leave out are filled by an AFTER INSERT trigger with max+1, so they still read back as Int32.
+-- User_Point.ID, which its INSERT leaves out, is filled by an AFTER INSERT trigger with max+1, so it still reads back as Int32.
 
 PRAGMA encoding = 'UTF-8';
 BEGIN TRANSACTION;
@@ -347,10 +347,6 @@ CREATE TABLE [Links] (
   [IsAudit]   BIT           NOT NULL ON CONFLICT REPLACE DEFAULT 0,
   [AddTime]   DATETIME      NOT NULL ON CONFLICT REPLACE DEFAULT '2001-01-01 00:00:00'
 );
-CREATE TRIGGER [Links_LinkID] AFTER INSERT ON [Links] WHEN NEW.[LinkID] IS NULL
-BEGIN
-  UPDATE [Links] SET [LinkID] = (SELECT IFNULL(MAX([LinkID]), 0) + 1 FROM [Links]) WHERE rowid = NEW.rowid;
-END;
 
 -- 文章分类
 CREATE TABLE [Article_Cat] (
@@ -373,10 +369,6 @@ CREATE TABLE [Article_Mst] (
   [ArtTitleImg]  NVARCHAR(255) NOT NULL ON CONFLICT REPLACE DEFAULT '',
   [ArtSummery]   TEXT          NOT NULL ON CONFLICT REPLACE DEFAULT ''
 );
-CREATE TRIGGER [Article_Mst_ArtID] AFTER INSERT ON [Article_Mst] WHEN NEW.[ArtID] IS NULL
-BEGIN
-  UPDATE [Article_Mst] SET [ArtID] = (SELECT IFNULL(MAX([ArtID]), 0) + 1 FROM [Article_Mst]) WHERE rowid = NEW.rowid;
-END;
 
 -------------------------------------------------------------------------------------------------
 -- Gift shop
@@ -458,10 +450,6 @@ CREATE TABLE [Shop_pordertail] (
   [porderid]      NVARCHAR(20)  NOT NULL ON CONFLICT REPLACE DEFAULT '' COLLATE NOCASE,
   [delflag]       BIT           NOT NULL ON CONFLICT REPLACE DEFAULT 0
 );
-CREATE TRIGGER [Shop_pordertail_pdetailid] AFTER INSERT ON [Shop_pordertail] WHEN NEW.[pdetailid] IS NULL
-BEGIN
-  UPDATE [Shop_pordertail] SET [pdetailid] = (SELECT IFNULL(MAX([pdetailid]), 0) + 1 FROM [Shop_pordertail]) WHERE rowid = NEW.rowid;
-END;
 
 -------------------------------------------------------------------------------------------------
 -- Site settings and texts
@@ -476,10 +464,6 @@ CREATE TABLE [Template] (
   [Type]       SMALLINT      NOT NULL ON CONFLICT REPLACE DEFAULT 0,
   [IsDefault]  BIT           NOT NULL ON CONFLICT REPLACE DEFAULT 0
 );
-CREATE TRIGGER [Template_TepID] AFTER INSERT ON [Template] WHEN NEW.[TepID] IS NULL
-BEGIN
-  UPDATE [Template] SET [TepID] = (SELECT IFNULL(MAX([TepID]), 0) + 1 FROM [Template]) WHERE rowid = NEW.rowid;
-END;
 
 -- 系统参数: one row per property of SystemConfig (exact names; an unknown name breaks every page)
 CREATE TABLE [Parameter] (
@@ -518,10 +502,6 @@ CREATE TABLE [Log] (
   [Content]     TEXT     NOT NULL ON CONFLICT REPLACE DEFAULT '',
   [CreateTime]  DATETIME NOT NULL ON CONFLICT REPLACE DEFAULT '2001-01-01 00:00:00'
 );
-CREATE TRIGGER [Log_ID] AFTER INSERT ON [Log] WHEN NEW.[ID] IS NULL
-BEGIN
-  UPDATE [Log] SET [ID] = (SELECT IFNULL(MAX([ID]), 0) + 1 FROM [Log]) WHERE rowid = NEW.rowid;
-END;
 
 -- 省份 (Province_ID: P + 5 digits, CreateID.GetStringID)
 CREATE TABLE [Area_Province] (
@@ -603,39 +583,38 @@ INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('TaskBeginOnAudit', 
 INSERT INTO [User_Role] ([RoleID], [Name], [Model], [TitlePic]) VALUES (1, '会员', '', '');
 INSERT INTO [User_Role] ([RoleID], [Name], [Model], [TitlePic]) VALUES (2, '管理员', 'userlist,userdetail,adminlist,rolelist,rightdetail,usergradelist,userpoint_mng,msg_mng,fav_mng,askmng,answermng,apprise_mng,classcat_add,powerusermng,usersharemng,charmng,ArtList_mng,articlecat_mng,advmng,sysalertmng,mailtemplatemng,template_mng,template_filemng,Present_mng,Order_mng,sys_paramter,server_params,data_manage,datasqlexec,dvbbsmng', '');
 
--- right keys of every checkadminRight/CheckRight call. roledetail.aspx binds the check boxes with
--- RBind.BindCheckBoxList(chklstModel, dt, "Right", "Name") and stores the checked values in User_Role.Model, which
--- IsRightByUser compares (lower-cased) with the right key: Name holds the key so that a role saved there keeps its rights.
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('userlist', 'userlist'); -- 会员管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('userdetail', 'userdetail'); -- 会员资料
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('adminlist', 'adminlist'); -- 管理员列表
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('rolelist', 'rolelist'); -- 会员组管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('rightdetail', 'rightdetail'); -- 权限管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('usergradelist', 'usergradelist'); -- 会员等级
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('userpoint_mng', 'userpoint_mng'); -- 积分管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('msg_mng', 'msg_mng'); -- 短信管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('fav_mng', 'fav_mng'); -- 收藏管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('askmng', 'askmng'); -- 问题管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('answermng', 'answermng'); -- 回答管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('apprise_mng', 'apprise_mng'); -- 评论管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('classcat_add', 'classcat_add'); -- 问题分类
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('powerusermng', 'powerusermng'); -- 专家管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('usersharemng', 'usersharemng'); -- 共享管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('charmng', 'charmng'); -- 分词词典
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('ArtList_mng', 'ArtList_mng'); -- 文章专题
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('articlecat_mng', 'articlecat_mng'); -- 文章分类
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('advmng', 'advmng'); -- 广告管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('sysalertmng', 'sysalertmng'); -- 系统提示
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('mailtemplatemng', 'mailtemplatemng'); -- 邮件模板
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('template_mng', 'template_mng'); -- 模板管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('template_filemng', 'template_filemng'); -- 模板文件
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('Present_mng', 'Present_mng'); -- 礼品管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('Order_mng', 'Order_mng'); -- 订单管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('sys_paramter', 'sys_paramter'); -- 系统参数
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('server_params', 'server_params'); -- 服务器信息
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('data_manage', 'data_manage'); -- 数据库管理
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('datasqlexec', 'datasqlexec'); -- 执行SQL
-INSERT INTO [User_Right] ([Right], [Name]) VALUES ('dvbbsmng', 'dvbbsmng'); -- 论坛用户
+-- right keys of every checkadminRight/CheckRight call, with their names; roledetail.aspx shows the names as check boxes
+-- and stores the checked keys in User_Role.Model, which IsRightByUser compares (lower-cased) with the right key.
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('userlist', '会员管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('userdetail', '会员资料');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('adminlist', '管理员列表');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('rolelist', '会员组管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('rightdetail', '权限管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('usergradelist', '会员等级');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('userpoint_mng', '积分管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('msg_mng', '短信管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('fav_mng', '收藏管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('askmng', '问题管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('answermng', '回答管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('apprise_mng', '评论管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('classcat_add', '问题分类');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('powerusermng', '专家管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('usersharemng', '共享管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('charmng', '分词词典');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('ArtList_mng', '文章专题');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('articlecat_mng', '文章分类');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('advmng', '广告管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('sysalertmng', '系统提示');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('mailtemplatemng', '邮件模板');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('template_mng', '模板管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('template_filemng', '模板文件');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('Present_mng', '礼品管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('Order_mng', '订单管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('sys_paramter', '系统参数');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('server_params', '服务器信息');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('data_manage', '数据库管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('datasqlexec', '执行SQL');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('dvbbsmng', '论坛用户');
 
 -- administrator admin / admin (LoginPwd = commRul.Encrypt("admin"): md5 hex, characters 9-24, lower case)
 INSERT INTO [User_Mst] ([UserID], [Username], [RoleID], [LoginPwd], [PayPwd], [Realname], [Nominater], [Mail], [IsInceptMail], [Sex], [Birthday], [GetMoneyID], [GetMoneyRemark], [CardType], [CardID], [IsAuthedCard], [Question], [Answer], [TaskSignNum], [TaskJoinNum], [TaskPublishNum], [EPoint], [Phone], [Mobel], [IsAuthedMobel], [IsInceptMMS], [Province], [City], [Area], [Address], [Postcode], [HomePage], [Head], [MSN], [QQ], [IsKeepSecret], [Remark], [RegTime], [LoginTime], [LoginTimes], [AuditTime], [Auditer], [AuditState], [IsAdmin], [IsForbidden], [IsDelete], [DeleteTime], [ClassBelong], [TagNo], [TagUserID], [Realchecktype], [LaskUserIP], [TitlePoint], [RealNameChk], [AdminIntro])

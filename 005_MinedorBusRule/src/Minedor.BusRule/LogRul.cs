@@ -35,9 +35,9 @@ namespace Minedor.BusRule
         {
             QueryParameterCollection p = new QueryParameterCollection();
             p.Add("@Type", type);
-            p.Add("@LogContent", content);
+            p.Add("@Content", content);
             p.Add("@CreateTime", DateTime.Now);
-            string strSql = "Insert Into [Log] ([ID], [Type], [LogContent], [CreateTime]) Values(@ID, @Type, @LogContent, @CreateTime)";
+            string strSql = "Insert Into [Log] ([ID], [Type], [Content], [CreateTime]) Values(@ID, @Type, @Content, @CreateTime)";
             try
             {
                 p.Add("@ID", CreateID.GetIntID("Log", "ID"));

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Minedor.PortalPage.AjaxPor_userLogin" %>

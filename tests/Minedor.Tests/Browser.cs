@@ -36,7 +36,8 @@ public sealed class Browser
 
     /// <summary>
     /// Loads the page at path, then posts its form back with its own fields and the given ones.
-    /// A given name matches a field named so, or one ending in "$name" (a control inside a naming container).
+    /// A given name matches a field named so, or one ending in "$name" (a control inside a naming container);
+    /// a null value leaves the field out (an unticked check box).
     /// </summary>
     public string PostBack(string path, IDictionary<string, string> fields, string eventTarget = null)
     {
@@ -54,13 +55,28 @@ public sealed class Browser
                 ?? form.Keys.FirstOrDefault(k => k.EndsWith("$" + kv.Key))
                 ?? AllNames(Html).FirstOrDefault(k => k == kv.Key || k.EndsWith("$" + kv.Key))
                 ?? kv.Key;
-            form[name] = kv.Value;
+            if (kv.Value == null) form.Remove(name);
+            else form[name] = kv.Value;
         }
         if (eventTarget != null)
             form["__EVENTTARGET"] = AllNames(Html).FirstOrDefault(k => k == eventTarget || k.EndsWith("$" + eventTarget)) ?? eventTarget;
-        var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+        // the server form (method post), not a plain search form before it
+        var action = Regex.Match(Regex.Match(Html, "<form[^>]*method=\"post\"[^>]*>", RegexOptions.IgnoreCase).Value, "action=\"([^\"]*)\"");
         var target = action.Success ? new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)) : Url;
         return Post(target.ToString(), form);
+    }
+
+    /// <summary>The name of the form field whose name ends in "$id" in the table row that shows the given text
+    /// (e.g. the ChkSel check box of a list row).</summary>
+    public string RowField(string rowText, string id)
+    {
+        foreach (Match row in Regex.Matches(Html, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
+            if (row.Groups[1].Value.Contains(rowText))
+            {
+                var m = Regex.Match(row.Groups[1].Value, "name=\"([^\"]*\\$" + id + ")\"");
+                if (m.Success) return m.Groups[1].Value;
+            }
+        throw new InvalidOperationException("no row with " + rowText + " and a field " + id);
     }
 
     /// <summary>Reads the captcha the server keeps for this visitor.</summary>
@@ -98,7 +114,7 @@ public sealed class Browser
             if (opt.Success) d[m.Groups[1].Value] = WebUtility.HtmlDecode(opt.Groups[1].Success ? opt.Groups[1].Value : opt.Groups[2].Value);
         }
         foreach (Match m in Regex.Matches(html, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
-            d[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            d[m.Groups[1].Value] = Regex.Replace(WebUtility.HtmlDecode(m.Groups[2].Value), "^\r?\n", ""); // as a browser drops it
         return d;
     }
 

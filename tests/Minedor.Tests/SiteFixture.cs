@@ -21,6 +21,8 @@ public sealed class SiteFixture : IDisposable
         string repo = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(repo, "start.sh"))) repo = Path.GetDirectoryName(repo);
         Root = Directory.CreateTempSubdirectory("minedor-test-").FullName;
+        // nginx's workers run as another user: they must reach the web root and nginx's temp folders
+        File.SetUnixFileMode(Root, (UnixFileMode)0b111_101_101);
         WebRoot = Path.Combine(Root, "web");
         RunDir = Path.Combine(Root, "run");
         CopyDir(Path.Combine(repo, "web"), WebRoot);
@@ -72,7 +74,8 @@ public sealed class SiteFixture : IDisposable
     public void Dispose()
     {
         try { process.Kill(entireProcessTree: true); process.WaitForExit(10000); } catch (Exception) { }
-        try { Directory.Delete(Root, true); } catch (Exception) { }
+        if (Environment.GetEnvironmentVariable("MINEDOR_KEEP") == null) // set it to look at run/ after a failure
+            try { Directory.Delete(Root, true); } catch (Exception) { }
     }
 
     static int FreePort()

@@ -551,7 +551,7 @@ INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('WebSiteDescription'
 INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('WebSiteLogo', 'images/logo.gif');
 INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('WebSiteMeta', '问吧,问答,知识,提问,回答');
 INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('WebSiteName', 'Minedor问吧');
-INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('WebSiteURL', 'http://127.0.0.1:8080/');
+INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('WebSiteURL', 'http://127.0.0.1:8080');
 INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('EmailReg', '0');
 INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('EmailGetPwd', '0');
 INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('EmailFrom', 'minedor@localhost');

@@ -23,6 +23,10 @@ public sealed class Browser
 
     public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 
+    /// <summary>Requests path as the script of the page at referer does (an XMLHttpRequest sends the page's address).</summary>
+    public string Get(string path, Uri referer) =>
+        Send(new HttpRequestMessage(HttpMethod.Get, path) { Headers = { Referrer = referer } });
+
     public byte[] GetBytes(string path)
     {
         var r = http.GetAsync(path).Result;

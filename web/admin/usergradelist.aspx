@@ -1,0 +1,28 @@
+<%@ Page Language="C#" Inherits="admin_usergradelist" %>
+<%@ Register TagPrefix="mdr" Namespace="Minedor.WebCtrlLib" Assembly="Minedor" %>
+<!DOCTYPE html>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+<title>会员等级</title>
+<link href="style/admin.css" rel="stylesheet" type="text/css" />
+</head>
+<body>
+<form id="form1" runat="server">
+<h3><asp:Label ID="lblInfo" runat="server" /></h3>
+<asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false" DataKeyNames="GradeID" OnPreRender="GridView1_PreRender">
+  <Columns>
+    <asp:TemplateField><HeaderTemplate><asp:CheckBox ID="chkAll" runat="server" /></HeaderTemplate><ItemTemplate><asp:CheckBox ID="ChkSel" runat="server" /></ItemTemplate></asp:TemplateField>
+    <asp:BoundField DataField="GradeID" HeaderText="编号" />
+    <asp:HyperLinkField DataTextField="Name" DataNavigateUrlFields="GradeID" DataNavigateUrlFormatString="usergradedetail.aspx?gradeid={0}" HeaderText="等级名称" />
+    <asp:BoundField DataField="Point" HeaderText="所需积分" />
+    <asp:BoundField DataField="SignPic" HeaderText="等级图片" />
+  </Columns>
+</asp:GridView>
+<mdr:WebPPager ID="WebPPager1" runat="server" PageSize="20" OnPageIndexChanged="WebPPager1_PageIndexChanged" />
+<p><asp:Button ID="btnAdd" runat="server" Text="新增等级" OnClick="btnAdd_Click" />
+  <asp:Button ID="btnDelete" runat="server" Text="删除选中" OnClick="btnDelete_Click1" OnClientClick="return confirm('确定删除选中的等级吗？');" />
+  <asp:Label ID="lblMsg" runat="server" ForeColor="Red" /></p>
+</form>
+</body>
+</html>

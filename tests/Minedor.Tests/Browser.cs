@@ -45,7 +45,19 @@ public sealed class Browser
     }
 
     /// <summary>Posts the current page's form back.</summary>
-    public string PostForm(IDictionary<string, string> fields, string eventTarget = null)
+    public string PostForm(IDictionary<string, string> fields, string eventTarget = null) =>
+        Post(FormTarget().ToString(), Filled(fields, eventTarget));
+
+    /// <summary>Posts the current page's form back as multipart/form-data, with a file in the file input fileField.</summary>
+    public string PostFile(IDictionary<string, string> fields, string fileField, string fileName, byte[] data)
+    {
+        var content = new MultipartFormDataContent();
+        foreach (var kv in Filled(fields, null)) content.Add(new StringContent(kv.Value), kv.Key);
+        content.Add(new ByteArrayContent(data), AllNames(Html).FirstOrDefault(k => k == fileField || k.EndsWith("$" + fileField)) ?? fileField, fileName);
+        return Send(new HttpRequestMessage(HttpMethod.Post, FormTarget()) { Content = content });
+    }
+
+    Dictionary<string, string> Filled(IDictionary<string, string> fields, string eventTarget)
     {
         var form = FormFields(Html);
         foreach (var kv in fields)
@@ -58,9 +70,13 @@ public sealed class Browser
         }
         if (eventTarget != null)
             form["__EVENTTARGET"] = AllNames(Html).FirstOrDefault(k => k == eventTarget || k.EndsWith("$" + eventTarget)) ?? eventTarget;
+        return form;
+    }
+
+    Uri FormTarget()
+    {
         var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
-        var target = action.Success ? new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)) : Url;
-        return Post(target.ToString(), form);
+        return action.Success ? new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)) : Url;
     }
 
     /// <summary>Reads the captcha the server keeps for this visitor.</summary>

@@ -10,6 +10,8 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class AdminUserTests(SiteFixture site)
 {
+    static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs=");
+
     static string NewName() => "u" + Random.Shared.Next(100000, 999999);
 
     Browser Admin()
@@ -82,15 +84,14 @@ public class AdminUserTests(SiteFixture site)
         b.Get($"admin/userdetail.aspx?username={name}");
         b.PostFile(F("Button1", "上传"), "file_titlepic", "notes.txt", "text"u8.ToArray());
         Assert.Contains("只持格式:jpg,gif,png", b.Html);
-        var gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs=");
-        b.PostFile(F("Button1", "上传"), "file_titlepic", "face.gif", gif);
+        b.PostFile(F("Button1", "上传"), "file_titlepic", "face.gif", Gif);
         Assert.Contains("上传成功", b.Html);
         string pic = Regex.Match(b.Html, "value=\"([0-9]+\\.gif)\" name=\"txt_titlepic\"").Groups[1].Value;
         b.PostForm(F("btnPost", "保存"));
 
         b.Get($"admin/userdetail.aspx?username={name}");
         Assert.Contains($"src=\"../headpic/{pic}\"", b.Html);
-        Assert.Equal(gif, b.GetBytes("headpic/" + pic));
+        Assert.Equal(Gif, b.GetBytes("headpic/" + pic));
     }
 
     [Fact]
@@ -180,10 +181,15 @@ public class AdminUserTests(SiteFixture site)
         var b = Admin();
         b.PostBack("admin/usergradedetail.aspx", F("txtName", "", "txtPoint", "1", "btnPost", "保存"));
         Assert.Contains("等级名称不能为空", b.Html);
-        b.PostBack("admin/usergradedetail.aspx", F("txtName", grade, "txtPoint", "88000", "btnPost", "保存"));
+        b.Get("admin/usergradedetail.aspx");
+        b.PostFile(F("Button1", "上传"), "file_titlepic", "sign.gif", Gif);
+        string pic = Regex.Match(b.Html, "value=\"([^\"]+)\" name=\"txt_gradepic\"").Groups[1].Value;
+        b.PostForm(F("txtName", grade, "txtPoint", "88000", "btnPost", "保存"));
         Assert.Contains("新增用户等级成功", b.Html);
+        Assert.Equal(Gif, b.GetBytes(pic));
         b.Get("admin/usergradelist.aspx");
         string id = Regex.Match(b.Html, "gradeid=(\\d+)\">" + grade + "<").Groups[1].Value;
+        Assert.Contains($"<td>{pic}</td>", b.Html);
         b.PostBack($"admin/usergradedetail.aspx?gradeid={id}", F("txtPoint", "99000", "btnPost", "保存"));
         b.Get("admin/usergradelist.aspx");
         Assert.Contains($"{grade}</a></td><td>99000</td>", b.Html);

@@ -98,7 +98,7 @@ public partial class admin_usergradedetail : Minedor.UICode.AdminPage
             }
             file_titlepic.PostedFile.SaveAs(Server.MapPath(strFlPath2));
             upload_msg.Text = "上传成功";
-            txt_gradepic.Text = "upload/gradepic/" + strFlName2 + "." + strExt;
+            txt_gradepic.Text = "headpic/gradepic/" + strFlName2 + "." + strExt;
         }
         catch (Exception ex)
         {

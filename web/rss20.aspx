@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Minedor.PortalPage.rss20" ContentType="text/xml" %>

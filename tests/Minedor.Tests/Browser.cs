@@ -58,7 +58,9 @@ public sealed class Browser
         }
         if (eventTarget != null)
             form["__EVENTTARGET"] = AllNames(Html).FirstOrDefault(k => k == eventTarget || k.EndsWith("$" + eventTarget)) ?? eventTarget;
-        var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+        // the WebForms form posts; a GET form before it (the search box of top.ascx) does not
+        var action = Regex.Match(Html, "<form[^>]*method=\"post\"[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+        if (!action.Success) action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
         var target = action.Success ? new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)) : Url;
         return Post(target.ToString(), form);
     }

@@ -21,6 +21,8 @@ public sealed class SiteFixture : IDisposable
         string repo = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(repo, "start.sh"))) repo = Path.GetDirectoryName(repo);
         Root = Directory.CreateTempSubdirectory("minedor-test-").FullName;
+        // the temporary folder is made 0700; nginx workers (nobody, when started by root) must read the static files
+        File.SetUnixFileMode(Root, (UnixFileMode)0b111_101_101);
         WebRoot = Path.Combine(Root, "web");
         RunDir = Path.Combine(Root, "run");
         CopyDir(Path.Combine(repo, "web"), WebRoot);

@@ -47,6 +47,23 @@ public sealed class Browser
     /// <summary>Posts the current page's form back.</summary>
     public string PostForm(IDictionary<string, string> fields, string eventTarget = null)
     {
+        var form = Fill(fields, eventTarget, out var target);
+        return Post(target.ToString(), form);
+    }
+
+    /// <summary>Posts the current page's form back as multipart/form-data, with a file in the file input named (or ending in "$") fileInput.</summary>
+    public string PostFormWithFile(IDictionary<string, string> fields, string fileInput, string fileName, byte[] content, string eventTarget = null)
+    {
+        var form = Fill(fields, eventTarget, out var target);
+        var body = new MultipartFormDataContent();
+        foreach (var kv in form) body.Add(new StringContent(kv.Value), kv.Key);
+        string input = AllNames(Html).FirstOrDefault(k => k == fileInput || k.EndsWith("$" + fileInput)) ?? fileInput;
+        body.Add(new ByteArrayContent(content), input, fileName);
+        return Send(new HttpRequestMessage(HttpMethod.Post, target) { Content = body });
+    }
+
+    Dictionary<string, string> Fill(IDictionary<string, string> fields, string eventTarget, out Uri target)
+    {
         var form = FormFields(Html);
         foreach (var kv in fields)
         {
@@ -59,8 +76,8 @@ public sealed class Browser
         if (eventTarget != null)
             form["__EVENTTARGET"] = AllNames(Html).FirstOrDefault(k => k == eventTarget || k.EndsWith("$" + eventTarget)) ?? eventTarget;
         var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
-        var target = action.Success ? new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)) : Url;
-        return Post(target.ToString(), form);
+        target = action.Success ? new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)) : Url;
+        return form;
     }
 
     /// <summary>Reads the captcha the server keeps for this visitor.</summary>

@@ -21,6 +21,8 @@ public sealed class SiteFixture : IDisposable
         string repo = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(repo, "start.sh"))) repo = Path.GetDirectoryName(repo);
         Root = Directory.CreateTempSubdirectory("minedor-test-").FullName;
+        // made 0700; nginx's worker (another user) must reach the static files under it
+        if (!OperatingSystem.IsWindows()) File.SetUnixFileMode(Root, (UnixFileMode)0b111_101_101);
         WebRoot = Path.Combine(Root, "web");
         RunDir = Path.Combine(Root, "run");
         CopyDir(Path.Combine(repo, "web"), WebRoot);

@@ -109,4 +109,8 @@ function getadwords(objspan, adwords, num) {
 // 相关的已解决问题: AjaxPor/userlogin.aspx?act=getasklist;它返回的翻页链接也调用 getask
 function getask(objspan, skey, pagesize, pageindex) {
     rungoorequest("/" + askpath + "AjaxPor/userlogin.aspx?act=getasklist&objspan=" + objspan + "&skey=" + encodeURIComponent(skey) + "&pagesize=" + pagesize + "&pageindex=" + pageindex, fillspan);
+// member centre: member_userinfo.aspx (avatar preview on choosing a file)
+function alterhead(value) {
+    var img = $id('headpic'), f = $id('file_head');
+    if (img && f && f.files && f.files[0] && window.URL) img.src = URL.createObjectURL(f.files[0]);
 }

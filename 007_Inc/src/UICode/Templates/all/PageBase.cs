@@ -88,6 +88,8 @@ namespace Minedor.UICode
             {
                 HttpContext.Current.Response.Redirect("~/sysinfo.aspx?id=" + errorid,true);
             }
+            catch (System.Threading.ThreadAbortException)
+            { throw; } //Mono不总在catch结束时重新引发Response.End的中止
             catch (Exception)
             { }
         }
@@ -100,6 +102,8 @@ namespace Minedor.UICode
                 else
                     HttpContext.Current.Response.Redirect("~/sysinfo.aspx?id=" + errorid + "&aid=" + aid,true);
             }
+            catch (System.Threading.ThreadAbortException)
+            { throw; } //Mono不总在catch结束时重新引发Response.End的中止
             catch (Exception)
             { }
         }

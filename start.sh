@@ -64,6 +64,8 @@ http {
     root $WEB_ROOT;
     index default.aspx index.html;
     location ~* ^/(bin|App_Data)/ { deny all; }
+    # the category pages link the admin category list both as TaskCatList.aspx and as taskcatlist.aspx
+    location = /admin/taskcatlist.aspx { return 302 /admin/TaskCatList.aspx; }
     location ~* \.(aspx|ashx|asmx|axd)\$ {
       fastcgi_pass 127.0.0.1:$FCGI_PORT;
       include /etc/nginx/fastcgi_params;

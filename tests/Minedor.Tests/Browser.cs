@@ -91,14 +91,16 @@ public sealed class Browser
             if ((type is "checkbox" or "radio") && !Regex.IsMatch(tag, @"\schecked", RegexOptions.IgnoreCase)) continue;
             d[name] = WebUtility.HtmlDecode(Attr(tag, "value") ?? (type == "checkbox" ? "on" : ""));
         }
-        foreach (Match m in Regex.Matches(html, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+        foreach (Match m in Regex.Matches(html, "<select([^>]*name=\"([^\"]+)\"[^>]*)>(.*?)</select>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
         {
-            var opt = Regex.Match(m.Groups[2].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected", RegexOptions.IgnoreCase);
-            if (!opt.Success) opt = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"", RegexOptions.IgnoreCase);
-            if (opt.Success) d[m.Groups[1].Value] = WebUtility.HtmlDecode(opt.Groups[1].Success ? opt.Groups[1].Value : opt.Groups[2].Value);
+            var opt = Regex.Match(m.Groups[3].Value, "<option[^>]*selected[^>]*value=\"([^\"]*)\"|<option[^>]*value=\"([^\"]*)\"[^>]*selected", RegexOptions.IgnoreCase);
+            // a list that allows several choices sends nothing when none is chosen; a drop-down sends its first option
+            if (!opt.Success && !Regex.IsMatch(m.Groups[1].Value, @"\smultiple", RegexOptions.IgnoreCase))
+                opt = Regex.Match(m.Groups[3].Value, "<option[^>]*value=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+            if (opt.Success) d[m.Groups[2].Value] = WebUtility.HtmlDecode(opt.Groups[1].Success ? opt.Groups[1].Value : opt.Groups[2].Value);
         }
         foreach (Match m in Regex.Matches(html, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
-            d[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+            d[m.Groups[1].Value] = WebUtility.HtmlDecode(Regex.Replace(m.Groups[2].Value, "^\r?\n", "")); // a newline right after <textarea> is not part of the text
         return d;
     }
 

@@ -1,0 +1,298 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Minedor.Tests;
+
+/// <summary>
+/// The administrator's Q&amp;A jobs: questions, answers, comments, categories, experts, shares, filter words, topics.
+/// Questions, shares and the "see it on the site" checks go through the public pages (iaskpost.aspx, iaskdetail.aspx,
+/// membersharedetail.aspx, usersharedetail.aspx, poweruserlist.aspx, topicview.aspx).
+/// </summary>
+[Collection("site")]
+public class AdminQaTests(SiteFixture site)
+{
+    static string Uid(string prefix) => prefix + Random.Shared.Next(100000, 999999);
+
+    static Dictionary<string, string> F(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
+    static string Span(Browser b, string id) =>
+        Regex.Match(b.Html, "<span id=\"" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value;
+
+    Browser Admin()
+    {
+        var b = site.NewBrowser();
+        b.AdminLogin();
+        return b;
+    }
+
+    /// <summary>Asks on iaskpost.aspx with the form fields its code reads; returns the new question's id.</summary>
+    static string Ask(Browser b, string title, string cat = "I00001")
+    {
+        b.PostBack("iaskpost.aspx?word=" + Uri.EscapeDataString(title),
+            F("AskTitle", title, "AskContent", "内容" + title, "AskClass", cat, "AskIntegral", "0", "Button1", "提交"));
+        return Regex.Match(b.Url.ToString(), @"(?:id=|/q)(\d+)").Groups[1].Value;
+    }
+
+    /// <summary>The id of the category named name, read from the admin category list.</summary>
+    static string CatId(Browser admin, string name)
+    {
+        admin.Get("admin/TaskCatList.aspx");
+        return Regex.Match(admin.Html, Regex.Escape(name) + @"</td><td>(\w+)</td>").Groups[1].Value;
+    }
+
+    /// <summary>Clicks "删除" in the category list row of the category named name.</summary>
+    static void DeleteCat(Browser admin, string name)
+    {
+        admin.Get("admin/TaskCatList.aspx");
+        string target = Regex.Match(admin.Html, Regex.Escape(name) + @".*?__doPostBack\(&#39;(GridView1\$ctl\d+\$lbtnDel)", RegexOptions.Singleline).Groups[1].Value;
+        admin.PostForm(F(), target);
+    }
+
+    [Fact]
+    public void Administrator_audits_a_posted_question_and_edits_its_text_and_category()
+    {
+        string name = Uid("q"), title = Uid("问题"), cat = Uid("分类");
+        string id = Ask(site.NewMember(name), title);
+        var admin = Admin();
+        admin.PostBack("admin/classcat_add.aspx", F("txt_TaskCatName", cat, "drp_parid", "I00001", "Button1", "添加"));
+        string cid = CatId(admin, cat);
+
+        admin.PostBack("admin/askcontentdetail.aspx?id=" + id,
+            F("drpAskState", "0", "drpAskCat", cid, "txtAskTitle", title + "改", "txtAskContent", "改过的内容", "Button1", "修改提问"));
+        Assert.Contains("修改提问成功", admin.Html);
+        var visitor = site.NewBrowser();
+        visitor.Get("iaskdetail.aspx?id=" + id);
+        Assert.Contains("内容不存在", visitor.Html);
+        admin.PostBack("admin/iaskcontentlist.aspx", F("drpAskState", "0", "drpAskCat", cid, "btnSel", "查询"));
+        Assert.Contains(title + "改", admin.Html);
+
+        admin.PostBack("admin/askcontentdetail.aspx?id=" + id, F("drpAskState", "1", "Button1", "修改提问"));
+        Assert.DoesNotContain("刷新静态页出错", admin.Html);
+        visitor.Get("iaskdetail.aspx?id=" + id);
+        Assert.Contains(title + "改", visitor.Html);
+        Assert.Contains("改过的内容", visitor.Html);
+    }
+
+    [Fact]
+    public void Deleting_a_question_removes_its_static_page_then_hides_and_deletes_it()
+    {
+        string name = Uid("q"), title = Uid("问题");
+        string id = Ask(site.NewMember(name), title);
+        var admin = Admin();
+        admin.PostBack("admin/iaskcontentlist.aspx", F("txtUsername", name, "btnSel", "查询"));
+        admin.PostForm(F("ChkSel", "on", "WebButton4", "刷新选中的静态页"));
+        Assert.Equal("", Span(admin, "lblMsg"));
+        var visitor = site.NewBrowser();
+        visitor.Get("iaskdetail.aspx?id=" + id);
+        string page = visitor.Url.AbsolutePath;
+        Assert.EndsWith("/q" + id + ".html", page);
+
+        admin.PostForm(F("ChkSel", "on", "WebButton3", "删除静态页"));
+        Assert.Equal("删除1条记录成功", Span(admin, "lblMsg"));
+        visitor.Get(page);
+        Assert.Equal(HttpStatusCode.NotFound, visitor.Status);
+
+        admin.PostForm(F("ChkSel", "on", "WebButton1", "标记删除"));
+        Assert.DoesNotContain(title, admin.Html);
+        admin.PostForm(F("drpdel", "1", "btnSel", "查询"));
+        Assert.Contains(title, admin.Html);
+        visitor.Get("iaskdetail.aspx?id=" + id);
+        Assert.Contains("内容不存在", visitor.Html);
+        admin.PostForm(F("ChkSel", "on", "btnDelete", "彻底删除"));
+        admin.PostForm(F("drpdel", "-1", "btnSel", "查询"));
+        Assert.Contains("没有问题", admin.Html);
+    }
+
+    [Fact]
+    public void Inviting_an_expert_mails_M00003_to_a_member_and_names_an_unknown_one()
+    {
+        string expert = Uid("e");
+        site.NewMember(expert);
+        string id = Ask(site.NewMember(Uid("q")), Uid("问题"));
+        var admin = Admin();
+        admin.PostBack("admin/askcontentdetail.aspx?id=" + id, F("txtPowerUserName", Uid("n"), "Button2", "发邮件邀请专家回答"));
+        Assert.Contains("专家团用户不存在", Span(admin, "lblMsg"));
+        admin.PostForm(F("txtPowerUserName", expert, "Button2", "发邮件邀请专家回答"));
+        Assert.Contains("已向专家团发送回答邀请", Span(admin, "lblMsg"));
+        string mail = site.Mails().Last(m => m.Contains("To: " + expert + "@example.com"));
+        Assert.Contains("iaskdetail.aspx?id=" + id, Regex.Replace(mail, "=\r?\n", "").Replace("=3D", "="));
+    }
+
+    [Fact]
+    public void Administrator_edits_an_answer_makes_it_the_best_and_deletes_it()
+    {
+        string id = Ask(site.NewMember(Uid("q")), Uid("问题"));
+        var member = site.NewMember(Uid("a"));
+        member.Post("mc/Default.aspx?act=answer", F("chknum", member.Captcha(), "answertext", "原来的回答", "reftext", "", "iaskid", id));
+        var admin = Admin();
+        admin.Get("admin/iaskanswerlist.aspx?id=" + id);
+        string aid = Regex.Match(admin.Html, @"answerdetail\.aspx\?id=(\d+)").Groups[1].Value;
+        admin.PostBack("admin/answerdetail.aspx?id=" + aid, F("txtAnswerContent", "改过的回答", "Button1", "修改内容"));
+        Assert.Contains("修改成功", admin.Html);
+        admin.PostForm(F("Button2", "设为最佳答案"));
+        Assert.Equal("已经设置为最佳答案并将转让积分", Span(admin, "lblMsg"));
+        admin.Get("admin/askcontentdetail.aspx?id=" + id);
+        Assert.Contains("selected=\"selected\" value=\"2\"", admin.Html);
+        Assert.Contains("改过的回答", admin.Html);
+
+        admin.Get("admin/iaskanswerlist.aspx?id=" + id);
+        admin.PostForm(F("ChkSel", "on", "WebButton1", "标记删除"));
+        Assert.Contains("没有回答", admin.Html);
+        admin.PostForm(F("drpdel", "1", "btnSel", "查询"));
+        Assert.Contains("改过的回答", admin.Html);
+        admin.PostForm(F("ChkSel", "on", "btnDelete", "彻底删除"));
+        admin.PostForm(F("drpdel", "-1", "btnSel", "查询"));
+        Assert.Contains("没有回答", admin.Html);
+    }
+
+    [Fact]
+    public void Administrator_finds_a_comment_of_a_question_and_deletes_it()
+    {
+        var member = site.NewMember(Uid("c"));
+        string id = Ask(member, Uid("问题")), text = Uid("评论");
+        member.Post("AjaxPor/userlogin.aspx?act=addapp", F("refid", id, "apptype", "1", "appcontent", text, "urlto", site.BaseUri.ToString()));
+        var admin = Admin();
+        admin.Get("admin/apprise_mng.aspx?id=" + id);
+        Assert.Contains(text, admin.Html);
+        admin.PostForm(F("chksell", "on", "Button3", "删除选中的评论"));
+        Assert.Equal("删除成功", Span(admin, "label_msg"));
+        Assert.DoesNotContain(text, admin.Html);
+    }
+
+    [Fact]
+    public void A_category_added_under_the_root_keeps_its_ask_roles_on_the_site_and_its_questions()
+    {
+        var admin = Admin();
+        string cat = Uid("分类");
+        admin.PostBack("admin/TaskCatDetail.aspx", F("txtTaskCatName", cat, "drpParid", "I00001", "btnPost", "添加"));
+        Assert.Equal("添加成功", Span(admin, "lblMsg"));
+        string cid = CatId(admin, cat);
+        admin.PostBack("admin/TaskCatDetail.aspx?id=" + cid, F("lstUserGroupCanAsk", "2", "lstUserGroupCanAnswer", "1", "btnPost", "编辑"));
+        Assert.Equal("编辑成功", Span(admin, "lblMsg"));
+
+        var member = site.NewMember(Uid("m"));
+        Ask(member, Uid("问题"), cid);
+        Assert.Contains("分类不正确", member.Html); // role 1 may not ask there
+        Assert.NotEqual("", Ask(admin, Uid("问题"), cid));
+        DeleteCat(admin, cat);
+        Assert.Equal("删除失败.该类下有悬赏任务.请先删除悬赏任务", Span(admin, "lblMsg"));
+    }
+
+    [Fact]
+    public void Categories_go_four_levels_deep_and_a_parent_is_deleted_only_without_children()
+    {
+        var admin = Admin();
+        string parent = "I00001", second = null, last = null;
+        for (int level = 2; level <= 4; level++)
+        {
+            last = Uid("层");
+            admin.PostBack("admin/classcat_add.aspx", F("txt_TaskCatName", last, "drp_parid", parent, "lstUserGroupCanAsk", "1", "Button1", "添加"));
+            Assert.Equal("添加成功", Span(admin, "label_msg"));
+            parent = CatId(admin, last);
+            second ??= last;
+        }
+        // the fourth level is offered as no one's parent
+        admin.Get("admin/classcat_add.aspx?catid=" + parent);
+        Assert.DoesNotContain("value=\"" + parent + "\"", Regex.Match(admin.Html, "drp_parid.*?</select>", RegexOptions.Singleline).Value);
+        Assert.Contains("<option selected=\"selected\" value=\"1\">", Regex.Match(admin.Html, "lstUserGroupCanAsk.*?</select>", RegexOptions.Singleline).Value);
+
+        DeleteCat(admin, second);
+        Assert.Equal("删除失败.该类下有子类.请先删除子类", Span(admin, "lblMsg"));
+        DeleteCat(admin, last);
+        Assert.Equal("删除成功", Span(admin, "lblMsg"));
+        admin.Get("admin/taskcatlist.aspx");
+        Assert.EndsWith("/admin/TaskCatList.aspx", admin.Url.AbsolutePath);
+        Assert.DoesNotContain(last, admin.Html);
+    }
+
+    [Fact]
+    public void Administrator_makes_a_member_an_expert_of_a_class()
+    {
+        var admin = Admin();
+        string cls = Uid("专家类"), name = Uid("x");
+        site.NewMember(name);
+        admin.PostBack("admin/poweruserclass_detail.aspx", F("txtPowerClassName", cls, "txtComment", "说明", "Button1", "添加分类"));
+        Assert.EndsWith("/admin/poweruserclass.aspx", admin.Url.AbsolutePath);
+        Assert.Contains(cls, admin.Html);
+        admin.PostBack("admin/iaskpoweruserdetail.aspx",
+            F("txtPowerUserName", name, "drptype", cls, "drpiaskcatlist", "I00001", "txtPowerUserIntro", "介绍", "Button1", "添加专家"));
+        Assert.Contains("添加成功", admin.Html);
+        admin.PostBack("admin/iaskpoweruser.aspx", F("txtUsername", name, "drpisaudit", "0", "btnSel", "查询"));
+        Assert.Contains(cls, admin.Html);
+        admin.PostForm(F("ChkSel", "on", "WebButton1", "审核"));
+        admin.PostForm(F("drpisaudit", "1", "drpAskCat", "I00001", "btnSel", "查询"));
+        Assert.Contains(name, admin.Html);
+        Assert.Contains(name, site.NewBrowser().Get("poweruserlist.aspx?cid=I00001"));
+    }
+
+    [Fact]
+    public void Administrator_audits_a_share_and_it_shows_on_the_site()
+    {
+        string name = Uid("s"), title = Uid("分享");
+        site.NewMember(name).PostBack("membersharedetail.aspx",
+            F("sharetitle", title, "sharecontent", "分享的内容", "downloadpoint", "0", "AskClass", "I00001", "Button1", "提交"));
+        var admin = Admin();
+        admin.PostBack("admin/usersharelist.aspx", F("txtUsername", name, "drpisaudit", "0", "btnSel", "查询"));
+        string sid = Regex.Match(admin.Html, @"usersharedetail\.aspx\?id=(\d+)").Groups[1].Value;
+        var visitor = site.NewBrowser();
+        Assert.Contains("内容不存在", visitor.Get("usersharedetail.aspx?id=" + sid));
+        admin.PostForm(F("ChkSel", "on", "WebButton1", "审核"));
+        Assert.Contains(title, visitor.Get("usersharedetail.aspx?id=" + sid));
+    }
+
+    [Fact]
+    public void Filter_words_are_added_once_found_and_deleted()
+    {
+        var admin = Admin();
+        string word = Uid("词");
+        admin.PostBack("admin/iaskcharmng.aspx", F("txtAddchar", "", "btnPost", "添加"));
+        Assert.Equal("请输入关键字", Span(admin, "lblMsg"));
+        admin.PostForm(F("txtAddchar", word, "btnPost", "添加"));
+        Assert.Equal("添加成功", Span(admin, "lblMsg"));
+        admin.PostForm(F("txtAddchar", word, "btnPost", "添加"));
+        Assert.Equal("添加失败.可能已存在该关键字", Span(admin, "lblMsg"));
+        admin.PostForm(F("txtAddchar", "", "txtkeyword", word, "Button2", "查询"));
+        Assert.Contains("name=\"chklstChar$0\" value=\"" + word + "\"", admin.Html);
+        admin.PostForm(F("chklstChar$0", word, "Button1", "删除选中的字符"));
+        Assert.Equal("删除成功", Span(admin, "lblMsg"));
+        Assert.DoesNotMatch(@"chklstChar\$\d+"" value=""" + word, admin.Html);
+    }
+
+    [Fact]
+    public void Administrator_builds_a_topic_with_a_sub_topic_and_items_shown_on_topicview()
+    {
+        var admin = Admin();
+        string topic = Uid("专题"), sub = Uid("子专题"), item1 = Uid("条目"), item2 = Uid("条目");
+        admin.PostBack("admin/topic_add.aspx", F("txt_title", topic, "txtTopicSummary", "专题简介", "drpcolor", "#D7F5FF", "Button1", "添加专题"));
+        string tid = Regex.Match(admin.Html, @"topicdetail\.aspx\?id=(\w+)"">" + topic).Groups[1].Value;
+        admin.Get("admin/topicdetail.aspx?id=" + tid);
+        admin.PostForm(F("Button1", "添加子专题"));
+        admin.PostForm(F("txt_title", sub, "txtkeyword", "饮食", "txtSortID", "1", "Button1", "添加子专题"));
+        Assert.Contains(sub, admin.Html);
+        string sid = Regex.Match(admin.Html, @"subtopic_item\.aspx\?id=(\w+)").Groups[1].Value;
+
+        // items are listed by sort number, highest first: item2, item1
+        admin.Get("admin/subtopic_item.aspx?id=" + sid);
+        admin.PostForm(F("txtTitle", item1, "txtLink", "iaskdetail.aspx?id=1", "txtsort", "1", "WebButton1", "添加"));
+        admin.PostForm(F("txtTitle", item2, "txtLink", "iaskdetail.aspx?id=2", "txtsort", "2", "WebButton1", "添加"));
+        admin.PostForm(F("__EVENTARGUMENT", "Edit$0"), "GridView1");
+        admin.PostForm(F("txttitle", item2 + "改", "__EVENTARGUMENT", "Update$0"), "GridView1");
+        Assert.Contains(item2 + "改", admin.Html);
+        string view = site.NewBrowser().Get("topicview.aspx?tid=" + tid);
+        Assert.Contains(topic, view);
+        Assert.Contains(sub, view);
+        Assert.Contains(item2 + "改", view);
+
+        admin.PostForm(F("ChkSel", "on", "btnDelete", "删除"));
+        Assert.Equal("删除成功", Span(admin, "lblMsg"));
+        view = site.NewBrowser().Get("topicview.aspx?tid=" + tid);
+        Assert.Contains(item1, view);
+        Assert.DoesNotContain(item2, view);
+    }
+}

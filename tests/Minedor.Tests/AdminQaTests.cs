@@ -31,11 +31,19 @@ public class AdminQaTests(SiteFixture site)
         return b;
     }
 
+    /// <summary>Sends the page's own form (a public page also holds the search form of its top block) with the given fields.</summary>
+    static void Submit(Browser b, string url, Dictionary<string, string> fields)
+    {
+        b.Get(url);
+        fields["__VIEWSTATE"] = Regex.Match(b.Html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+        b.Post(url, fields);
+    }
+
     /// <summary>Asks on iaskpost.aspx with the form fields its code reads; returns the new question's id.</summary>
     static string Ask(Browser b, string title, string cat = "I00001")
     {
-        b.PostBack("iaskpost.aspx?word=" + Uri.EscapeDataString(title),
-            F("AskTitle", title, "AskContent", "内容" + title, "AskClass", cat, "AskIntegral", "0", "Button1", "提交"));
+        Submit(b, "iaskpost.aspx?word=" + Uri.EscapeDataString(title),
+            F("AskTitle", title, "AskContent", "内容" + title, "AskClass", cat, "AskIntegral", "0", "Button1", "提交问题"));
         return Regex.Match(b.Url.ToString(), @"(?:id=|/q)(\d+)").Groups[1].Value;
     }
 
@@ -235,7 +243,7 @@ public class AdminQaTests(SiteFixture site)
     public void Administrator_audits_a_share_and_it_shows_on_the_site()
     {
         string name = Uid("s"), title = Uid("分享");
-        site.NewMember(name).PostBack("membersharedetail.aspx",
+        Submit(site.NewMember(name), "membersharedetail.aspx",
             F("sharetitle", title, "sharecontent", "分享的内容", "downloadpoint", "0", "AskClass", "I00001", "Button1", "提交"));
         var admin = Admin();
         admin.PostBack("admin/usersharelist.aspx", F("txtUsername", name, "drpisaudit", "0", "btnSel", "查询"));

@@ -184,7 +184,7 @@ public partial class admin_classcat_add :AdminPage
                         }
                     }
                 }
-                if (DrponlyPoweruser.Items.FindByValue(cat.OnlyPowerUser.ToString()) != null) DrponlyPoweruser.Items.FindByValue(cat.OnlyPowerUser.ToString()).Selected = true;
+                if (DrponlyPoweruser.Items.FindByValue(cat.OnlyPowerUser.ToString()) != null) DrponlyPoweruser.SelectedValue = cat.OnlyPowerUser.ToString();
         }
 
 

@@ -196,7 +196,7 @@ public partial class admin_TaskCatDetail : AdminPage
                 }
             }
             if (DrponlyPoweruser.Items.FindByValue(parentModel.OnlyPowerUser.ToString()) != null)
-                DrponlyPoweruser.Items.FindByValue(parentModel.OnlyPowerUser.ToString()).Selected = true;
+                DrponlyPoweruser.SelectedValue = parentModel.OnlyPowerUser.ToString();
             if (drpaskad.Items.FindByValue(parentModel.AskAd) != null)
                 drpaskad.SelectedValue = parentModel.AskAd;
             if (drpcartad.Items.FindByValue(parentModel.CartAd) != null)

@@ -24,6 +24,10 @@ public class AdminQaTests(SiteFixture site)
     static string Span(Browser b, string id) =>
         Regex.Match(b.Html, "<span id=\"" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value;
 
+    static string[] Selected(Browser b, string id) =>
+        Regex.Matches(Regex.Match(b.Html, "<select[^>]*id=\"" + id + "\".*?</select>", RegexOptions.Singleline).Value,
+            "<option selected=\"selected\" value=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
+
     Browser Admin()
     {
         var b = site.NewBrowser();
@@ -146,7 +150,7 @@ public class AdminQaTests(SiteFixture site)
         admin.PostForm(F("Button2", "设为最佳答案"));
         Assert.Equal("已经设置为最佳答案并将转让积分", Span(admin, "lblMsg"));
         admin.Get("admin/askcontentdetail.aspx?id=" + id);
-        Assert.Contains("selected=\"selected\" value=\"2\"", admin.Html);
+        Assert.Equal(new[] { "2" }, Selected(admin, "drpAskState"));
         Assert.Contains("改过的回答", admin.Html);
 
         admin.Get("admin/iaskanswerlist.aspx?id=" + id);
@@ -207,8 +211,8 @@ public class AdminQaTests(SiteFixture site)
         }
         // the fourth level is offered as no one's parent
         admin.Get("admin/classcat_add.aspx?catid=" + parent);
-        Assert.DoesNotContain("value=\"" + parent + "\"", Regex.Match(admin.Html, "drp_parid.*?</select>", RegexOptions.Singleline).Value);
-        Assert.Contains("<option selected=\"selected\" value=\"1\">", Regex.Match(admin.Html, "lstUserGroupCanAsk.*?</select>", RegexOptions.Singleline).Value);
+        Assert.DoesNotContain("value=\"" + parent + "\"", Regex.Match(admin.Html, "id=\"drp_parid\".*?</select>", RegexOptions.Singleline).Value);
+        Assert.Equal(new[] { "1" }, Selected(admin, "lstUserGroupCanAsk"));
 
         DeleteCat(admin, second);
         Assert.Equal("删除失败.该类下有子类.请先删除子类", Span(admin, "lblMsg"));
@@ -217,6 +221,22 @@ public class AdminQaTests(SiteFixture site)
         admin.Get("admin/taskcatlist.aspx");
         Assert.EndsWith("/admin/TaskCatList.aspx", admin.Url.AbsolutePath);
         Assert.DoesNotContain(last, admin.Html);
+    }
+
+    [Fact]
+    public void A_new_category_takes_its_parents_roles_and_answer_restriction()
+    {
+        var admin = Admin();
+        string parent = Uid("父类"), child = Uid("子类");
+        admin.PostBack("admin/classcat_add.aspx",
+            F("txt_TaskCatName", parent, "drp_parid", "I00001", "lstUserGroupCanAsk", "2", "DrponlyPoweruser", "1", "Button1", "添加"));
+        string pid = CatId(admin, parent);
+        admin.PostBack("admin/classcat_add.aspx", F("drp_parid", pid, "Button2", "使用上级分类的权限"));
+        admin.PostForm(F("txt_TaskCatName", child, "Button1", "添加"));
+        Assert.Equal("添加成功", Span(admin, "label_msg"));
+        admin.Get("admin/TaskCatDetail.aspx?id=" + CatId(admin, child));
+        Assert.Equal(new[] { "2" }, Selected(admin, "lstUserGroupCanAsk"));
+        Assert.Equal(new[] { "1" }, Selected(admin, "DrponlyPoweruser"));
     }
 
     [Fact]

@@ -48,7 +48,9 @@ public class AdminQaTests(SiteFixture site)
     {
         Submit(b, "iaskpost.aspx?word=" + Uri.EscapeDataString(title),
             F("AskTitle", title, "AskContent", "内容" + title, "AskClass", cat, "AskIntegral", "0", "Button1", "提交问题"));
-        return Regex.Match(b.Url.ToString(), @"(?:id=|/q)(\d+)").Groups[1].Value;
+        string id = Regex.Match(b.Url.ToString(), @"(?:id=|/q)(\d+)").Groups[1].Value;
+        Assert.NotEqual("", id);
+        return id;
     }
 
     /// <summary>The id of the category named name, read from the admin category list.</summary>
@@ -189,9 +191,9 @@ public class AdminQaTests(SiteFixture site)
         Assert.Equal("编辑成功", Span(admin, "lblMsg"));
 
         var member = site.NewMember(Uid("m"));
-        Ask(member, Uid("问题"), cid);
+        Submit(member, "iaskpost.aspx?word=x", F("AskTitle", Uid("问题"), "AskContent", "内容", "AskClass", cid, "AskIntegral", "0", "Button1", "提交问题"));
         Assert.Contains("分类不正确", member.Html); // role 1 may not ask there
-        Assert.NotEqual("", Ask(admin, Uid("问题"), cid));
+        Ask(admin, Uid("问题"), cid);
         DeleteCat(admin, cat);
         Assert.Equal("删除失败.该类下有悬赏任务.请先删除悬赏任务", Span(admin, "lblMsg"));
     }

@@ -114,3 +114,7 @@ function alterhead(value) {
     var img = $id('headpic'), f = $id('file_head');
     if (img && f && f.files && f.files[0] && window.URL) img.src = URL.createObjectURL(f.files[0]);
 }
+
+// ==== 论坛整合: 登录框在开通论坛时调用 loginbbs ====
+// 原本先登录论坛再回到 url;此处没有论坛网站(只有论坛数据库),直接回到 url
+function loginbbs(username, pwd, url) { window.location = url; }

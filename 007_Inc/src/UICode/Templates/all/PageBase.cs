@@ -88,7 +88,7 @@ namespace Minedor.UICode
             {
                 HttpContext.Current.Response.Redirect("~/sysinfo.aspx?id=" + errorid,true);
             }
-            catch (Exception)
+            catch (HttpException)
             { }
         }
         protected void Showerror(int errorid, string aid)
@@ -100,7 +100,7 @@ namespace Minedor.UICode
                 else
                     HttpContext.Current.Response.Redirect("~/sysinfo.aspx?id=" + errorid + "&aid=" + aid,true);
             }
-            catch (Exception)
+            catch (HttpException)
             { }
         }
 

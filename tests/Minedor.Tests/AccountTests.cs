@@ -192,22 +192,25 @@ public class AccountTests(SiteFixture site)
         Assert.Contains("欢迎您：" + name, b.Html);
     }
 
-    /// <summary>A page that carries the login block inside its server form, as the site's templates do.</summary>
-    const string LoginBlockHost =
-        "<%@ Page Language=\"C#\" %><%@ Register TagPrefix=\"uc\" TagName=\"login\" Src=\"~/template/default/inc/uc_login.ascx\" %>" +
-        "<html><body><form id=\"form1\" runat=\"server\"><uc:login runat=\"server\" /></form></body></html>";
+    /// <summary>After the login block's login the page runs loginbbs(user, pwd, url) (the forum is on), which goes to url.</summary>
+    static void FollowForumLogin(Browser b)
+    {
+        var m = System.Text.RegularExpressions.Regex.Match(b.Html, @"loginbbs\('[^']*','[^']*','([^']*)'\)");
+        Assert.True(m.Success, b.Html);
+        b.Get(m.Groups[1].Value);
+    }
 
     [Fact]
     public void Login_block_logs_in_on_the_page_it_sits_on()
     {
-        File.WriteAllText(Path.Combine(site.WebRoot, "loginblock.aspx"), LoginBlockHost);
         string name = NewName();
         site.NewBrowser().Register(name);
         var b = site.NewBrowser();
-        b.PostBack("loginblock.aspx", new Dictionary<string, string> { ["txt_username"] = name, ["txt_pwd"] = "wrong99", ["btn_login"] = "登录" });
+        b.PostBack("default.aspx", new Dictionary<string, string> { ["txt_username"] = name, ["txt_pwd"] = "wrong99", ["btn_login"] = "登录" });
         AssertMessage(b, 1, "用户名、密码或验证码不正确");
-        b.PostBack("loginblock.aspx", new Dictionary<string, string> { ["txt_username"] = name, ["txt_pwd"] = Accounts.Password, ["btn_login"] = "登录" });
-        Assert.EndsWith("/loginblock.aspx", b.Url.ToString());
+        b.PostBack("default.aspx", new Dictionary<string, string> { ["txt_username"] = name, ["txt_pwd"] = Accounts.Password, ["btn_login"] = "登录" });
+        FollowForumLogin(b);
+        Assert.EndsWith("/default.aspx", b.Url.ToString());
         Assert.Contains($"欢迎您，<b>{name}</b>", b.Html);
         Assert.Contains("<a href=\"AjaxPor/member_loginout.aspx\">退出</a>", b.Html);
     }
@@ -217,7 +220,6 @@ public class AccountTests(SiteFixture site)
     {
         string name = NewName();
         site.NewBrowser().Register(name);
-        File.WriteAllText(Path.Combine(site.WebRoot, "loginblock.aspx"), LoginBlockHost);
         Switch("chk_HasLoginNumber", true);
         try
         {
@@ -230,13 +232,14 @@ public class AccountTests(SiteFixture site)
             Assert.Contains("欢迎您：" + name, b.Html);
 
             b = site.NewBrowser();
-            b.Get("loginblock.aspx");
+            b.Get("default.aspx");
             b.Captcha();
             b.PostForm(new Dictionary<string, string> { ["txt_username"] = name, ["txt_pwd"] = Accounts.Password, ["txt_chknum"] = "x", ["btn_login"] = "登录" });
             AssertMessage(b, 1, "用户名、密码或验证码不正确");
-            b.Get("loginblock.aspx");
+            b.Get("default.aspx");
             string code = b.Captcha();
             b.PostForm(new Dictionary<string, string> { ["txt_username"] = name, ["txt_pwd"] = Accounts.Password, ["txt_chknum"] = code, ["btn_login"] = "登录" });
+            FollowForumLogin(b);
             Assert.Contains($"欢迎您，<b>{name}</b>", b.Html);
         }
         finally { Switch("chk_HasLoginNumber", false); }

@@ -1,0 +1,47 @@
+<%@ Page Language="C#" Inherits="admin_pgoodslist" %>
+<%@ Register TagPrefix="mdr" Namespace="Minedor.WebCtrlLib" Assembly="Minedor" %>
+<!DOCTYPE html>
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=utf-8" />
+<title>礼品管理</title>
+<link href="style/admin.css" rel="stylesheet" type="text/css" />
+</head>
+<body>
+<form id="form1" runat="server">
+<h3>礼品管理</h3>
+<div class="bar">
+  分类 <asp:DropDownList ID="drp_catlist" runat="server" DataTextField="ptypename" DataValueField="ptypeid" />
+  状态 <asp:DropDownList ID="drp_delitem" runat="server">
+    <asp:ListItem Value="0" Text="正常" />
+    <asp:ListItem Value="1" Text="回收站" />
+    <asp:ListItem Value="-1" Text="全部" />
+  </asp:DropDownList>
+  名称 <asp:TextBox ID="txt_title" runat="server" />
+  <asp:Button ID="btnSearch" runat="server" Text="查询" OnClick="btnSearch_Click" />
+  <a href="shop_pgoodsdetail.aspx?cid=<%= Server.UrlEncode(drp_catlist.SelectedValue) %>">添加礼品</a>
+</div>
+<asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="false" DataKeyNames="pid" OnPreRender="GridView1_PreRender" Width="100%">
+  <Columns>
+    <asp:TemplateField>
+      <HeaderTemplate><asp:CheckBox ID="chkAll" runat="server" /></HeaderTemplate>
+      <ItemTemplate><asp:CheckBox ID="ChkSel" runat="server" /></ItemTemplate>
+    </asp:TemplateField>
+    <asp:BoundField DataField="pid" HeaderText="编号" />
+    <asp:HyperLinkField DataTextField="goodsName" HeaderText="名称" DataNavigateUrlFields="pid,ptype" DataNavigateUrlFormatString="shop_pgoodsdetail.aspx?aid={0}&amp;cid={1}" />
+    <asp:TemplateField HeaderText="分类"><ItemTemplate><%# ReturnCatName(Eval("ptype")) %></ItemTemplate></asp:TemplateField>
+    <asp:BoundField DataField="price" HeaderText="价格" />
+    <asp:BoundField DataField="num" HeaderText="数量" />
+    <asp:BoundField DataField="addtime" HeaderText="添加时间" />
+    <asp:HyperLinkField Text="兑换价格" DataNavigateUrlFields="pid" DataNavigateUrlFormatString="shop_pgoodsdetail.aspx?aid={0}&amp;act=price" />
+  </Columns>
+</asp:GridView>
+<mdr:WebPPager ID="WebPPager1" runat="server" OnPageIndexChanged="WebPPager1_PageIndexChanged" />
+<div class="bar">
+  <asp:Button ID="btnDeleteTmp" runat="server" Text="删除到回收站" OnClick="btnDeleteTmp_Click" OnClientClick="return confirm('确定删除选中的礼品?');" />
+  <asp:Button ID="btnDelete" runat="server" Text="彻底删除" OnClick="btnDelete_Click" OnClientClick="return confirm('彻底删除后不能恢复,确定?');" />
+  <asp:Label ID="lblMsg" runat="server" CssClass="msg" />
+</div>
+</form>
+</body>
+</html>

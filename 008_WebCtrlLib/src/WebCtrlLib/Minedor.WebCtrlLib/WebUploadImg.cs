@@ -790,7 +790,7 @@ namespace Minedor.WebCtrlLib
                         RealLargePath = ComputerFilePath.Replace("/", "\\");
                         // 判断最后一个字符是否为"/",也可能是"\",存在时跳过，否则添加 
                     }
-                    RealLargePath = RealLargePath.EndsWith("\\") ? RealLargePath : RealLargePath + "\\";
+                    RealLargePath = RealLargePath.EndsWith(Path.DirectorySeparatorChar.ToString()) ? RealLargePath : RealLargePath + Path.DirectorySeparatorChar;
                         
                     //处理当前最大的存储文件夹
                     if (!Directory.Exists(RealLargePath))

@@ -1,0 +1,331 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Minedor.Tests;
+
+/// <summary>
+/// The administrator's content jobs: articles, ads, friend links, system notices, mail templates, skins and template
+/// files, the gift catalogue and gift orders. The "see it on the site" checks go through the public pages
+/// (articleview.aspx, AjaxPor/ajax.aspx, default.aspx, sysinfo.aspx, presentlist.aspx, Presentcat.aspx,
+/// presentorder.aspx) and, for the mail, admin/askcontentdetail.aspx.
+/// </summary>
+[Collection("site")]
+public class AdminContentTests(SiteFixture site)
+{
+    static string Uid(string prefix) => prefix + Random.Shared.Next(100000, 999999);
+
+    static Dictionary<string, string> F(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        return d;
+    }
+
+    static string Span(Browser b, string id) =>
+        Regex.Match(b.Html, "<span id=\"" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value;
+
+    static string Input(Browser b, string id) =>
+        WebUtility.HtmlDecode(Regex.Match(b.Html, "value=\"([^\"]*)\" [^>]*id=\"" + id + "\"").Groups[1].Value);
+
+    /// <summary>The __doPostBack target of the link showing text (in the row holding rowText, when given).</summary>
+    static string Link(Browser b, string text, string rowText = null)
+    {
+        string html = rowText == null ? b.Html
+            : Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains(rowText)).Value;
+        return Regex.Match(html, @"__doPostBack\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\)"">" + Regex.Escape(text) + "<").Groups[1].Value;
+    }
+
+    /// <summary>Clicks the grid's "修改" in the row holding rowText, then "保存" with the given fields.</summary>
+    static void EditRow(Browser b, string rowText, Dictionary<string, string> fields)
+    {
+        string row = Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains(rowText)).Value;
+        b.PostForm(F("__EVENTARGUMENT", Regex.Match(row, @"Edit\$\d+").Value), "GridView1");
+        b.PostForm(fields, Link(b, "保存"));
+    }
+
+    Browser Admin()
+    {
+        var b = site.NewBrowser();
+        b.AdminLogin();
+        return b;
+    }
+
+    /// <summary>
+    /// Sends a public page's own form (its top block holds the search form first): its hidden fields and the given ones,
+    /// each named as the page names it (a control inside the template is named "...$id"; "id.x" is an image button's).
+    /// </summary>
+    static void Submit(Browser b, string url, Dictionary<string, string> fields)
+    {
+        b.Get(url);
+        var form = new Dictionary<string, string>();
+        foreach (Match m in Regex.Matches(b.Html, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
+        foreach (var kv in fields)
+        {
+            string id = kv.Key.Split('.')[0];
+            string name = Regex.Match(b.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
+            form[(name == "" ? id : name) + kv.Key.Substring(id.Length)] = kv.Value;
+        }
+        b.Post(url, form);
+    }
+
+    [Fact]
+    public void Administrator_adds_a_category_and_an_article_that_the_site_shows()
+    {
+        string cat = Uid("分类"), title = Uid("文章");
+        var admin = Admin();
+        admin.PostBack("admin/articlecat_mng.aspx", F("txt_ArtCatName", cat, "Button1", "添加分类"));
+        Assert.Equal("添加成功", Span(admin, "label_msg"));
+        string catid = Regex.Match(admin.Html, @"<td>(\w+)</td><td>" + cat + "</td>").Groups[1].Value;
+        admin.PostBack("admin/articledetail.aspx?cid=" + catid, F("txt_title", " ", "Button1", "添加内容"));
+        Assert.Equal("请填写标题", Span(admin, "lblMsg"));
+        admin.PostForm(F("txt_title", title, "txt_content", "<p>正文" + title + "</p>", "Button1", "添加内容"));
+        Assert.Equal("添加内容信息成功", Span(admin, "lblMsg"));
+        admin.PostBack("admin/articlelist.aspx", F("txt_title", title, "btnSearch", "查询"));
+        string aid = Regex.Match(admin.Html, @"articledetail\.aspx\?aid=(\d+)&amp;cid=" + catid).Groups[1].Value;
+
+        var visitor = site.NewBrowser();
+        visitor.Get("articleview.aspx?artid=" + aid);
+        Assert.Contains("<p>正文" + title + "</p>", visitor.Html);
+        Assert.Contains(cat, visitor.Html);
+        visitor.Get("articlelist.aspx?catid=" + catid);
+        Assert.Contains(title, visitor.Html);
+    }
+
+    [Fact]
+    public void Deleting_an_article_puts_it_in_the_recycle_bin_and_deleting_it_there_removes_it()
+    {
+        string title = Uid("旧文"), kept = Uid("留文");
+        var admin = Admin();
+        admin.PostBack("admin/articledetail.aspx", F("txt_title", kept, "Button1", "添加内容"));
+        admin.PostBack("admin/articledetail.aspx", F("txt_title", title, "Button1", "添加内容"));
+        admin.PostBack("admin/articlelist.aspx", F("txt_title", title, "btnSearch", "查询"));
+        admin.PostForm(F("ChkSel", "on", "btnDeleteTmp", "删除到回收站"));
+        Assert.Equal("删除成功", Span(admin, "lblMsg"));
+        Assert.DoesNotContain(">" + title + "<", admin.Html);
+        admin.PostBack("admin/articlelist.aspx", F("txt_title", title, "drp_delitem", "1", "btnSearch", "查询"));
+        Assert.Contains(">" + title + "<", admin.Html);
+        admin.PostForm(F("ChkSel", "on", "btnDelete", "彻底删除"));
+        Assert.Equal("删除成功", Span(admin, "lblMsg"));
+        admin.PostBack("admin/articlelist.aspx", F("txt_title", title, "drp_delitem", "-1", "btnSearch", "查询"));
+        Assert.DoesNotContain(">" + title + "<", admin.Html);
+        admin.PostBack("admin/articlelist.aspx", F("txt_title", kept, "btnSearch", "查询"));
+        Assert.Contains(">" + kept + "<", admin.Html);
+    }
+
+    [Fact]
+    public void Administrator_adds_an_ad_slot_and_an_ad_that_the_slot_then_shows()
+    {
+        string slot = Uid("广告位"), ad = Uid("广告");
+        var admin = Admin();
+        admin.PostBack("admin/adverarealist.aspx", F("btnAdd", "新增广告位"));
+        admin.PostForm(F("txtAdverText", slot, "txtRemark", "<b>默认" + slot + "</b>", "btnPost", "添加"));
+        Assert.Equal("添加成功", Span(admin, "lblMsg"));
+        admin.PostBack("admin/adverarealist.aspx", F("txtAdverText", slot, "btnSearch", "查询"));
+        string areaid = Regex.Match(admin.Html, @"AdverAreaDetail\.aspx\?id=(\w+)").Groups[1].Value;
+        var visitor = site.NewBrowser();
+        string slotUrl = "AjaxPor/ajax.aspx?act=adver&objspan=adv&adverid=" + areaid;
+        visitor.Get(slotUrl);
+        Assert.Contains(WebUtility.HtmlEncode("<b>默认" + slot + "</b>"), visitor.Html);
+
+        admin.PostBack("admin/adverlist.aspx", F("btnAdd", "新增广告"));
+        admin.PostForm(F("txtAdverText", ad, "drpadvertype", "1", "drpadverareaid", areaid, "txtRemark", "<i>" + ad + "</i>",
+            "txtOrderID", "1", "btnPost", "添加"));
+        Assert.Equal("添加成功", Span(admin, "lblMsg"));
+        visitor.Get(slotUrl);
+        Assert.Contains(WebUtility.HtmlEncode("<i>" + ad + "</i>"), visitor.Html);
+        admin.PostBack("admin/adverlist.aspx", F("drpadverarea", areaid, "btnSearch", "查询"));
+        Assert.Contains(ad, admin.Html);
+    }
+
+    [Fact]
+    public void Administrator_audits_an_applied_friend_link_and_the_links_block_shows_it()
+    {
+        string text = Uid("友链");
+        var visitor = site.NewBrowser();
+        visitor.Post("mc/Default.aspx?act=addlink", F("link", text, "linkurl", "http://example.com/" + text, "logo", ""));
+        visitor.Get("default.aspx");
+        Assert.DoesNotContain(text, visitor.Html);
+
+        var admin = Admin();
+        admin.PostBack("admin/linkslist.aspx", F("txtLinkText", text, "drpIsAudit", "False", "btnSearch", "查询"));
+        string id = Regex.Match(admin.Html, @"LinksDetail\.aspx\?id=(\d+)").Groups[1].Value;
+        admin.PostBack("admin/LinksDetail.aspx?id=" + id, F("txtLinkText", "", "btnPost", "编辑"));
+        Assert.Contains("alert('请输入连接的文字')", admin.Html);
+        admin.PostBack("admin/LinksDetail.aspx?id=" + id, F("drpIsAudit", "True", "btnPost", "编辑"));
+        Assert.Equal("编辑成功", Span(admin, "lblMsg"));
+        visitor.Get("default.aspx");
+        Assert.Contains("http://example.com/" + text, visitor.Html);
+    }
+
+    [Fact]
+    public void Administrator_adds_a_system_notice_changes_its_text_and_sysinfo_shows_it()
+    {
+        string id = Random.Shared.Next(100000, 999999).ToString(), title = Uid("提示");
+        var admin = Admin();
+        admin.PostBack("admin/sysalertdetail.aspx", F("txtinfoid", id, "txt_title", "", "Button1", "添加内容"));
+        Assert.Equal("请填写标题", Span(admin, "lblMsg"));
+        admin.PostForm(F("txtinfoid", id, "txt_title", title, "txt_url", "", "txt_content", "旧的文字", "Button1", "添加内容"));
+        Assert.Equal("添加系统消息成功", Span(admin, "lblMsg"));
+        admin.PostBack("admin/sysalertdetail.aspx?id=" + id, F("txt_content", "新的文字" + title, "Button1", "修改内容"));
+        Assert.Equal("修改系统消息成功", Span(admin, "lblMsg"));
+
+        var visitor = site.NewBrowser();
+        visitor.Get("sysinfo.aspx?id=" + id);
+        Assert.Contains("新的文字" + title, visitor.Html);
+        Assert.DoesNotContain("旧的文字", visitor.Html);
+    }
+
+    [Fact]
+    public void Administrator_edits_the_invitation_mail_template_and_the_next_invitation_uses_it()
+    {
+        string mark = Uid("MARK"), expert = Uid("x");
+        site.NewMember(expert);
+        var admin = Admin();
+        admin.Get("admin/mailtemplatedetail.aspx?id=M00003");
+        string content = WebUtility.HtmlDecode(Regex.Match(admin.Html, "<textarea id=\"txt_content\"[^>]*>(.*?)</textarea>",
+            RegexOptions.Singleline).Groups[1].Value).Trim();
+        admin.PostForm(F("txt_title", "", "Button1", "修改内容"));
+        Assert.Equal("请填写标题", Span(admin, "lblMsg"));
+        admin.PostForm(F("txt_title", "Minedor问吧专家回答邀请", "txt_content", content + mark, "Button1", "修改内容"));
+        Assert.Equal("修改邮件模板成功", Span(admin, "lblMsg"));
+
+        admin.PostBack("admin/askcontentdetail.aspx?id=0", F("txtPowerUserName", expert, "Button2", "发邮件邀请专家回答"));
+        string mail = site.Mails().Last(m => m.Contains("To: " + expert + "@example.com"));
+        Assert.Contains(mark, Regex.Replace(mail, "=\r?\n", ""));
+    }
+
+    [Fact]
+    public void Administrator_makes_a_skin_in_the_file_manager_sets_it_default_and_edits_its_home_page()
+    {
+        string skin = Uid("skin"), mark = Uid("SKIN");
+        var admin = Admin();
+        admin.Get("admin/templatefilemng.aspx");
+        admin.PostForm(F(), Link(admin, "template"));
+        admin.PostForm(F(), "LinkButton3");
+        admin.PostForm(F("txt_dictionaryname", skin, "Button2", "新建目录"));
+        Assert.Equal("添加成功", Span(admin, "label_msg_dic"));
+        admin.PostForm(F(), Link(admin, skin));
+        admin.PostForm(F(), "LinkButton3");
+        admin.PostForm(F("txt_filename", "default.ascx", "Button4", "新建文件"));
+        admin.PostForm(F(), Link(admin, "default.ascx"));
+        Assert.EndsWith("template_fileedit.aspx?path=~/template/" + skin + "/default.ascx", admin.Url.ToString());
+        admin.PostForm(F("txt_content", "<%@ Control Language=\"C#\" %>" + mark + "-1", "Button1", "保存"));
+        Assert.Equal("处理成功", Span(admin, "label_msg"));
+
+        admin.PostBack("admin/templatelist.aspx", F("txt_tempname", skin, "txt_url", skin, "drp_type", "0", "btnPost", "添加"));
+        Assert.Equal("添加成功", Span(admin, "lblMsg"));
+        var visitor = site.NewBrowser();
+        try
+        {
+            EditRow(admin, ">" + skin + "<", F("chkIsDefault", "on"));
+            Assert.Equal("更新成功", Span(admin, "lblMsg"));
+            visitor.Get("default.aspx");
+            Assert.Contains(mark + "-1", visitor.Html);
+            admin.PostBack("admin/template_fileedit.aspx?path=~/template/" + skin + "/default.ascx",
+                F("txt_content", "<%@ Control Language=\"C#\" %>" + mark + "-2", "Button1", "保存"));
+            visitor.Get("default.aspx");
+            Assert.Contains(mark + "-2", visitor.Html);
+        }
+        finally
+        {
+            admin.Get("admin/templatelist.aspx");
+            EditRow(admin, ">default<", F("chkIsDefault", "on"));
+        }
+        visitor.Get("default.aspx");
+        Assert.DoesNotContain(mark, visitor.Html);
+        Assert.DoesNotMatch(">" + skin + @"</td><td>风格目录</td><td>是<", admin.Html);
+    }
+
+    /// <summary>Adds a gift type, a gift and its price for members (role 1) through the admin pages; returns the gift id.</summary>
+    string Gift(Browser admin, string name, string type, int points)
+    {
+        admin.PostBack("admin/ptypemng.aspx", F("txt_ptypename", type, "Button1", "添加分类"));
+        string typeid = Regex.Match(admin.Html, @"<td>(\w+)</td><td>" + type + "</td>").Groups[1].Value;
+        admin.PostBack("admin/shop_pgoodsdetail.aspx?cid=" + typeid, F("txt_title", name, "txt_price", "99.5", "txt_num", "10",
+            "txt_content", "详细介绍" + name, "Button1", "添加内容"));
+        string pid = Regex.Match(admin.Html, @"aid=(\w+)&act=price").Groups[1].Value;
+        admin.PostBack("admin/shop_pgoodsdetail.aspx?aid=" + pid + "&act=price",
+            F("drpuserrolelist", "1", "txtpoint", points.ToString(), "txt_money", "0", "Button3", "添加价格"));
+        return pid;
+    }
+
+    [Fact]
+    public void Administrator_adds_a_gift_with_a_price_and_the_shop_shows_it()
+    {
+        string name = Uid("礼品"), type = Uid("类");
+        var admin = Admin();
+        admin.PostBack("admin/shop_pgoodsdetail.aspx", F("txt_title", "", "Button1", "添加内容"));
+        Assert.Equal("请填写礼品名称", Span(admin, "lblMsg"));
+        string pid = Gift(admin, name, type, 37);
+        Assert.Contains("<td>会员</td><td>37</td>", admin.Html);
+        admin.PostBack("admin/pgoodslist.aspx", F("txt_title", name, "btnSearch", "查询"));
+        Assert.Contains("shop_pgoodsdetail.aspx?aid=" + pid, admin.Html);
+        Assert.Contains(type, admin.Html);
+
+        var visitor = site.NewBrowser();
+        visitor.Get("presentlist.aspx");
+        Assert.Contains(name, visitor.Html);
+        visitor.Get("presentdetail.aspx?goodsid=" + pid);
+        Assert.Contains("会员：37积分", visitor.Html);
+    }
+
+    /// <summary>
+    /// A new send type and a gift set up by the administrator, ordered by a new member with that send type;
+    /// returns the order id and leaves admin on its porderdetail page.
+    /// </summary>
+    string Order(Browser admin, string member, string sendtype, int points)
+    {
+        admin.PostBack("admin/psendtypedetail.aspx", F("txtsendtype", sendtype, "txt_money", "15", "txt_content", "说明", "Button1", "添加"));
+        admin.Get("admin/psendtypelist.aspx");
+        string sendid = Regex.Match(admin.Html, @"sendtypeid=(\d+)"">" + sendtype).Groups[1].Value;
+        string pid = Gift(admin, Uid("礼品"), Uid("类"), points);
+        var buyer = site.NewMember(member);
+        buyer.Get("Presentcat.aspx?goodsid=" + pid);
+        Submit(buyer, "presentorder.aspx", F("radsendtype", sendid, "txtrealname", "张三", "txttel", "123", "txtaddress", "北京",
+            "txtpostcode", "100000", "ImageButton1.x", "5", "ImageButton1.y", "5"));
+        admin.PostBack("admin/porderlist.aspx", F("txt_title", member, "btnSearch", "查询"));
+        string aid = Regex.Match(admin.Html, @"porderdetail\.aspx\?aid=(\w+)").Groups[1].Value;
+        admin.Get("admin/porderdetail.aspx?aid=" + aid);
+        return aid;
+    }
+
+    [Fact]
+    public void Administrator_moves_an_order_through_its_states_and_changes_its_send_money()
+    {
+        string member = Uid("b"), sendtype = Uid("快递");
+        var admin = Admin();
+        string aid = Order(admin, member, sendtype, 5);
+        Assert.Equal(sendtype, Input(admin, "txtsendtype"));
+        Assert.Equal("15", Input(admin, "txtmoneysum"));
+        Assert.Contains("selected=\"selected\" value=\"0\">未处理", admin.Html);
+
+        admin.PostForm(F("drpporderstate", "1", "txtsendmoney", "8", "Button1", "保存订单"));
+        Assert.Equal("更新定单成功", Span(admin, "lblMsg"));
+        Assert.Equal("8", Input(admin, "txtmoneysum"));
+        foreach (string state in new[] { "2", "3" })
+            admin.PostForm(F("drpporderstate", state, "Button1", "保存订单"));
+        admin.PostBack("admin/porderlist.aspx", F("drp_state", "3", "txt_title", member, "btnSearch", "查询"));
+        Assert.Contains(aid, admin.Html);
+        Assert.Contains("已完成", admin.Html);
+    }
+
+    [Fact]
+    public void Changing_an_order_line_recomputes_the_points_and_deducting_needs_the_members_points()
+    {
+        string member = Uid("b");
+        var admin = Admin();
+        Order(admin, member, Uid("快递"), 6);
+        Assert.Equal("6", Input(admin, "txtpointsum"));
+        EditRow(admin, "<td>6</td><td>1</td>", F("ctl01", "5"));
+        Assert.Equal("30", Input(admin, "txtpointsum"));
+        admin.PostForm(F("Button3", "扣除用户积分"));
+        Assert.Contains("alert('用户积分不足.无法在帐户中扣除')", admin.Html);
+
+        EditRow(admin, "<td>6</td><td>5</td>", F("ctl01", "1"));
+        admin.PostForm(F("Button3", "扣除用户积分"));
+        Assert.Equal("已扣除用户积分", Span(admin, "lblMsg"));
+        Assert.Contains("扣除用户积分6", admin.Html);
+    }
+}

@@ -28,20 +28,27 @@ public class AdminContentTests(SiteFixture site)
     static string Input(Browser b, string id) =>
         WebUtility.HtmlDecode(Regex.Match(b.Html, "value=\"([^\"]*)\" [^>]*id=\"" + id + "\"").Groups[1].Value);
 
-    /// <summary>The __doPostBack target of the link showing text (in the row holding rowText, when given).</summary>
-    static string Link(Browser b, string text, string rowText = null)
-    {
-        string html = rowText == null ? b.Html
-            : Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains(rowText)).Value;
-        return Regex.Match(html, @"__doPostBack\(&#39;([^&]*)&#39;,&#39;([^&]*)&#39;\)"">" + Regex.Escape(text) + "<").Groups[1].Value;
-    }
+    /// <summary>The __doPostBack target of the link showing text.</summary>
+    static string Link(Browser b, string text) =>
+        Regex.Match(b.Html, @"__doPostBack\(&#39;([^&]*)&#39;,&#39;&#39;\)"">" + Regex.Escape(text) + "<").Groups[1].Value;
+
+    /// <summary>The table row that holds text.</summary>
+    static string Row(Browser b, string text) =>
+        Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains(text)).Value;
 
     /// <summary>Clicks the grid's "修改" in the row holding rowText, then "保存" with the given fields.</summary>
     static void EditRow(Browser b, string rowText, Dictionary<string, string> fields)
     {
-        string row = Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains(rowText)).Value;
-        b.PostForm(F("__EVENTARGUMENT", Regex.Match(row, @"Edit\$\d+").Value), "GridView1");
+        b.PostForm(F("__EVENTARGUMENT", Regex.Match(Row(b, rowText), @"Edit\$\d+").Value), "GridView1");
         b.PostForm(fields, Link(b, "保存"));
+    }
+
+    /// <summary>Reloads url until it shows text (the server notices a changed template file within a second or two).</summary>
+    static bool Shows(Browser b, string url, string text)
+    {
+        for (int i = 0; i < 50; i++, Thread.Sleep(200))
+            if (b.Get(url).Contains(text)) return true;
+        return false;
     }
 
     Browser Admin()
@@ -49,25 +56,6 @@ public class AdminContentTests(SiteFixture site)
         var b = site.NewBrowser();
         b.AdminLogin();
         return b;
-    }
-
-    /// <summary>
-    /// Sends a public page's own form (its top block holds the search form first): its hidden fields and the given ones,
-    /// each named as the page names it (a control inside the template is named "...$id"; "id.x" is an image button's).
-    /// </summary>
-    static void Submit(Browser b, string url, Dictionary<string, string> fields)
-    {
-        b.Get(url);
-        var form = new Dictionary<string, string>();
-        foreach (Match m in Regex.Matches(b.Html, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-            form[m.Groups[1].Value] = WebUtility.HtmlDecode(m.Groups[2].Value);
-        foreach (var kv in fields)
-        {
-            string id = kv.Key.Split('.')[0];
-            string name = Regex.Match(b.Html, "name=\"((?:[^\"]*\\$)?" + id + ")\"").Groups[1].Value;
-            form[(name == "" ? id : name) + kv.Key.Substring(id.Length)] = kv.Value;
-        }
-        b.Post(url, form);
     }
 
     [Fact]
@@ -160,6 +148,27 @@ public class AdminContentTests(SiteFixture site)
     }
 
     [Fact]
+    public void An_uploaded_link_logo_is_saved_where_its_address_points()
+    {
+        string text = Uid("友链");
+        var admin = Admin();
+        admin.PostBack("admin/LinksDetail.aspx", F("txtLinkText", text, "txtLinkURL", "http://example.com/", "btnPost", "添加"));
+        admin.PostBack("admin/linkslist.aspx", F("txtLinkText", text, "btnSearch", "查询"));
+        admin.Get("admin/LinksDetail.aspx?id=" + Regex.Match(admin.Html, @"LinksDetail\.aspx\?id=(\d+)").Groups[1].Value);
+        admin.PostFile(F("__EVENTTARGET", "imgUpload$btnUpload"), "imgUpload", "logo.gif",
+            Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs="));
+        Assert.Equal("上载成功", Span(admin, "imgUpload_lblMsg"));
+        string logo = Input(admin, "txtlogourl");
+        admin.PostForm(F("btnPost", "编辑"));
+        admin.PostBack("admin/linkslist.aspx", F("txtLinkText", text, "btnSearch", "查询"));
+        Assert.Contains("<td>" + logo + "</td>", admin.Html);
+        var visitor = site.NewBrowser();
+        visitor.GetBytes(logo);
+        Assert.Equal(HttpStatusCode.OK, visitor.Status);
+        Assert.Equal("image/jpeg", visitor.ContentType);
+    }
+
+    [Fact]
     public void Administrator_adds_a_system_notice_changes_its_text_and_sysinfo_shows_it()
     {
         string id = Random.Shared.Next(100000, 999999).ToString(), title = Uid("提示");
@@ -184,11 +193,11 @@ public class AdminContentTests(SiteFixture site)
         site.NewMember(expert);
         var admin = Admin();
         admin.Get("admin/mailtemplatedetail.aspx?id=M00003");
-        string content = WebUtility.HtmlDecode(Regex.Match(admin.Html, "<textarea id=\"txt_content\"[^>]*>(.*?)</textarea>",
-            RegexOptions.Singleline).Groups[1].Value).Trim();
+        string title = Input(admin, "txt_title"), content = WebUtility.HtmlDecode(Regex.Match(admin.Html,
+            "<textarea id=\"txt_content\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value).Trim();
         admin.PostForm(F("txt_title", "", "Button1", "修改内容"));
         Assert.Equal("请填写标题", Span(admin, "lblMsg"));
-        admin.PostForm(F("txt_title", "Minedor问吧专家回答邀请", "txt_content", content + mark, "Button1", "修改内容"));
+        admin.PostForm(F("txt_title", title, "txt_content", content + mark, "Button1", "修改内容"));
         Assert.Equal("修改邮件模板成功", Span(admin, "lblMsg"));
 
         admin.PostBack("admin/askcontentdetail.aspx?id=0", F("txtPowerUserName", expert, "Button2", "发邮件邀请专家回答"));
@@ -221,12 +230,10 @@ public class AdminContentTests(SiteFixture site)
         {
             EditRow(admin, ">" + skin + "<", F("chkIsDefault", "on"));
             Assert.Equal("更新成功", Span(admin, "lblMsg"));
-            visitor.Get("default.aspx");
-            Assert.Contains(mark + "-1", visitor.Html);
+            Assert.True(Shows(visitor, "default.aspx", mark + "-1"));
             admin.PostBack("admin/template_fileedit.aspx?path=~/template/" + skin + "/default.ascx",
                 F("txt_content", "<%@ Control Language=\"C#\" %>" + mark + "-2", "Button1", "保存"));
-            visitor.Get("default.aspx");
-            Assert.Contains(mark + "-2", visitor.Html);
+            Assert.True(Shows(visitor, "default.aspx", mark + "-2"));
         }
         finally
         {
@@ -283,8 +290,10 @@ public class AdminContentTests(SiteFixture site)
         string pid = Gift(admin, Uid("礼品"), Uid("类"), points);
         var buyer = site.NewMember(member);
         buyer.Get("Presentcat.aspx?goodsid=" + pid);
-        Submit(buyer, "presentorder.aspx", F("radsendtype", sendid, "txtrealname", "张三", "txttel", "123", "txtaddress", "北京",
-            "txtpostcode", "100000", "ImageButton1.x", "5", "ImageButton1.y", "5"));
+        buyer.Get("presentorder.aspx");
+        string order = Regex.Match(buyer.Html, "name=\"([^\"]*\\$ImageButton1)\"").Groups[1].Value;
+        buyer.PostForm(F("radsendtype", sendid, "txtrealname", "张三", "txttel", "123", "txtaddress", "北京", "txtpostcode", "100000",
+            order + ".x", "5", order + ".y", "5"));
         admin.PostBack("admin/porderlist.aspx", F("txt_title", member, "btnSearch", "查询"));
         string aid = Regex.Match(admin.Html, @"porderdetail\.aspx\?aid=(\w+)").Groups[1].Value;
         admin.Get("admin/porderdetail.aspx?aid=" + aid);
@@ -307,8 +316,7 @@ public class AdminContentTests(SiteFixture site)
         foreach (string state in new[] { "2", "3" })
             admin.PostForm(F("drpporderstate", state, "Button1", "保存订单"));
         admin.PostBack("admin/porderlist.aspx", F("drp_state", "3", "txt_title", member, "btnSearch", "查询"));
-        Assert.Contains(aid, admin.Html);
-        Assert.Contains("已完成", admin.Html);
+        Assert.Contains("<td>已完成</td>", Row(admin, aid));
     }
 
     [Fact]
@@ -318,7 +326,7 @@ public class AdminContentTests(SiteFixture site)
         var admin = Admin();
         Order(admin, member, Uid("快递"), 6);
         Assert.Equal("6", Input(admin, "txtpointsum"));
-        EditRow(admin, "<td>6</td><td>1</td>", F("ctl01", "5"));
+        EditRow(admin, "<td>6</td><td>1</td>", F("ctl01", "5")); // the line's 数量 box
         Assert.Equal("30", Input(admin, "txtpointsum"));
         admin.PostForm(F("Button3", "扣除用户积分"));
         Assert.Contains("alert('用户积分不足.无法在帐户中扣除')", admin.Html);

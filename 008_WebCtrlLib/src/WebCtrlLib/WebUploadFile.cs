@@ -345,7 +345,7 @@ namespace Minedor.WebCtrlLib {
                     fileSavedPath = Page.Server.MapPath(fileSavedPath);
                 } else
                     fileSavedPath = ComputerFilePath.Replace("/", "\\");
-                fileSavedPath = fileSavedPath.EndsWith("\\") ? fileSavedPath : fileSavedPath + "\\";
+                fileSavedPath = fileSavedPath.TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
                 string strSavedFile = fileSavedPath + fname;
                 string strSavedUrl = ComputerUrlPath.Replace("\\", "/");
                 strSavedUrl = ComputerUrlPath.EndsWith("/") ? ComputerUrlPath : ComputerUrlPath + "/";

@@ -47,6 +47,33 @@ public sealed class Browser
     /// <summary>Posts the current page's form back.</summary>
     public string PostForm(IDictionary<string, string> fields, string eventTarget = null)
     {
+        var form = Fill(fields, eventTarget, out var target);
+        return Post(target.ToString(), form);
+    }
+
+    /// <summary>Posts the current page's form back as multipart/form-data, with a file in the file input named (or ending in "$") fileInput.</summary>
+    public string PostFormWithFile(IDictionary<string, string> fields, string fileInput, string fileName, byte[] content, string eventTarget = null)
+    {
+        var form = Fill(fields, eventTarget, out var target);
+        var body = new MultipartFormDataContent();
+        foreach (var kv in form) body.Add(new StringContent(kv.Value), kv.Key);
+        string input = AllNames(Html).FirstOrDefault(k => k == fileInput || k.EndsWith("$" + fileInput)) ?? fileInput;
+        body.Add(new ByteArrayContent(content), input, fileName);
+        return Send(new HttpRequestMessage(HttpMethod.Post, target) { Content = body });
+    }
+
+    /// <summary>What the current page's script fetches: a GET that names the current page as its referrer.</summary>
+    public string Xhr(string path)
+    {
+        var req = new HttpRequestMessage(HttpMethod.Get, path);
+        req.Headers.Referrer = Url;
+        var r = http.SendAsync(req).Result;
+        Status = r.StatusCode;
+        return r.Content.ReadAsStringAsync().Result;
+    }
+
+    Dictionary<string, string> Fill(IDictionary<string, string> fields, string eventTarget, out Uri target)
+    {
         var form = FormFields(Html);
         foreach (var kv in fields)
         {
@@ -58,9 +85,10 @@ public sealed class Browser
         }
         if (eventTarget != null)
             form["__EVENTTARGET"] = AllNames(Html).FirstOrDefault(k => k == eventTarget || k.EndsWith("$" + eventTarget)) ?? eventTarget;
-        var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
-        var target = action.Success ? new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)) : Url;
-        return Post(target.ToString(), form);
+        // the page's own (post) form, not a get form before it such as the search box of the top bar
+        var action = Regex.Match(Html, "<form[^>]*method=\"post\"[^>]*action=\"([^\"]*)\"", RegexOptions.IgnoreCase);
+        target = action.Success ? new Uri(Url, WebUtility.HtmlDecode(action.Groups[1].Value)) : Url;
+        return form;
     }
 
     /// <summary>Reads the captcha the server keeps for this visitor.</summary>

@@ -51,14 +51,17 @@ public sealed class Browser
         return Post(target.ToString(), form);
     }
 
-    /// <summary>Posts the current page's form back as multipart/form-data, with a file in the file input named (or ending in "$") fileInput.</summary>
+    /// <summary>Posts the current page's form back as multipart/form-data, with a file (or none: fileName "") in the file input named (or ending in "$") fileInput.</summary>
     public string PostFormWithFile(IDictionary<string, string> fields, string fileInput, string fileName, byte[] content, string eventTarget = null)
     {
         var form = Fill(fields, eventTarget, out var target);
         var body = new MultipartFormDataContent();
         foreach (var kv in form) body.Add(new StringContent(kv.Value), kv.Key);
         string input = AllNames(Html).FirstOrDefault(k => k == fileInput || k.EndsWith("$" + fileInput)) ?? fileInput;
-        body.Add(new ByteArrayContent(content), input, fileName);
+        var file = new ByteArrayContent(content);
+        // a file input left empty still sends its part, with filename=""
+        file.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + input + "\"", FileName = "\"" + fileName + "\"" };
+        body.Add(file);
         return Send(new HttpRequestMessage(HttpMethod.Post, target) { Content = body });
     }
 

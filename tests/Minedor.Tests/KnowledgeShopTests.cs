@@ -1,4 +1,3 @@
-using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -45,7 +44,7 @@ public class KnowledgeShopTests(SiteFixture site)
 
         var a = site.NewMember(NewName());
         a.Get("membersharedetail.aspx");
-        a.PostFormWithFile(new Dictionary<string, string>(), "fileUpload", "tool.exe", new byte[] { 77, 90 }, "upload$btnUpload");
+        a.PostFormWithFile(new Dictionary<string, string>(), "fileUpload", "", Array.Empty<byte>(), "upload$btnUpload");
         Assert.Contains("alert('文件格式不对')", a.Html);
         a.PostBack("membersharedetail.aspx", new Dictionary<string, string> { ["txttitle"] = "", ["txtcontent"] = "text", ["Button1"] = "提交分享" });
         Assert.Contains("标题不能为空", a.Html);

@@ -22,7 +22,7 @@ public sealed class SiteFixture : IDisposable
         while (!File.Exists(Path.Combine(repo, "start.sh"))) repo = Path.GetDirectoryName(repo);
         Root = Directory.CreateTempSubdirectory("minedor-test-").FullName;
         // nginx's workers (another user) serve the static files: the folder is made 0700, open it to them
-        File.SetUnixFileMode(Root, (UnixFileMode)0b111_101_101);
+        if (!OperatingSystem.IsWindows()) File.SetUnixFileMode(Root, (UnixFileMode)0b111_101_101);
         WebRoot = Path.Combine(Root, "web");
         RunDir = Path.Combine(Root, "run");
         CopyDir(Path.Combine(repo, "web"), WebRoot);

@@ -53,12 +53,17 @@ public sealed class Browser
     public string PostForm(IDictionary<string, string> fields, string eventTarget = null) =>
         Post(FormTarget().ToString(), Filled(fields, eventTarget));
 
-    /// <summary>Posts the current page's form back as multipart/form-data, with a file in the file input fileField.</summary>
-    public string PostFile(IDictionary<string, string> fields, string fileField, string fileName, byte[] data)
+    /// <summary>Posts the current page's form back as multipart/form-data, with a file (or none: fileName "") in the file
+    /// input fileField.</summary>
+    public string PostFile(IDictionary<string, string> fields, string fileField, string fileName, byte[] data, string eventTarget = null)
     {
         var content = new MultipartFormDataContent();
-        foreach (var kv in Filled(fields, null)) content.Add(new StringContent(kv.Value), kv.Key);
-        content.Add(new ByteArrayContent(data), AllNames(Html).FirstOrDefault(k => k == fileField || k.EndsWith("$" + fileField)) ?? fileField, fileName);
+        foreach (var kv in Filled(fields, eventTarget)) content.Add(new StringContent(kv.Value), kv.Key);
+        var file = new ByteArrayContent(data);
+        // a file input left empty still sends its part, with filename=""
+        file.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data")
+        { Name = "\"" + (AllNames(Html).FirstOrDefault(k => k == fileField || k.EndsWith("$" + fileField)) ?? fileField) + "\"", FileName = "\"" + fileName + "\"" };
+        content.Add(file);
         return Send(new HttpRequestMessage(HttpMethod.Post, FormTarget()) { Content = content });
     }
 

@@ -97,6 +97,9 @@ function getCidValue(cid, leval) {
     if ($id("AskClass")) $id("AskClass").value = cid;
     for (var i = leval; $id("class" + i); i++) $id("class" + i).innerHTML = "";
     rungoorequest(askurl("AjaxPor/userlogin.aspx?act=getcid&parid=" + cid + "&leval=" + leval), fillspan);
+}
+
+
 // 首页、分类、搜索 (default, iasklist, iasksearch, usershare)
 // 广告位: AjaxPor/ajax.aspx?act=adver,广告填入 objspan
 function getadver(objspan, adverid, catid) {
@@ -109,15 +112,9 @@ function getadwords(objspan, adwords, num) {
 // 相关的已解决问题: AjaxPor/userlogin.aspx?act=getasklist;它返回的翻页链接也调用 getask
 function getask(objspan, skey, pagesize, pageindex) {
     rungoorequest("/" + askpath + "AjaxPor/userlogin.aspx?act=getasklist&objspan=" + objspan + "&skey=" + encodeURIComponent(skey) + "&pagesize=" + pagesize + "&pageindex=" + pageindex, fillspan);
-// member centre: member_userinfo.aspx (avatar preview on choosing a file)
-function alterhead(value) {
-    var img = $id('headpic'), f = $id('file_head');
-    if (img && f && f.files && f.files[0] && window.URL) img.src = URL.createObjectURL(f.files[0]);
 }
 
-// ==== 论坛整合: 登录框在开通论坛时调用 loginbbs ====
-// 原本先登录论坛再回到 url;此处没有论坛网站(只有论坛数据库),直接回到 url
-function loginbbs(username, pwd, url) { window.location = url; }
+
 // ---- 注册、邮箱验证 (register.aspx, mailreg.aspx): 用户名和邮箱的检查 ----
 // 同步请求 AjaxPor/userlogin.aspx 的一个 act,返回应答中 <re> 的值(表单提交前的检查要立即得到结果)
 function userlogin_re(query) {
@@ -150,3 +147,14 @@ function chkemail(mail) {
     if (msg) { msg.innerHTML = text; msg.className = ok ? "d_ok" : "d_err"; }
     return ok;
 }
+
+
+// member centre: member_userinfo.aspx (avatar preview on choosing a file)
+function alterhead(value) {
+    var img = $id('headpic'), f = $id('file_head');
+    if (img && f && f.files && f.files[0] && window.URL) img.src = URL.createObjectURL(f.files[0]);
+}
+
+// ==== 论坛整合: 登录框在开通论坛时调用 loginbbs ====
+// 原本先登录论坛再回到 url;此处没有论坛网站(只有论坛数据库),直接回到 url
+function loginbbs(username, pwd, url) { window.location = url; }

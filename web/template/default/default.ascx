@@ -6,6 +6,7 @@
 <%@ Register TagPrefix="uc" TagName="iaskcat" Src="inc/uc_iaskcat.ascx" %>
 <%@ Register TagPrefix="uc" TagName="articlelist" Src="inc/uc_articlelist.ascx" %>
 <%@ Register TagPrefix="uc" TagName="linklist" Src="inc/uc_linklist.ascx" %>
+<%@ Register TagPrefix="uc" TagName="linkapply" Src="inc/linkapply.ascx" %>
 <%@ Register TagPrefix="uc" TagName="userlist" Src="inc/uc_userlist.ascx" %>
 <%@ Register TagPrefix="uc" TagName="usershare" Src="inc/uc_usershare.ascx" %>
 <%@ Register TagPrefix="uc" TagName="poweruserlist" Src="inc/uc_poweruserlist.ascx" %>
@@ -46,6 +47,7 @@
   </div>
 </div>
 </form>
+<div class="main"><uc:linkapply runat="server" /></div>
 <uc:bottom runat="server" />
 </body>
 </html>

@@ -210,7 +210,7 @@ public class KnowledgeShopTests(SiteFixture site)
         var admin = Admin();
         string id = Regex.Match(Row(admin.Get("admin/linkslist.aspx"), name), @"id=(\d+)").Groups[1].Value;
         Assert.DoesNotContain(name, site.NewBrowser().Get("default.aspx"));
-        admin.PostBack("admin/linksdetail.aspx?id=" + id, new Dictionary<string, string> { ["drpIsAudit"] = "True", ["btnPost"] = "编辑" });
+        admin.PostBack("admin/LinksDetail.aspx?id=" + id, new Dictionary<string, string> { ["drpIsAudit"] = "True", ["btnPost"] = "编辑" });
         Assert.Contains(name, site.NewBrowser().Get("default.aspx"));
     }
 

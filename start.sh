@@ -23,6 +23,8 @@ if [ ! -f "$db" ]; then
   sqlite3 "$db" "UPDATE Parameter SET ParamValue='$SMTP_PORT' WHERE ParamName='EmailSmtpPort';" 2>/dev/null || true
   echo "created $db"
 fi
+# the folder admin/sqldbbackup.aspx (SQL Server mode) lists its backups in
+mkdir -p "$WEB_ROOT/sqlbackup"
 # the stand-in forum database
 [ -f "$WEB_ROOT/App_Data/dvbbs.db" ] || sqlite3 "$WEB_ROOT/App_Data/dvbbs.db" < "$WEB_ROOT/App_Data/dvbbs.sql"
 

@@ -7,8 +7,6 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class AccountTests(SiteFixture site)
 {
-    static string NewName() => "u" + Random.Shared.Next(100000, 1000000);
-
     /// <summary>The browser ended on the system message page showing row id.</summary>
     static void AssertMessage(Browser b, int id, string text)
     {
@@ -24,26 +22,12 @@ public class AccountTests(SiteFixture site)
         return b.Post(action, fields);
     }
 
-    /// <summary>Posts the registration form, filled in right but for the changed fields.</summary>
-    static string Reg(Browser b, string name, params (string field, string value)[] changed)
-    {
-        var f = new Dictionary<string, string>
-        {
-            ["username"] = name, ["password"] = Accounts.Password, ["repassword"] = Accounts.Password,
-            ["mail"] = name + "@example.com", ["question"] = "我的小学", ["answer"] = "实验小学",
-            ["sex"] = "1", ["chk_apply"] = "1", ["chknum"] = b.Captcha(),
-        };
-        foreach (var (field, value) in changed) f[field] = value;
-        return b.Post("mc/Default.aspx?act=reg", f);
-    }
-
     static Dictionary<string, string> Forgot(Browser b, string name) => new() { ["username"] = name, ["chknum"] = b.Captcha() };
 
     /// <summary>The administrator ticks or clears a switch on the system settings page (admin/sys_paramter.aspx).</summary>
     void Switch(string checkbox, bool on)
     {
-        var admin = site.NewBrowser();
-        admin.AdminLogin();
+        var admin = site.Admin();
         admin.PostBack("admin/sys_paramter.aspx", new Dictionary<string, string> { [checkbox] = on ? "on" : "", ["btn_submit"] = "保存设置" });
         Assert.Contains("更新成功", admin.Html);
     }
@@ -51,9 +35,8 @@ public class AccountTests(SiteFixture site)
     /// <summary>The link to page in the newest mail to the address, as a path on this site (the mail names the configured host).</summary>
     string MailLink(string to, string page)
     {
-        string mail = site.Mails().Last(m => m.Contains("To: " + to));
-        string text = Regex.Replace(mail, @"=\r?\n", "").Replace("=3D", "=");   // quoted-printable
-        var link = Regex.Match(text, Regex.Escape(page) + @"\?code=[0-9a-z]+");
+        string mail = site.Mail(to);
+        var link = Regex.Match(mail, Regex.Escape(page) + @"\?code=[0-9a-z]+");
         Assert.True(link.Success, mail);
         return link.Value;
     }

@@ -13,33 +13,14 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class AdminContentTests(SiteFixture site)
 {
-    static string Uid(string prefix) => prefix + Random.Shared.Next(100000, 999999);
-
-    static Dictionary<string, string> F(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
-    static string Span(Browser b, string id) =>
-        Regex.Match(b.Html, "<span id=\"" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value;
-
-    static string Input(Browser b, string id) =>
-        WebUtility.HtmlDecode(Regex.Match(b.Html, "value=\"([^\"]*)\" [^>]*id=\"" + id + "\"").Groups[1].Value);
-
     /// <summary>The __doPostBack target of the link showing text.</summary>
     static string Link(Browser b, string text) =>
         Regex.Match(b.Html, @"__doPostBack\(&#39;([^&]*)&#39;,&#39;&#39;\)"">" + Regex.Escape(text) + "<").Groups[1].Value;
 
-    /// <summary>The table row that holds text.</summary>
-    static string Row(Browser b, string text) =>
-        Regex.Matches(b.Html, "<tr>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains(text)).Value;
-
     /// <summary>Clicks the grid's "修改" in the row holding rowText, then "保存" with the given fields.</summary>
     static void EditRow(Browser b, string rowText, Dictionary<string, string> fields)
     {
-        b.PostForm(F("__EVENTARGUMENT", Regex.Match(Row(b, rowText), @"Edit\$\d+").Value), "GridView1");
+        b.PostForm(F("__EVENTARGUMENT", Regex.Match(Row(b.Html, rowText), @"Edit\$\d+").Value), "GridView1");
         b.PostForm(fields, Link(b, "保存"));
     }
 
@@ -51,18 +32,11 @@ public class AdminContentTests(SiteFixture site)
         return false;
     }
 
-    Browser Admin()
-    {
-        var b = site.NewBrowser();
-        b.AdminLogin();
-        return b;
-    }
-
     [Fact]
     public void Administrator_adds_a_category_and_an_article_that_the_site_shows()
     {
-        string cat = Uid("分类"), title = Uid("文章");
-        var admin = Admin();
+        string cat = NewName("分类"), title = NewName("文章");
+        var admin = site.Admin();
         admin.PostBack("admin/articlecat_mng.aspx", F("txt_ArtCatName", cat, "Button1", "添加分类"));
         Assert.Equal("添加成功", Span(admin, "label_msg"));
         string catid = Regex.Match(admin.Html, @"<td>(\w+)</td><td>" + cat + "</td>").Groups[1].Value;
@@ -84,8 +58,8 @@ public class AdminContentTests(SiteFixture site)
     [Fact]
     public void Deleting_an_article_puts_it_in_the_recycle_bin_and_deleting_it_there_removes_it()
     {
-        string title = Uid("旧文"), kept = Uid("留文");
-        var admin = Admin();
+        string title = NewName("旧文"), kept = NewName("留文");
+        var admin = site.Admin();
         admin.PostBack("admin/articledetail.aspx", F("txt_title", kept, "Button1", "添加内容"));
         admin.PostBack("admin/articledetail.aspx", F("txt_title", title, "Button1", "添加内容"));
         admin.PostBack("admin/articlelist.aspx", F("txt_title", title, "btnSearch", "查询"));
@@ -105,8 +79,8 @@ public class AdminContentTests(SiteFixture site)
     [Fact]
     public void Administrator_adds_an_ad_slot_and_an_ad_that_the_slot_then_shows()
     {
-        string slot = Uid("广告位"), ad = Uid("广告");
-        var admin = Admin();
+        string slot = NewName("广告位"), ad = NewName("广告");
+        var admin = site.Admin();
         admin.PostBack("admin/adverarealist.aspx", F("btnAdd", "新增广告位"));
         admin.PostForm(F("txtAdverText", slot, "txtRemark", "<b>默认" + slot + "</b>", "btnPost", "添加"));
         Assert.Equal("添加成功", Span(admin, "lblMsg"));
@@ -130,13 +104,13 @@ public class AdminContentTests(SiteFixture site)
     [Fact]
     public void Administrator_audits_an_applied_friend_link_and_the_links_block_shows_it()
     {
-        string text = Uid("友链");
+        string text = NewName("友链");
         var visitor = site.NewBrowser();
         visitor.Post("mc/Default.aspx?act=addlink", F("link", text, "linkurl", "http://example.com/" + text, "logo", ""));
         visitor.Get("default.aspx");
         Assert.DoesNotContain(text, visitor.Html);
 
-        var admin = Admin();
+        var admin = site.Admin();
         admin.PostBack("admin/linkslist.aspx", F("txtLinkText", text, "drpIsAudit", "False", "btnSearch", "查询"));
         string id = Regex.Match(admin.Html, @"LinksDetail\.aspx\?id=(\d+)").Groups[1].Value;
         admin.PostBack("admin/LinksDetail.aspx?id=" + id, F("txtLinkText", "", "btnPost", "编辑"));
@@ -150,15 +124,14 @@ public class AdminContentTests(SiteFixture site)
     [Fact]
     public void An_uploaded_link_logo_is_saved_where_its_address_points()
     {
-        string text = Uid("友链");
-        var admin = Admin();
+        string text = NewName("友链");
+        var admin = site.Admin();
         admin.PostBack("admin/LinksDetail.aspx", F("txtLinkText", text, "txtLinkURL", "http://example.com/", "btnPost", "添加"));
         admin.PostBack("admin/linkslist.aspx", F("txtLinkText", text, "btnSearch", "查询"));
         admin.Get("admin/LinksDetail.aspx?id=" + Regex.Match(admin.Html, @"LinksDetail\.aspx\?id=(\d+)").Groups[1].Value);
-        admin.PostFile(F("__EVENTTARGET", "imgUpload$btnUpload"), "imgUpload", "logo.gif",
-            Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs="));
+        admin.PostFile(F("__EVENTTARGET", "imgUpload$btnUpload"), "imgUpload", "logo.gif", Gif);
         Assert.Equal("上载成功", Span(admin, "imgUpload_lblMsg"));
-        string logo = Input(admin, "txtlogourl");
+        string logo = Input(admin.Html, "txtlogourl");
         admin.PostForm(F("btnPost", "编辑"));
         admin.PostBack("admin/linkslist.aspx", F("txtLinkText", text, "btnSearch", "查询"));
         Assert.Contains("<td>" + logo + "</td>", admin.Html);
@@ -171,8 +144,8 @@ public class AdminContentTests(SiteFixture site)
     [Fact]
     public void Administrator_adds_a_system_notice_changes_its_text_and_sysinfo_shows_it()
     {
-        string id = Random.Shared.Next(100000, 999999).ToString(), title = Uid("提示");
-        var admin = Admin();
+        string id = Random.Shared.Next(100000, 999999).ToString(), title = NewName("提示");
+        var admin = site.Admin();
         admin.PostBack("admin/sysalertdetail.aspx", F("txtinfoid", id, "txt_title", "", "Button1", "添加内容"));
         Assert.Equal("请填写标题", Span(admin, "lblMsg"));
         admin.PostForm(F("txtinfoid", id, "txt_title", title, "txt_url", "", "txt_content", "旧的文字", "Button1", "添加内容"));
@@ -189,11 +162,11 @@ public class AdminContentTests(SiteFixture site)
     [Fact]
     public void Administrator_edits_the_invitation_mail_template_and_the_next_invitation_uses_it()
     {
-        string mark = Uid("MARK"), expert = Uid("x");
+        string mark = NewName("MARK"), expert = NewName("x");
         site.NewMember(expert);
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/mailtemplatedetail.aspx?id=M00003");
-        string title = Input(admin, "txt_title"), content = WebUtility.HtmlDecode(Regex.Match(admin.Html,
+        string title = Input(admin.Html, "txt_title"), content = WebUtility.HtmlDecode(Regex.Match(admin.Html,
             "<textarea id=\"txt_content\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value).Trim();
         admin.PostForm(F("txt_title", "", "Button1", "修改内容"));
         Assert.Equal("请填写标题", Span(admin, "lblMsg"));
@@ -201,15 +174,14 @@ public class AdminContentTests(SiteFixture site)
         Assert.Equal("修改邮件模板成功", Span(admin, "lblMsg"));
 
         admin.PostBack("admin/askcontentdetail.aspx?id=0", F("txtPowerUserName", expert, "Button2", "发邮件邀请专家回答"));
-        string mail = site.Mails().Last(m => m.Contains("To: " + expert + "@example.com"));
-        Assert.Contains(mark, Regex.Replace(mail, "=\r?\n", ""));
+        Assert.Contains(mark, site.Mail(expert + "@example.com"));
     }
 
     [Fact]
     public void Administrator_makes_a_skin_in_the_file_manager_sets_it_default_and_edits_its_home_page()
     {
-        string skin = Uid("skin"), mark = Uid("SKIN");
-        var admin = Admin();
+        string skin = NewName("skin"), mark = NewName("SKIN");
+        var admin = site.Admin();
         admin.Get("admin/templatefilemng.aspx");
         admin.PostForm(F(), Link(admin, "template"));
         admin.PostForm(F(), "LinkButton3");
@@ -261,8 +233,8 @@ public class AdminContentTests(SiteFixture site)
     [Fact]
     public void Administrator_adds_a_gift_with_a_price_and_the_shop_shows_it()
     {
-        string name = Uid("礼品"), type = Uid("类");
-        var admin = Admin();
+        string name = NewName("礼品"), type = NewName("类");
+        var admin = site.Admin();
         admin.PostBack("admin/shop_pgoodsdetail.aspx", F("txt_title", "", "Button1", "添加内容"));
         Assert.Equal("请填写礼品名称", Span(admin, "lblMsg"));
         string pid = Gift(admin, name, type, 37);
@@ -287,7 +259,7 @@ public class AdminContentTests(SiteFixture site)
         admin.PostBack("admin/psendtypedetail.aspx", F("txtsendtype", sendtype, "txt_money", "15", "txt_content", "说明", "Button1", "添加"));
         admin.Get("admin/psendtypelist.aspx");
         string sendid = Regex.Match(admin.Html, @"sendtypeid=(\d+)"">" + sendtype).Groups[1].Value;
-        string pid = Gift(admin, Uid("礼品"), Uid("类"), points);
+        string pid = Gift(admin, NewName("礼品"), NewName("类"), points);
         var buyer = site.NewMember(member);
         buyer.Get("Presentcat.aspx?goodsid=" + pid);
         buyer.Get("presentorder.aspx");
@@ -303,31 +275,31 @@ public class AdminContentTests(SiteFixture site)
     [Fact]
     public void Administrator_moves_an_order_through_its_states_and_changes_its_send_money()
     {
-        string member = Uid("b"), sendtype = Uid("快递");
-        var admin = Admin();
+        string member = NewName("b"), sendtype = NewName("快递");
+        var admin = site.Admin();
         string aid = Order(admin, member, sendtype, 5);
-        Assert.Equal(sendtype, Input(admin, "txtsendtype"));
-        Assert.Equal("15", Input(admin, "txtmoneysum"));
+        Assert.Equal(sendtype, Input(admin.Html, "txtsendtype"));
+        Assert.Equal("15", Input(admin.Html, "txtmoneysum"));
         Assert.Contains("selected=\"selected\" value=\"0\">未处理", admin.Html);
 
         admin.PostForm(F("drpporderstate", "1", "txtsendmoney", "8", "Button1", "保存订单"));
         Assert.Equal("更新定单成功", Span(admin, "lblMsg"));
-        Assert.Equal("8", Input(admin, "txtmoneysum"));
+        Assert.Equal("8", Input(admin.Html, "txtmoneysum"));
         foreach (string state in new[] { "2", "3" })
             admin.PostForm(F("drpporderstate", state, "Button1", "保存订单"));
         admin.PostBack("admin/porderlist.aspx", F("drp_state", "3", "txt_title", member, "btnSearch", "查询"));
-        Assert.Contains("<td>已完成</td>", Row(admin, aid));
+        Assert.Contains("<td>已完成</td>", Row(admin.Html, aid));
     }
 
     [Fact]
     public void Changing_an_order_line_recomputes_the_points_and_deducting_needs_the_members_points()
     {
-        string member = Uid("b");
-        var admin = Admin();
-        Order(admin, member, Uid("快递"), 6);
-        Assert.Equal("6", Input(admin, "txtpointsum"));
+        string member = NewName("b");
+        var admin = site.Admin();
+        Order(admin, member, NewName("快递"), 6);
+        Assert.Equal("6", Input(admin.Html, "txtpointsum"));
         EditRow(admin, "<td>6</td><td>1</td>", F("ctl01", "5")); // the line's 数量 box
-        Assert.Equal("30", Input(admin, "txtpointsum"));
+        Assert.Equal("30", Input(admin.Html, "txtpointsum"));
         admin.PostForm(F("Button3", "扣除用户积分"));
         Assert.Contains("alert('用户积分不足.无法在帐户中扣除')", admin.Html);
 

@@ -12,46 +12,9 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class AdminQaTests(SiteFixture site)
 {
-    static string Uid(string prefix) => prefix + Random.Shared.Next(100000, 999999);
-
-    static Dictionary<string, string> F(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
-    static string Span(Browser b, string id) =>
-        Regex.Match(b.Html, "<span id=\"" + id + "\"[^>]*>(.*?)</span>", RegexOptions.Singleline).Groups[1].Value;
-
     static string[] Selected(Browser b, string id) =>
         Regex.Matches(Regex.Match(b.Html, "<select[^>]*id=\"" + id + "\".*?</select>", RegexOptions.Singleline).Value,
             "<option selected=\"selected\" value=\"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
-
-    Browser Admin()
-    {
-        var b = site.NewBrowser();
-        b.AdminLogin();
-        return b;
-    }
-
-    /// <summary>Sends the page's own form (a public page also holds the search form of its top block) with the given fields.</summary>
-    static void Submit(Browser b, string url, Dictionary<string, string> fields)
-    {
-        b.Get(url);
-        fields["__VIEWSTATE"] = Regex.Match(b.Html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
-        b.Post(url, fields);
-    }
-
-    /// <summary>Asks on iaskpost.aspx with the form fields its code reads; returns the new question's id.</summary>
-    static string Ask(Browser b, string title, string cat = "I00001")
-    {
-        Submit(b, "iaskpost.aspx?word=" + Uri.EscapeDataString(title),
-            F("AskTitle", title, "AskContent", "内容" + title, "AskClass", cat, "AskIntegral", "0", "Button1", "提交问题"));
-        string id = Regex.Match(b.Url.ToString(), @"(?:id=|/q)(\d+)").Groups[1].Value;
-        Assert.NotEqual("", id);
-        return id;
-    }
 
     /// <summary>The id of the category named name, read from the admin category list.</summary>
     static string CatId(Browser admin, string name)
@@ -71,9 +34,9 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Administrator_audits_a_posted_question_and_edits_its_text_and_category()
     {
-        string name = Uid("q"), title = Uid("问题"), cat = Uid("分类");
+        string name = NewName("q"), title = NewName("问题"), cat = NewName("分类");
         string id = Ask(site.NewMember(name), title);
-        var admin = Admin();
+        var admin = site.Admin();
         admin.PostBack("admin/classcat_add.aspx", F("txt_TaskCatName", cat, "drp_parid", "I00001", "Button1", "添加"));
         string cid = CatId(admin, cat);
 
@@ -96,9 +59,9 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Deleting_a_question_removes_its_static_page_then_hides_and_deletes_it()
     {
-        string name = Uid("q"), title = Uid("问题");
+        string name = NewName("q"), title = NewName("问题");
         string id = Ask(site.NewMember(name), title);
-        var admin = Admin();
+        var admin = site.Admin();
         admin.PostBack("admin/iaskcontentlist.aspx", F("txtUsername", name, "btnSel", "查询"));
         admin.PostForm(F("ChkSel", "on", "WebButton4", "刷新选中的静态页"));
         Assert.Equal("", Span(admin, "lblMsg"));
@@ -126,25 +89,24 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Inviting_an_expert_mails_M00003_to_a_member_and_names_an_unknown_one()
     {
-        string expert = Uid("e");
+        string expert = NewName("e");
         site.NewMember(expert);
-        string id = Ask(site.NewMember(Uid("q")), Uid("问题"));
-        var admin = Admin();
-        admin.PostBack("admin/askcontentdetail.aspx?id=" + id, F("txtPowerUserName", Uid("n"), "Button2", "发邮件邀请专家回答"));
+        string id = Ask(site.NewMember(NewName("q")), NewName("问题"));
+        var admin = site.Admin();
+        admin.PostBack("admin/askcontentdetail.aspx?id=" + id, F("txtPowerUserName", NewName("n"), "Button2", "发邮件邀请专家回答"));
         Assert.Contains("专家团用户不存在", Span(admin, "lblMsg"));
         admin.PostForm(F("txtPowerUserName", expert, "Button2", "发邮件邀请专家回答"));
         Assert.Contains("已向专家团发送回答邀请", Span(admin, "lblMsg"));
-        string mail = site.Mails().Last(m => m.Contains("To: " + expert + "@example.com"));
-        Assert.Contains("iaskdetail.aspx?id=" + id, Regex.Replace(mail, "=\r?\n", "").Replace("=3D", "="));
+        Assert.Contains("iaskdetail.aspx?id=" + id, site.Mail(expert + "@example.com"));
     }
 
     [Fact]
     public void Administrator_edits_an_answer_makes_it_the_best_and_deletes_it()
     {
-        string id = Ask(site.NewMember(Uid("q")), Uid("问题"));
-        var member = site.NewMember(Uid("a"));
+        string id = Ask(site.NewMember(NewName("q")), NewName("问题"));
+        var member = site.NewMember(NewName("a"));
         member.Post("mc/Default.aspx?act=answer", F("chknum", member.Captcha(), "answertext", "原来的回答", "reftext", "", "iaskid", id));
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/iaskanswerlist.aspx?id=" + id);
         string aid = Regex.Match(admin.Html, @"answerdetail\.aspx\?id=(\d+)").Groups[1].Value;
         admin.PostBack("admin/answerdetail.aspx?id=" + aid, F("txtAnswerContent", "改过的回答", "Button1", "修改内容"));
@@ -168,10 +130,10 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Administrator_finds_a_comment_of_a_question_and_deletes_it()
     {
-        var member = site.NewMember(Uid("c"));
-        string id = Ask(member, Uid("问题")), text = Uid("评论");
+        var member = site.NewMember(NewName("c"));
+        string id = Ask(member, NewName("问题")), text = NewName("评论");
         member.Post("AjaxPor/userlogin.aspx?act=addapp", F("refid", id, "apptype", "1", "appcontent", text, "urlto", site.BaseUri.ToString()));
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/apprise_mng.aspx?id=" + id);
         Assert.Contains(text, admin.Html);
         admin.PostForm(F("chksell", "on", "Button3", "删除选中的评论"));
@@ -182,18 +144,18 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void A_category_added_under_the_root_keeps_its_ask_roles_on_the_site_and_its_questions()
     {
-        var admin = Admin();
-        string cat = Uid("分类");
+        var admin = site.Admin();
+        string cat = NewName("分类");
         admin.PostBack("admin/TaskCatDetail.aspx", F("txtTaskCatName", cat, "drpParid", "I00001", "btnPost", "添加"));
         Assert.Equal("添加成功", Span(admin, "lblMsg"));
         string cid = CatId(admin, cat);
         admin.PostBack("admin/TaskCatDetail.aspx?id=" + cid, F("lstUserGroupCanAsk", "2", "lstUserGroupCanAnswer", "1", "btnPost", "编辑"));
         Assert.Equal("编辑成功", Span(admin, "lblMsg"));
 
-        var member = site.NewMember(Uid("m"));
-        Submit(member, "iaskpost.aspx?word=x", F("AskTitle", Uid("问题"), "AskContent", "内容", "AskClass", cid, "AskIntegral", "0", "Button1", "提交问题"));
+        var member = site.NewMember(NewName("m"));
+        Submit(member, "iaskpost.aspx?word=x", F("AskTitle", NewName("问题"), "AskContent", "内容", "AskClass", cid, "AskIntegral", "0", "Button1", "提交问题"));
         Assert.Contains("分类不正确", member.Html); // role 1 may not ask there
-        Ask(admin, Uid("问题"), cid);
+        Ask(admin, NewName("问题"), cid: cid);
         DeleteCat(admin, cat);
         Assert.Equal("删除失败.该类下有悬赏任务.请先删除悬赏任务", Span(admin, "lblMsg"));
     }
@@ -201,11 +163,11 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Categories_go_four_levels_deep_and_a_parent_is_deleted_only_without_children()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         string parent = "I00001", second = null, last = null;
         for (int level = 2; level <= 4; level++)
         {
-            last = Uid("层");
+            last = NewName("层");
             admin.PostBack("admin/classcat_add.aspx", F("txt_TaskCatName", last, "drp_parid", parent, "lstUserGroupCanAsk", "1", "Button1", "添加"));
             Assert.Equal("添加成功", Span(admin, "label_msg"));
             parent = CatId(admin, last);
@@ -228,8 +190,8 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void A_new_category_takes_its_parents_roles_and_answer_restriction()
     {
-        var admin = Admin();
-        string parent = Uid("父类"), child = Uid("子类");
+        var admin = site.Admin();
+        string parent = NewName("父类"), child = NewName("子类");
         admin.PostBack("admin/classcat_add.aspx",
             F("txt_TaskCatName", parent, "drp_parid", "I00001", "lstUserGroupCanAsk", "2", "DrponlyPoweruser", "1", "Button1", "添加"));
         string pid = CatId(admin, parent);
@@ -244,8 +206,8 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Administrator_makes_a_member_an_expert_of_a_class()
     {
-        var admin = Admin();
-        string cls = Uid("专家类"), name = Uid("x");
+        var admin = site.Admin();
+        string cls = NewName("专家类"), name = NewName("x");
         site.NewMember(name);
         admin.PostBack("admin/poweruserclass_detail.aspx", F("txtPowerClassName", cls, "txtComment", "说明", "Button1", "添加分类"));
         Assert.EndsWith("/admin/poweruserclass.aspx", admin.Url.AbsolutePath);
@@ -264,10 +226,10 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Administrator_audits_a_share_and_it_shows_on_the_site()
     {
-        string name = Uid("s"), title = Uid("分享");
+        string name = NewName("s"), title = NewName("分享");
         Submit(site.NewMember(name), "membersharedetail.aspx",
             F("sharetitle", title, "sharecontent", "分享的内容", "downloadpoint", "0", "AskClass", "I00001", "Button1", "提交"));
-        var admin = Admin();
+        var admin = site.Admin();
         admin.PostBack("admin/usersharelist.aspx", F("txtUsername", name, "drpisaudit", "0", "btnSel", "查询"));
         string sid = Regex.Match(admin.Html, @"usersharedetail\.aspx\?id=(\d+)").Groups[1].Value;
         var visitor = site.NewBrowser();
@@ -279,8 +241,8 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Filter_words_are_added_once_found_and_deleted()
     {
-        var admin = Admin();
-        string word = Uid("词");
+        var admin = site.Admin();
+        string word = NewName("词");
         admin.PostBack("admin/iaskcharmng.aspx", F("txtAddchar", "", "btnPost", "添加"));
         Assert.Equal("请输入关键字", Span(admin, "lblMsg"));
         admin.PostForm(F("txtAddchar", word, "btnPost", "添加"));
@@ -297,8 +259,8 @@ public class AdminQaTests(SiteFixture site)
     [Fact]
     public void Administrator_builds_a_topic_with_a_sub_topic_and_items_shown_on_topicview()
     {
-        var admin = Admin();
-        string topic = Uid("专题"), sub = Uid("子专题"), item1 = Uid("条目"), item2 = Uid("条目");
+        var admin = site.Admin();
+        string topic = NewName("专题"), sub = NewName("子专题"), item1 = NewName("条目"), item2 = NewName("条目");
         admin.PostBack("admin/topic_add.aspx", F("txt_title", topic, "txtTopicSummary", "专题简介", "drpcolor", "#D7F5FF", "Button1", "添加专题"));
         string tid = Regex.Match(admin.Html, @"topicdetail\.aspx\?id=(\w+)"">" + topic).Groups[1].Value;
         admin.Get("admin/topicdetail.aspx?id=" + tid);

@@ -6,26 +6,10 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class AdminSystemTests(SiteFixture site)
 {
-    static string NewName() => "s" + Random.Shared.Next(100000, 999999);
-
-    static Dictionary<string, string> F(params string[] kv)
-    {
-        var d = new Dictionary<string, string>();
-        for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-        return d;
-    }
-
-    Browser Admin()
-    {
-        var b = site.NewBrowser();
-        b.AdminLogin();
-        return b;
-    }
-
     [Fact]
     public void Parameters_are_saved_and_in_force_registration_off_refuses_a_new_member()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/sys_paramter.aspx");
         Assert.Matches("id=\"chk_AllowReg\"[^>]*checked", admin.Html);
         try
@@ -33,7 +17,7 @@ public class AdminSystemTests(SiteFixture site)
             admin.PostForm(F("btn_submit", "保存设置", "chk_AllowReg", null));
             Assert.Contains("更新成功", admin.Html);
             var refused = site.NewBrowser();
-            string name0 = NewName();
+            string name0 = NewName("s");
             refused.Register(name0);
             Assert.True(refused.Html.Contains("本站暂时停止新用户注册"), refused.Url + refused.Html);
             Assert.Equal(0, Sql(admin, "select count(*) as n from User_Mst where Username='" + name0 + "'"));
@@ -43,7 +27,7 @@ public class AdminSystemTests(SiteFixture site)
             admin.Get("admin/sys_paramter.aspx");
             admin.PostForm(F("btn_submit", "保存设置", "chk_AllowReg", "on"));
         }
-        var name = NewName();
+        var name = NewName("s");
         var member = site.NewBrowser();
         member.Register(name);
         member.Get("login.aspx");
@@ -53,19 +37,19 @@ public class AdminSystemTests(SiteFixture site)
     [Fact]
     public void Parameters_keep_their_values_when_saved_unchanged()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/sys_paramter.aspx");
         string before = admin.Html;
         admin.PostForm(F("btn_submit", "保存设置"));
         admin.Get("admin/sys_paramter.aspx");
         foreach (var id in new[] { "txt_WebSiteName", "txtPointReg", "txtPointCancelAsk", "txtEmailSmtpPort", "txtHtmlPath" })
-            Assert.Equal(Value(before, id), Value(admin.Html, id));
+            Assert.Equal(Input(before, id), Input(admin.Html, id));
     }
 
     [Fact]
     public void Test_mail_goes_to_the_sink()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/sys_paramter.aspx");
         int before = site.Mails().Length;
         admin.PostForm(F("Button1", "发送测试邮件"));
@@ -76,7 +60,7 @@ public class AdminSystemTests(SiteFixture site)
     [Fact]
     public void Server_info_shows_this_machine()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/server_params.aspx");
         Assert.Matches("<span id=\"label_OS\">[^<]*Unix", admin.Html);
         Assert.Matches("<span id=\"label_IP\">127\\.0\\.0\\.1", admin.Html);
@@ -85,7 +69,7 @@ public class AdminSystemTests(SiteFixture site)
     [Fact]
     public void Log_lists_the_admin_login_and_filters_by_type()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/loglist.aspx");
         Assert.Contains("管理员admin登陆成功", admin.Html);
         admin.PostForm(F("drp_logTypes", "7"), "drp_logTypes");
@@ -95,11 +79,11 @@ public class AdminSystemTests(SiteFixture site)
     [Fact]
     public void Backup_then_restore_takes_the_database_back()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/data_manage.aspx");
         admin.PostForm(F("txtBackupPath", "~/App_Data/t_backup.db", "chk_overwrite", "on", "Button1", "备份数据库"));
         Assert.Contains("备份数据库成功", admin.Html);
-        var name = NewName();
+        var name = NewName("s");
         site.NewBrowser().Register(name);
         Assert.Equal(1, Sql(admin, "select count(*) as n from User_Mst where Username='" + name + "'"));
         admin.Get("admin/data_manage.aspx");
@@ -115,7 +99,7 @@ public class AdminSystemTests(SiteFixture site)
     [Fact]
     public void Sql_exec_shows_rows_and_refuses_bad_sql()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         Assert.Equal(1, Sql(admin, "select count(*) as n from User_Mst where Username='admin'"));
         admin.Get("admin/datasqlexec.aspx");
         admin.PostForm(F("rad_type", "0", "txt_sql", "selec nothing", "Button1", "执行"));
@@ -125,7 +109,7 @@ public class AdminSystemTests(SiteFixture site)
     [Fact]
     public void City_added_under_a_province_is_listed_and_an_empty_name_is_refused()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/citylist.aspx");
         admin.PostForm(F("drpProvince", "P00002", "txtCity", "测试新城", "btnPost", "添加"));
         Assert.Contains("添加成功", admin.Html);
@@ -138,14 +122,14 @@ public class AdminSystemTests(SiteFixture site)
     [Fact]
     public void Forum_user_is_imported_and_a_member_is_exported_to_the_forum()
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.Get("admin/dvbbsuserlist.aspx");
         Assert.Contains("dvforum1", admin.Html);
         admin.PostForm(F(admin.RowField("dvforum1", "ChkSel"), "on", "Button1", "导入选中用户"));
         Assert.Contains("数据导入完成", admin.Html);
         Assert.Equal(1, Sql(admin, "select count(*) as n from User_Mst where Username='dvforum1'"));
 
-        var name = NewName();
+        var name = NewName("s");
         site.NewMember(name);
         admin.Get("admin/goaskusertrans.aspx?pageindex=1");
         admin.PostForm(F("txtUsername", name, "btnSel", "查询"));
@@ -165,7 +149,4 @@ public class AdminSystemTests(SiteFixture site)
         Assert.True(m.Success, admin.Html);
         return int.Parse(m.Groups[1].Value);
     }
-
-    static string Value(string html, string id) =>
-        System.Text.RegularExpressions.Regex.Match(html, "id=\"" + id + "\"[^>]*value=\"([^\"]*)\"|value=\"([^\"]*)\"[^>]*id=\"" + id + "\"").Value;
 }

@@ -10,28 +10,9 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class AdminUserTests(SiteFixture site)
 {
-    static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs=");
-
-    static string NewName() => "u" + Random.Shared.Next(100000, 999999);
-
-    Browser Admin()
-    {
-        var b = site.NewBrowser();
-        b.AdminLogin();
-        return b;
-    }
-
-    /// <summary>The name of the check box in the grid row that shows text.</summary>
-    static string RowBox(string html, string text) =>
-        Regex.Match(Regex.Matches(html, "<tr>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains(text)).Value,
-            "name=\"([^\"]*ChkSel)\"").Groups[1].Value;
-
     /// <summary>The name of the role check box whose value is right.</summary>
     static string RightBox(string html, string right) =>
         Regex.Match(html, "name=\"([^\"]+)\" value=\"" + right + "\"").Groups[1].Value;
-
-    static Dictionary<string, string> F(params string[] kv) =>
-        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
     [Fact]
     public void Admin_login_refuses_a_wrong_captcha_and_a_wrong_password_and_logout_ends_the_session()
@@ -56,7 +37,7 @@ public class AdminUserTests(SiteFixture site)
     {
         string name = NewName();
         var member = site.NewMember(name);
-        var b = Admin();
+        var b = site.Admin();
         b.PostBack("admin/userlist.aspx", F("txtUsername", name, "btnSel", "查询"));
         Assert.Contains($"userdetail.aspx?username={name}", b.Html);
 
@@ -80,7 +61,7 @@ public class AdminUserTests(SiteFixture site)
     {
         string name = NewName();
         site.NewMember(name);
-        var b = Admin();
+        var b = site.Admin();
         b.Get($"admin/userdetail.aspx?username={name}");
         b.PostFile(F("Button1", "上传"), "file_titlepic", "notes.txt", "text"u8.ToArray());
         Assert.Contains("只持格式:jpg,gif,png", b.Html);
@@ -98,7 +79,7 @@ public class AdminUserTests(SiteFixture site)
     public void Admin_adds_a_member_who_can_log_in_and_a_taken_name_is_refused()
     {
         string name = NewName();
-        var b = Admin();
+        var b = site.Admin();
         b.PostBack("admin/userdetail.aspx", F("txtUsername", name, "txtLoginPwd", "pw12345", "drpAuditState", "1", "btnPost", "保存"));
         Assert.Contains("添加新会员成功", b.Html);
         b.PostBack("admin/userdetail.aspx", F("txtUsername", name, "btnPost", "保存"));
@@ -114,12 +95,12 @@ public class AdminUserTests(SiteFixture site)
     {
         string name = NewName();
         site.NewMember(name);
-        var b = Admin();
+        var b = site.Admin();
         b.PostBack("admin/userlist.aspx", F("txtUsername", name, "btnSel", "查询"));
-        b.PostForm(F(RowBox(b.Html, name), "on", "Button1", "推荐选中"));
+        b.PostForm(F(b.RowField(name, "ChkSel"), "on", "Button1", "推荐选中"));
         Assert.Contains("推荐选中用户成功", b.Html);
         Assert.Contains("<td>是</td>", b.Html);
-        b.PostForm(F(RowBox(b.Html, name), "on", "btnDelete", "删除选中"));
+        b.PostForm(F(b.RowField(name, "ChkSel"), "on", "btnDelete", "删除选中"));
         Assert.Contains("删除选中用户成功", b.Html);
         Assert.DoesNotContain($"username={name}", b.Html);
     }
@@ -129,7 +110,7 @@ public class AdminUserTests(SiteFixture site)
     {
         string name = NewName(), role = "组" + name;
         site.NewMember(name);
-        var b = Admin();
+        var b = site.Admin();
         b.Get("admin/roledetail.aspx");
         b.PostForm(F("txtName", role, RightBox(b.Html, "userlist"), "userlist", RightBox(b.Html, "userdetail"), "userdetail", "btnPost", "保存"));
         Assert.Contains("添加角色成功", b.Html);
@@ -151,7 +132,7 @@ public class AdminUserTests(SiteFixture site)
         Assert.Contains("您没有权限访问该页面", m.Html);
 
         b.Get("admin/rolelist.aspx");
-        b.PostForm(F(RowBox(b.Html, role), "on", "btnDelete", "删除选中"));
+        b.PostForm(F(b.RowField(role, "ChkSel"), "on", "btnDelete", "删除选中"));
         Assert.Contains($"删除用户组{roleId}失败,该用户组内有会员", b.Html);
     }
 
@@ -159,7 +140,7 @@ public class AdminUserTests(SiteFixture site)
     public void A_new_right_key_is_listed_and_offered_to_roles_and_can_be_deleted()
     {
         string key = "zz" + NewName();
-        var b = Admin();
+        var b = site.Admin();
         b.PostBack("admin/rightdetail.aspx", F("txtRight", "", "txtName", "x", "btnPost", "保存"));
         Assert.Contains("权限名称或权限关键字不能为空", b.Html);
         b.PostBack("admin/rightdetail.aspx", F("txtRight", key, "txtName", "测试权限", "btnPost", "保存"));
@@ -170,7 +151,7 @@ public class AdminUserTests(SiteFixture site)
         Assert.Contains($"value=\"{key}\"", b.Html);
 
         b.Get("admin/rightlist.aspx");
-        b.PostForm(F(RowBox(b.Html, key), "on", "btnDelete", "删除选中"));
+        b.PostForm(F(b.RowField(key, "ChkSel"), "on", "btnDelete", "删除选中"));
         Assert.DoesNotContain(key, b.Html);
     }
 
@@ -178,7 +159,7 @@ public class AdminUserTests(SiteFixture site)
     public void A_new_grade_is_listed_edited_and_deleted()
     {
         string grade = "级" + NewName();
-        var b = Admin();
+        var b = site.Admin();
         b.PostBack("admin/usergradedetail.aspx", F("txtName", "", "txtPoint", "1", "btnPost", "保存"));
         Assert.Contains("等级名称不能为空", b.Html);
         b.Get("admin/usergradedetail.aspx");
@@ -193,7 +174,7 @@ public class AdminUserTests(SiteFixture site)
         b.PostBack($"admin/usergradedetail.aspx?gradeid={id}", F("txtPoint", "99000", "btnPost", "保存"));
         b.Get("admin/usergradelist.aspx");
         Assert.Contains($"{grade}</a></td><td>99000</td>", b.Html);
-        b.PostForm(F(RowBox(b.Html, grade), "on", "btnDelete", "删除选中"));
+        b.PostForm(F(b.RowField(grade, "ChkSel"), "on", "btnDelete", "删除选中"));
         Assert.DoesNotContain(grade, b.Html);
     }
 
@@ -202,9 +183,8 @@ public class AdminUserTests(SiteFixture site)
     {
         string name = NewName();
         var member = site.NewMember(name);
-        int Points() => int.Parse(Regex.Matches(member.Get("AjaxPor/userlogin.aspx?act=chklogin"), "<re>([^<]*)</re>")[1].Groups[1].Value);
-        int before = Points();
-        var b = Admin();
+        int before = Points(member);
+        var b = site.Admin();
         b.PostBack("admin/userpoint.aspx", F("txtUserName2", "nobody" + name, "txtpoint", "5", "Button2", "添加"));
         Assert.Contains("用户不存在", b.Html);
         b.PostForm(F("txtUserName2", name, "txtpoint", "五", "Button2", "添加"));
@@ -217,7 +197,7 @@ public class AdminUserTests(SiteFixture site)
         Assert.Contains($"<td>{name}</td><td>50</td><td>管理员奖励</td>", b.Html);
         b.PostForm(F("WebButton1", "x"));
         Assert.Contains("处理成功", b.Html);
-        Assert.Equal(before + 50, Points());
+        Assert.Equal(before + 50, Points(member));
     }
 
     [Fact]
@@ -226,14 +206,14 @@ public class AdminUserTests(SiteFixture site)
         string from = NewName(), to = NewName();
         site.NewMember(to);
         site.NewMember(from).Post("mc/Default.aspx?act=sendmsg", F("msgto", to, "msgtitle", "问候" + from, "msgtext", "你好 <b>朋友</b>"));
-        var b = Admin();
+        var b = site.Admin();
         b.Get($"admin/usermsglist.aspx?uid={to}");
         Assert.Contains($"<td>{from}</td><td>{to}</td><td>问候{from}</td><td>你好 &lt;b&gt;朋友&lt;/b&gt;</td><td>否</td>", b.Html);
         b.PostForm(F("txtUsername", "", "txtUsernameFrom", from, "drpIsBrowsered", "1", "btnSearch", "查询"));
         Assert.DoesNotContain("问候" + from, b.Html);
         b.PostForm(F("drpIsBrowsered", "0", "btnSearch", "查询"));
         Assert.Contains("问候" + from, b.Html);
-        b.PostForm(F(RowBox(b.Html, "问候" + from), "on", "btnDelete", "删除选中"));
+        b.PostForm(F(b.RowField("问候" + from, "ChkSel"), "on", "btnDelete", "删除选中"));
         Assert.Contains("删除成功", b.Html);
         Assert.DoesNotContain("问候" + from, b.Html);
     }
@@ -246,7 +226,7 @@ public class AdminUserTests(SiteFixture site)
         var member = site.NewMember(name);
         UserLodStandIn();
         member.Post("userlod.aspx?act=lodmsg", F("username", loded, "msgtext", "他骂人 " + name, "chknum", member.Captcha()));
-        var b = Admin();
+        var b = site.Admin();
         b.Get($"admin/userlodlist.aspx?uid={name}");
         string id = Regex.Match(b.Html, "userloddetail.aspx\\?id=(\\d+)").Groups[1].Value;
         Assert.Contains($"<td>{name}</td><td>{loded}</td>", b.Html);
@@ -284,10 +264,10 @@ public class AdminUserTests(SiteFixture site)
         var member = site.NewMember(name);
         member.Get("AjaxPor/userlogin.aspx?act=addfav&askid=7&title=" + Uri.EscapeDataString("收藏" + name) + "&objspan=s");
         Assert.Contains("添加成功", member.Html);
-        var b = Admin();
+        var b = site.Admin();
         b.Get($"admin/userfavlist.aspx?uid={name}");
         Assert.Contains($"href=\"../iaskdetail.aspx?id=7\" target=\"_blank\">收藏{name}</a>", b.Html);
-        b.PostForm(F(RowBox(b.Html, "收藏" + name), "on", "btnDelete", "删除选中"));
+        b.PostForm(F(b.RowField("收藏" + name, "ChkSel"), "on", "btnDelete", "删除选中"));
         Assert.Contains("删除成功", b.Html);
         Assert.DoesNotContain("收藏" + name, b.Html);
     }

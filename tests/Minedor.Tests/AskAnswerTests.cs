@@ -12,55 +12,30 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class AskAnswerTests(SiteFixture site)
 {
-    static string NewName() => "q" + Random.Shared.Next(100000, 999999);
+    static string Act(Browser b, string id, string act, params string[] kv) =>
+        b.Post($"iaskdetail.aspx?id={id}&act={act}", F(kv));
 
-    /// <summary>Fills and sends the ask form of iaskpost.aspx; returns the id of the question page it lands on, or null.</summary>
-    static string Ask(Browser b, string title, int bounty, string cid = "I00001", bool anonymous = false)
-    {
-        string url = "iaskpost.aspx?word=" + Uri.EscapeDataString(title);
-        b.Get(url);
-        var f = new Dictionary<string, string>
-        {
-            ["__VIEWSTATE"] = Regex.Match(b.Html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value,
-            ["AskTitle"] = title, ["txtContent"] = "问题的说明", ["AskClass"] = cid, ["AskIntegral"] = bounty.ToString(),
-            ["PowerUserName"] = "", ["Button1"] = "提交问题",
-        };
-        if (anonymous) f["IsOverClose"] = "1";
-        b.Post(url, f);
-        var m = Regex.Match(b.Url.AbsolutePath, @"/q(\d+)\.html$");
-        return m.Success ? m.Groups[1].Value : null;
-    }
-
-    /// <summary>The member's points (User_Mst.EPoint) as the login block's AJAX act reports them.</summary>
-    static int Points(Browser b) =>
-        int.Parse(Regex.Matches(b.Get("AjaxPor/userlogin.aspx?act=chklogin"), "<re>([^<]*)</re>")[1].Groups[1].Value);
-
-    static Dictionary<string, string> F(params (string, string)[] fields) => fields.ToDictionary(x => x.Item1, x => x.Item2);
-
-    static string Act(Browser b, string id, string act, params (string, string)[] fields) =>
-        b.Post($"iaskdetail.aspx?id={id}&act={act}", F(fields));
-
-    static string Answer(Browser b, string id, string text) => Act(b, id, "addanswer", ("answer", text), ("rawurl", ""));
+    static string Answer(Browser b, string id, string text) => Act(b, id, "addanswer", "answer", text, "rawurl", "");
 
     static string AnswerId(string html) => Regex.Match(html, @"id=""objspan(\d+)""").Groups[1].Value;
 
     /// <summary>A question of a asked with bounty 5, and the id of b's answer to it.</summary>
     (Browser a, Browser b, string id, string aid) Answered(string answer)
     {
-        var a = site.NewMember(NewName());
-        var b = site.NewMember(NewName());
-        string id = Ask(a, "问题" + NewName(), 5);
+        var a = site.NewMember(NewName("q"));
+        var b = site.NewMember(NewName("q"));
+        string id = Ask(a, "问题" + NewName("q"), 5);
         return (a, b, id, AnswerId(Answer(b, id, answer)));
     }
 
     [Fact]
     public void Member_asks_from_the_title_box_and_lands_on_the_open_question()
     {
-        var a = site.NewMember(NewName());
+        var a = site.NewMember(NewName("q"));
         a.Get("iasktitle.aspx");
         Assert.Contains("action=\"iaskpost.aspx\" method=\"get\"", a.Html);
         Assert.Contains("name=\"word\"", a.Html);
-        string title = "怎样学好数学" + NewName();
+        string title = "怎样学好数学" + NewName("q");
         a.Get("iaskpost.aspx?word=" + Uri.EscapeDataString(title));
         Assert.Contains($"name=\"AskTitle\" size=\"70\" maxlength=\"100\" value=\"{title}\"", a.Html);
         a.Get("AjaxPor/userlogin.aspx?act=getcid&parid=&leval=0");
@@ -82,9 +57,9 @@ public class AskAnswerTests(SiteFixture site)
     [Fact]
     public void Member_answers_and_the_asker_adds_details_raises_the_bounty_and_picks_the_best_answer()
     {
-        var a = site.NewMember(NewName());
-        var b = site.NewMember(NewName());
-        string id = Ask(a, "问题" + NewName(), 5);
+        var a = site.NewMember(NewName("q"));
+        var b = site.NewMember(NewName("q"));
+        string id = Ask(a, "问题" + NewName("q"), 5);
         b.Get($"mc/Default.aspx?act=addcontrol&answerid={id}");
         Assert.Contains("我来回答", b.Html);
         Assert.Contains($"iaskdetail.aspx?id={id}&amp;act=addanswer", b.Html);
@@ -98,13 +73,13 @@ public class AskAnswerTests(SiteFixture site)
         Assert.Contains("<div class='tab01' style=''>多做练习题</div>", b.Html);
         Assert.Equal(22, Points(b));
 
-        Act(a, id, "addcontent", ("addcontent", "是初中数学"));
+        Act(a, id, "addcontent", "addcontent", "是初中数学");
         Assert.Contains("<b>补充说明:</b>是初中数学", a.Html);
-        Act(a, id, "addpoint", ("addpoint", "10"));
+        Act(a, id, "addpoint", "addpoint", "10");
         Assert.Contains("悬赏分：15", a.Html);
         Assert.Equal(5, Points(a));
 
-        Act(a, id, "makebest", ("answerid", aid), ("comment", "谢谢指点"));
+        Act(a, id, "makebest", "answerid", aid, "comment", "谢谢指点");
         Assert.Contains("已解决", a.Html);
         Assert.Contains("最佳答案</div><div class='tab01'>多做练习题</div>", a.Html);
         Assert.Contains("<div class='tab04'>谢谢指点</div>", a.Html);
@@ -116,7 +91,7 @@ public class AskAnswerTests(SiteFixture site)
     public void Visitors_vote_on_a_solved_question_comment_on_it_and_keep_it()
     {
         var (a, b, id, aid) = Answered("查字典");
-        Act(a, id, "makebest", ("answerid", aid), ("comment", ""));
+        Act(a, id, "makebest", "answerid", aid, "comment", "");
         var page = a.Url;
         Assert.Contains($"getvote({id},\"votestate\")", a.Html);
         Assert.Contains($"getapp(\"appspan\",1,{id},5,1)", a.Html);
@@ -147,13 +122,13 @@ public class AskAnswerTests(SiteFixture site)
         var guest = site.NewBrowser();
         guest.Get("iaskpost.aspx?word=x");
         Assert.Contains("sysinfo.aspx?id=2", guest.Url.ToString());
-        var a = site.NewMember(NewName());
+        var a = site.NewMember(NewName("q"));
         a.Get("iaskpost.aspx");
         Assert.EndsWith("/iasktitle.aspx", a.Url.AbsolutePath);
 
-        Assert.Null(Ask(a, "没有分类的问题", 0, cid: ""));
+        Assert.Null(TryAsk(a, "没有分类的问题", 0, cid: ""));
         Assert.Contains("分类不正确", a.Html);
-        Assert.Null(Ask(a, "悬赏太高的问题", 30));
+        Assert.Null(TryAsk(a, "悬赏太高的问题", 30));
         Assert.Contains("积分不足", a.Html);
         Assert.Equal(20, Points(a));
 
@@ -177,9 +152,9 @@ public class AskAnswerTests(SiteFixture site)
         Assert.Equal(22, Points(b));
         Assert.Equal(15, Points(a));
 
-        Act(a, id, "modifyanswer", ("answerid", aid), ("answercontent", "提问者改的"), ("answerurl", ""));
+        Act(a, id, "modifyanswer", "answerid", aid, "answercontent", "提问者改的", "answerurl", "");
         Assert.Contains("sysinfo.aspx?id=35", a.Url.ToString());
-        Act(b, id, "modifyanswer", ("answerid", aid), ("answercontent", "改过的回答"), ("answerurl", "http://example.com/"));
+        Act(b, id, "modifyanswer", "answerid", aid, "answercontent", "改过的回答", "answerurl", "http://example.com/");
         Assert.Contains("<div class='tab01' style=''>改过的回答<br>引用参考:http://example.com/</div>", b.Html);
     }
 
@@ -187,22 +162,22 @@ public class AskAnswerTests(SiteFixture site)
     public void Only_the_asker_raises_the_bounty_within_their_points_and_a_closed_question_takes_nothing_more()
     {
         var (a, b, id, _) = Answered("一个回答");
-        Act(b, id, "addpoint", ("addpoint", "5"));
+        Act(b, id, "addpoint", "addpoint", "5");
         Assert.Contains("sysinfo.aspx?id=35", b.Url.ToString());
-        Act(a, id, "addpoint", ("addpoint", "16"));
+        Act(a, id, "addpoint", "addpoint", "16");
         Assert.Contains("sysinfo.aspx?id=30", a.Url.ToString());
-        Act(a, id, "addpoint", ("addpoint", "0"));
+        Act(a, id, "addpoint", "addpoint", "0");
         Assert.Contains("sysinfo.aspx?id=30", a.Url.ToString());
-        Act(b, id, "makebest", ("answerid", "0"), ("comment", ""));
+        Act(b, id, "makebest", "answerid", "0", "comment", "");
         Assert.Contains("待解决", b.Html);
 
         a.Get($"iaskdetail.aspx?id={id}&act=noanswer");
         Assert.Contains("已关闭", a.Html);
         Assert.Contains("<div class=\"noanswer\">没有满意答案</div>", a.Html);
         Assert.Equal(15 - 10, Points(a));
-        Act(a, id, "addpoint", ("addpoint", "1"));
+        Act(a, id, "addpoint", "addpoint", "1");
         Assert.Contains("sysinfo.aspx?id=35", a.Url.ToString());
-        var c = site.NewMember(NewName());
+        var c = site.NewMember(NewName("q"));
         Answer(c, id, "关闭后的回答");
         Assert.Equal(20, Points(c));
         Assert.DoesNotContain("关闭后的回答", c.Get($"iaskdetail.aspx?id={id}"));
@@ -212,20 +187,20 @@ public class AskAnswerTests(SiteFixture site)
     public void Member_centre_acts_add_text_and_bounty_for_the_asker_and_take_answers_from_others()
     {
         var (a, b, id, _) = Answered("一个回答");
-        b.Post("mc/Default.aspx?act=addtext", F(("addtext", "别人补充"), ("iaskid", id)));
+        b.Post("mc/Default.aspx?act=addtext", F("addtext", "别人补充", "iaskid", id));
         Assert.Contains("没有权限", b.Html);
-        a.Post("mc/Default.aspx?act=addtext", F(("addtext", "提问者补充"), ("iaskid", id)));
+        a.Post("mc/Default.aspx?act=addtext", F("addtext", "提问者补充", "iaskid", id));
         Assert.Contains("补充问题成功", a.Html);
-        a.Post("mc/Default.aspx?act=addpoint", F(("addscore", "16"), ("iaskid", id)));
+        a.Post("mc/Default.aspx?act=addpoint", F("addscore", "16", "iaskid", id));
         Assert.Contains("追加悬赏失败", a.Html);
-        a.Post("mc/Default.aspx?act=addpoint", F(("addscore", "5"), ("iaskid", id)));
+        a.Post("mc/Default.aspx?act=addpoint", F("addscore", "5", "iaskid", id));
         Assert.Contains("追加悬赏成功", a.Html);
         Assert.Equal(10, Points(a));
 
-        var c = site.NewMember(NewName());
-        c.Post("mc/Default.aspx?act=answer", F(("answertext", "中心的回答"), ("reftext", ""), ("iaskid", id), ("chknum", c.Captcha())));
+        var c = site.NewMember(NewName("q"));
+        c.Post("mc/Default.aspx?act=answer", F("answertext", "中心的回答", "reftext", "", "iaskid", id, "chknum", c.Captcha()));
         Assert.Contains("回答成功", c.Html);
-        a.Post("mc/Default.aspx?act=answer", F(("answertext", "自答"), ("reftext", ""), ("iaskid", id), ("chknum", a.Captcha())));
+        a.Post("mc/Default.aspx?act=answer", F("answertext", "自答", "reftext", "", "iaskid", id, "chknum", a.Captcha()));
         Assert.Contains("不能回答", a.Html);
         a.Get($"iaskdetail.aspx?id={id}&act=refresh");
         Assert.Contains("提问者补充", a.Html);
@@ -233,7 +208,7 @@ public class AskAnswerTests(SiteFixture site)
         Assert.Contains("中心的回答", a.Html);
 
         a.Get($"iaskdetail.aspx?id={id}&act=noanswer");
-        c.Post("mc/Default.aspx?act=answer", F(("answertext", "晚了"), ("reftext", ""), ("iaskid", id), ("chknum", c.Captcha())));
+        c.Post("mc/Default.aspx?act=answer", F("answertext", "晚了", "reftext", "", "iaskid", id, "chknum", c.Captcha()));
         Assert.Contains("问题已结束", c.Html);
     }
 }

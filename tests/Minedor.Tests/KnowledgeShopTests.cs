@@ -10,15 +10,13 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class KnowledgeShopTests(SiteFixture site)
 {
-    static string NewName(string prefix = "u") => prefix + Random.Shared.Next(100000, 999999);
-
     [Fact]
     public void Member_shares_a_file_that_another_finds_votes_comments_and_downloads_for_points()
     {
         string author = NewName(), reader = NewName(), title = "share " + NewName();
         var a = site.NewMember(author);
         int id = CreateShare(a, title, "notes.txt", "the shared notes", "5");
-        Admin().PostBack("admin/usersharedetail.aspx?id=" + id, new Dictionary<string, string> { ["chkIsAudit"] = "on", ["Button1"] = "修改内容" });
+        site.Admin().PostBack("admin/usersharedetail.aspx?id=" + id, new Dictionary<string, string> { ["chkIsAudit"] = "on", ["Button1"] = "修改内容" });
 
         var b = site.NewMember(reader);
         Assert.Contains("usersharedetail.aspx?id=" + id + "'", b.Get("usersharelist.aspx"));
@@ -67,7 +65,7 @@ public class KnowledgeShopTests(SiteFixture site)
         Assert.Contains("待审核", Row(a.Html, title));
         a.PostForm(new Dictionary<string, string> { ["btn_del"] = "删除选中" });
         Assert.Contains("没有选中要删除的项", a.Html);
-        a.PostForm(new Dictionary<string, string> { [RowField(a.Html, title, "chksell")] = "on", ["btn_del"] = "删除选中" });
+        a.PostForm(new Dictionary<string, string> { [a.RowField(title, "chksell")] = "on", ["btn_del"] = "删除选中" });
         Assert.Contains("删除1条信息成功", a.Html);
         Assert.DoesNotContain(title, a.Get("member_myshare.aspx"));
     }
@@ -95,7 +93,7 @@ public class KnowledgeShopTests(SiteFixture site)
     public void Article_added_by_the_administrator_is_listed_and_readable()
     {
         string title = "article " + NewName();
-        var admin = Admin();
+        var admin = site.Admin();
         admin.PostBack("admin/articledetail.aspx?cid=A00001", new Dictionary<string, string>
         {
             ["txt_title"] = title, ["txt_content"] = "<p>body of " + title + "</p>", ["Button1"] = "添加",
@@ -115,7 +113,7 @@ public class KnowledgeShopTests(SiteFixture site)
     public void Topic_with_its_sub_topics_shows()
     {
         string title = "topic " + NewName();
-        var admin = Admin();
+        var admin = site.Admin();
         admin.PostBack("admin/topic_add.aspx", new Dictionary<string, string>
         {
             ["txt_title"] = title, ["txtTopicSummary"] = "summary of the topic", ["txtTopicManager"] = "admin", ["Button1"] = "添加",
@@ -143,11 +141,7 @@ public class KnowledgeShopTests(SiteFixture site)
         site.NewMember("b" + tag);
         // c registers on b's referral link: b gets the introduction points
         var c = site.NewBrowser();
-        c.Post("mc/Default.aspx?act=reg", new Dictionary<string, string>
-        {
-            ["username"] = "c" + tag, ["password"] = Accounts.Password, ["repassword"] = Accounts.Password, ["mail"] = "c" + tag + "@example.com",
-            ["question"] = "我的小学", ["answer"] = "实验小学", ["sex"] = "1", ["chk_apply"] = "1", ["chknum"] = c.Captcha(), ["r"] = "b" + tag,
-        });
+        Reg(c, "c" + tag, ("r", "b" + tag));
 
         var rows = Regex.Matches(site.NewBrowser().Get("users.aspx?username=" + tag), @"<td>\d+</td><td><a href=""userinfo\.aspx\?u=(\w+)"">\w+</a></td><td>(\d+)</td>")
             .Select(m => (m.Groups[1].Value, int.Parse(m.Groups[2].Value))).ToList();
@@ -169,19 +163,19 @@ public class KnowledgeShopTests(SiteFixture site)
         m.Get("Presentcat.aspx?goodsid=" + cupId);
         Assert.Equal("9", AllPoint(m.Html));
 
-        m.PostForm(new Dictionary<string, string> { [RowField(m.Html, pen, "txtNum")] = "2", [RowField(m.Html, pen, "btnModify")] = "修改" });
+        m.PostForm(new Dictionary<string, string> { [m.RowField(pen, "txtNum")] = "2", [m.RowField(pen, "btnModify")] = "修改" });
         Assert.Equal("14", AllPoint(m.Html));
         string tier = Regex.Match(Row(m.Html, pen), @"<option[^>]*value=""(\d+)"">3积分</option>").Groups[1].Value;
-        m.PostForm(new Dictionary<string, string> { [RowField(m.Html, pen, "drpprice")] = tier, [RowField(m.Html, pen, "btnModify")] = "修改" });
+        m.PostForm(new Dictionary<string, string> { [m.RowField(pen, "drpprice")] = tier, [m.RowField(pen, "btnModify")] = "修改" });
         Assert.Equal("10", AllPoint(m.Html));
         Assert.Contains("<option selected=\"selected\" value=\"" + tier + "\">3积分</option>", Row(m.Html, pen));
 
         // 4 cups and 2 pens cost 22 points, more than the 20 a new member has
-        m.PostForm(new Dictionary<string, string> { [RowField(m.Html, cup, "txtNum")] = "4", [RowField(m.Html, cup, "btnModify")] = "修改" });
+        m.PostForm(new Dictionary<string, string> { [m.RowField(cup, "txtNum")] = "4", [m.RowField(cup, "btnModify")] = "修改" });
         Order(m);
         Assert.Contains("alert('您的积分不足", m.Html);
         m.Get("Presentcat.aspx");
-        m.PostForm(new Dictionary<string, string> { [RowField(m.Html, cup, "btnDel")] = "删除" });
+        m.PostForm(new Dictionary<string, string> { [m.RowField(cup, "btnDel")] = "删除" });
         Assert.Equal("6", AllPoint(m.Html));
 
         Order(m);
@@ -207,7 +201,7 @@ public class KnowledgeShopTests(SiteFixture site)
         v.Post("mc/Default.aspx?act=addlink", new Dictionary<string, string> { ["link"] = name + "2", ["linkurl"] = "http://friend.example", ["logo"] = "" });
         Assert.Contains("操作太频繁", v.Html);
 
-        var admin = Admin();
+        var admin = site.Admin();
         string id = Regex.Match(Row(admin.Get("admin/linkslist.aspx"), name), @"id=(\d+)").Groups[1].Value;
         Assert.DoesNotContain(name, site.NewBrowser().Get("default.aspx"));
         admin.PostBack("admin/LinksDetail.aspx?id=" + id, new Dictionary<string, string> { ["drpIsAudit"] = "True", ["btnPost"] = "编辑" });
@@ -226,13 +220,6 @@ public class KnowledgeShopTests(SiteFixture site)
         return int.Parse(Regex.Match(b.Url.Query, @"aid=(\d+)").Groups[1].Value);
     }
 
-    Browser Admin()
-    {
-        var a = site.NewBrowser();
-        a.AdminLogin();
-        return a;
-    }
-
     void MakeExpert(string name, string comment, bool audited)
     {
         var fields = new Dictionary<string, string>
@@ -240,13 +227,13 @@ public class KnowledgeShopTests(SiteFixture site)
             ["txtPowerUserName"] = name, ["txtComment"] = comment, ["txtPowerUserIntro"] = "intro of " + name, ["Button1"] = "添加",
         };
         if (audited) fields["chkIsAudit"] = "on";
-        Admin().PostBack("admin/iaskpoweruserdetail.aspx", fields);
+        site.Admin().PostBack("admin/iaskpoweruserdetail.aspx", fields);
     }
 
     /// <summary>Adds a gift on the admin's gift page, then its price tiers for members; answers the gift's id.</summary>
     string MakeGift(string name, params (int point, string money)[] prices)
     {
-        var admin = Admin();
+        var admin = site.Admin();
         admin.PostBack("admin/shop_pgoodsdetail.aspx", new Dictionary<string, string>
         {
             ["txt_title"] = name, ["txt_num"] = "10", ["txt_comment"] = "a fine " + name, ["Button1"] = "添加",
@@ -275,12 +262,4 @@ public class KnowledgeShopTests(SiteFixture site)
         int.Parse(Regex.Match(site.NewBrowser().Get("users.aspx?username=" + name), @"u=" + name + @""">" + name + @"</a></td><td>(\d+)</td>").Groups[1].Value);
 
     static string AllPoint(string html) => Regex.Match(html, "class=\"allpoint\">([^<]*)<").Groups[1].Value;
-
-    /// <summary>The table row that holds the text.</summary>
-    static string Row(string html, string text) =>
-        Regex.Matches(html, "<tr>.*?</tr>", RegexOptions.Singleline).Select(m => m.Value).FirstOrDefault(r => r.Contains(text)) ?? "";
-
-    /// <summary>The form name of the control with the given id in the table row that holds the text.</summary>
-    static string RowField(string html, string text, string id) =>
-        Regex.Match(Row(html, text), "name=\"([^\"]*\\$" + id + ")\"").Groups[1].Value;
 }

@@ -6,8 +6,6 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class MemberCentreTests(SiteFixture site)
 {
-    internal static string NewName() => "m" + Random.Shared.Next(100000, 1000000);
-
     /// <summary>A 200x150 PNG.</summary>
     static readonly byte[] Png = Convert.FromBase64String(
         "iVBORw0KGgoAAAANSUhEUgAAAMgAAACWCAIAAAAUvlBOAAABIUlEQVR42u3SMQ0AAAgEsZeDHGQjCwOMjE2q4HKZLngXCTAWxsJYYCyMhbHAWBgLY4GxMBbGAmNhLIwFxsJYGAuMhbEwFhgLY2EsMBbGwlhgLIyFscBYGAtjgbEwFsYCY2EsjAXGwlgYC4yFsTAWGAtjYSwwFsbCWGAsjIWxwFgYC2OBsTAWxgJjYSyMBcbCWBgLjIWxMBYYC2NhLDAWxsJYYCyMhbHAWBgLY4GxMBbGAmNhLIyFsVTAWBgLY4GxMBbGAmNhLIwFxsJYGAuMhbEwFhgLY2EsMBbGwlhgLIyFscBYGAtjgbEwFsYCY2EsjAXGwlgYC4yFsTAWGAtjYSwwFsbCWGAsjIWxwFgYC2OBsTAWxgJjYSyMBcbCWBgLbgtw5YSPWtbVkAAAAABJRU5ErkJggg==");
@@ -15,7 +13,7 @@ public class MemberCentreTests(SiteFixture site)
     [Fact]
     public void Profile_edit_shows_on_the_public_profile()
     {
-        string name = NewName();
+        string name = NewName("m");
         var b = site.NewMember(name);
         b.Get("member_index.aspx");
         Assert.Contains("src=\"member_userindex.aspx\"", b.Html);
@@ -34,7 +32,7 @@ public class MemberCentreTests(SiteFixture site)
         Assert.Contains("<option selected=\"selected\" value=\"C00001\">", b.Html);
         Assert.Contains("value=\"80012345\"", b.Html);
 
-        var other = site.NewMember(NewName());
+        var other = site.NewMember(NewName("m"));
         other.Get("userinfo.aspx?u=" + name);
         Assert.Contains("北京市&nbsp;东城区", other.Html);
         Assert.Contains("&lt;b&gt;签名&lt;/b&gt;", other.Html);
@@ -48,21 +46,21 @@ public class MemberCentreTests(SiteFixture site)
         var guest = site.NewBrowser();
         guest.Get("userinfo.aspx?u=admin");
         Assert.Contains("sysinfo.aspx?id=2", guest.Url.ToString());
-        var b = site.NewMember(NewName());
-        b.Get("userinfo.aspx?u=nobody" + NewName());
+        var b = site.NewMember(NewName("m"));
+        b.Get("userinfo.aspx?u=nobody" + NewName("m"));
         Assert.Contains("该用户不存在", b.Html);
     }
 
     [Fact]
     public void Avatar_is_resized_into_headpic_and_shows()
     {
-        string name = NewName();
+        string name = NewName("m");
         var b = site.NewMember(name);
         b.Get("member_userinfo.aspx");
         b.PostFile(new Dictionary<string, string> { ["Button1"] = "上传" }, "file_head", "me.png", Png);
         Assert.Contains("个人头像已修改", b.Html);
 
-        var other = site.NewMember(NewName());
+        var other = site.NewMember(NewName("m"));
         other.Get("userinfo.aspx?u=" + name);
         Assert.Contains($"src=\"headpic/{name}.png\"", other.Html);
         var png = other.GetBytes($"headpic/{name}.png");
@@ -75,7 +73,7 @@ public class MemberCentreTests(SiteFixture site)
     [Fact]
     public void Avatar_upload_refuses_no_file_other_types_and_big_files()
     {
-        var b = site.NewMember(NewName());
+        var b = site.NewMember(NewName("m"));
         b.PostBack("member_userinfo.aspx", new Dictionary<string, string> { ["Button1"] = "上传" });
         Assert.Contains("请选择要上传的头像图片", b.Html);
         b.Get("member_userinfo.aspx");
@@ -89,7 +87,7 @@ public class MemberCentreTests(SiteFixture site)
     [Fact]
     public void Password_change_lets_the_member_log_in_with_the_new_one_only()
     {
-        string name = NewName();
+        string name = NewName("m");
         var b = site.NewMember(name);
         b.PostBack("member_changepwd.aspx", new Dictionary<string, string>
         {
@@ -113,7 +111,7 @@ public class MemberCentreTests(SiteFixture site)
     [InlineData(Accounts.Password, "newpass1", "newpass2", "两次输入密码不同")]
     public void Password_change_refuses_and_keeps_the_old_password(string old, string pwd, string repwd, string message)
     {
-        string name = NewName();
+        string name = NewName("m");
         var b = site.NewMember(name);
         b.PostBack("member_changepwd.aspx", new Dictionary<string, string>
         {
@@ -140,7 +138,7 @@ public class MemberCentreTests(SiteFixture site)
     [Fact]
     public void Points_page_shows_the_registration_points()
     {
-        var b = site.NewMember(NewName());
+        var b = site.NewMember(NewName("m"));
         b.Get("member_epoint.aspx");
         Assert.Matches(@"当前积分：<b>\d+</b>", b.Html);
     }
@@ -148,7 +146,7 @@ public class MemberCentreTests(SiteFixture site)
     [Fact]
     public void Expert_application_needs_a_description_and_is_taken_once()
     {
-        var b = site.NewMember(NewName());
+        var b = site.NewMember(NewName("m"));
         b.PostBack("member_apply.aspx", new Dictionary<string, string> { ["txt_content"] = "", ["btn_post"] = "提交申请" });
         Assert.Contains("您必须详细的描述您的专长才可以申请成功", b.Html);
         b.PostBack("member_apply.aspx", new Dictionary<string, string> { ["txt_content"] = "擅长数据库与网络", ["btn_post"] = "提交申请" });

@@ -7,8 +7,6 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class MemberMessageTests(SiteFixture site)
 {
-    static string NewName() => MemberCentreTests.NewName();
-
     static Dictionary<string, string> Msg(string to, string title, string content) => new()
     {
         ["txtmailto"] = to, ["txt_title"] = title, ["txt_content"] = content, ["btn_post"] = "发送",
@@ -17,7 +15,7 @@ public class MemberMessageTests(SiteFixture site)
     [Fact]
     public void Message_is_unread_in_the_inbox_then_read_and_deleted()
     {
-        string from = NewName(), to = NewName();
+        string from = NewName("m"), to = NewName("m");
         var a = site.NewMember(from);
         var b = site.NewMember(to);
         a.PostBack("Member_sendmsg.aspx?name=" + to, Msg(to, "你好" + to, "周末一起爬山"));
@@ -32,7 +30,7 @@ public class MemberMessageTests(SiteFixture site)
         Assert.Contains("<b>未读</b>", b.Html);
         string id = Regex.Match(b.Html, @"member_msgview\.aspx\?msgid=(\d+)").Groups[1].Value;
 
-        var c = site.NewMember(NewName());
+        var c = site.NewMember(NewName("m"));
         c.Get("member_msgview.aspx?msgid=" + id);
         Assert.DoesNotContain("周末一起爬山", c.Html);   // a third member can't read it, nor mark it read
         b.Get("member_msgresived.aspx");
@@ -58,7 +56,7 @@ public class MemberMessageTests(SiteFixture site)
     [Fact]
     public void Message_form_refuses_bad_recipients_and_empty_text()
     {
-        string me = NewName(), other = NewName();
+        string me = NewName("m"), other = NewName("m");
         site.NewMember(other);
         var a = site.NewMember(me);
         (string to, string title, string content, string error)[] cases =
@@ -78,7 +76,7 @@ public class MemberMessageTests(SiteFixture site)
     [Fact]
     public void Send_box_of_the_public_profile_posts_to_mc()
     {
-        string from = NewName(), to = NewName();
+        string from = NewName("m"), to = NewName("m");
         var b = site.NewMember(to);
         var a = site.NewMember(from);
         a.Get("userinfo.aspx?u=" + to);
@@ -107,7 +105,7 @@ public class MemberMessageTests(SiteFixture site)
     [Fact]
     public void Complaint_is_seen_answered_and_withdrawn()
     {
-        string accuser = NewName(), accused = NewName();
+        string accuser = NewName("m"), accused = NewName("m");
         var b = site.NewMember(accused);
         var a = site.NewMember(accuser);
         a.Get("userlod.aspx?user=" + accused);
@@ -123,7 +121,7 @@ public class MemberMessageTests(SiteFixture site)
         b.Get("member_lodsend.aspx");
         Assert.DoesNotContain("lodid=" + id + "\"", b.Html);
 
-        var c = site.NewMember(NewName());
+        var c = site.NewMember(NewName("m"));
         c.Get("member_lodview.aspx?lodid=" + id);
         Assert.DoesNotContain("发广告链接", c.Html);   // nobody else sees it
         b.PostBack("member_lodview.aspx?lodid=" + id, new Dictionary<string, string> { ["txtReply"] = "那是正常的参考链接", ["Button1"] = "回复" });
@@ -142,7 +140,7 @@ public class MemberMessageTests(SiteFixture site)
     [Fact]
     public void Complaint_form_refuses_bad_input()
     {
-        string me = NewName(), other = NewName();
+        string me = NewName("m"), other = NewName("m");
         site.NewMember(other);
         var a = site.NewMember(me);
         a.Get("userlod.aspx");

@@ -7,25 +7,6 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class MemberQuestionTests(SiteFixture site)
 {
-    static string NewName() => MemberCentreTests.NewName();
-
-    /// <summary>Posts a question through the ask page's form (iaskpost.aspx) and returns its id.</summary>
-    static string Ask(Browser b, string title, bool anonymous = false)
-    {
-        string url = "iaskpost.aspx?word=" + Uri.EscapeDataString(title);
-        b.Get(url);
-        var fields = new Dictionary<string, string>
-        {
-            ["__VIEWSTATE"] = Regex.Match(b.Html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value,
-            ["AskTitle"] = title, ["AskContent"] = "详细说明：" + title, ["AskIntegral"] = "0", ["AskClass"] = "I00001", ["Button1"] = "提交",
-        };
-        if (anonymous) fields["IsOverClose"] = "1";
-        b.Post(url, fields);
-        string id = Regex.Match(b.Url.ToString(), @"(?:id=|/q)(\d+)").Groups[1].Value;
-        Assert.NotEqual("", id);
-        return id;
-    }
-
     /// <summary>Answers through mc/Default.aspx?act=answer with the captcha.</summary>
     static void Answer(Browser b, string id, string text) =>
         b.Post("mc/Default.aspx?act=answer", new Dictionary<string, string>
@@ -36,7 +17,7 @@ public class MemberQuestionTests(SiteFixture site)
     [Fact]
     public void Questions_and_answers_are_listed_for_the_member_and_publicly()
     {
-        string asker = NewName(), answerer = NewName();
+        string asker = NewName("m"), answerer = NewName("m");
         var a = site.NewMember(asker);
         var b = site.NewMember(answerer);
         string title = "如何给" + asker + "的表加索引", secret = "匿名提问" + asker;
@@ -71,10 +52,10 @@ public class MemberQuestionTests(SiteFixture site)
     [Fact]
     public void Favourite_is_listed_in_the_centre_and_removed()
     {
-        string name = NewName();
+        string name = NewName("m");
         var a = site.NewMember(name);
         string title = "收藏的问题" + name;
-        string id = Ask(site.NewMember(NewName()), title);
+        string id = Ask(site.NewMember(NewName("m")), title);
         a.Get($"AjaxPor/userlogin.aspx?act=addfav&askid={id}&title={Uri.EscapeDataString(title)}&objspan=fav");
         Assert.Contains("添加成功", a.Html);
 

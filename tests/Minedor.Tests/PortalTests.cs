@@ -10,29 +10,6 @@ namespace Minedor.Tests;
 [Collection("site")]
 public class PortalTests(SiteFixture site)
 {
-    static string NewName() => "p" + Random.Shared.Next(100000, 999999);
-    static string Token() => "w" + Random.Shared.Next(100000, 999999);
-
-    /// <summary>
-    /// Asks a question in the seeded category through the form of iaskpost.aspx; returns its id. Question ids are the
-    /// second and a random number under 99, so two questions in one second may clash: then the person sends it again.
-    /// </summary>
-    static string Ask(Browser b, string title, int points = 0)
-    {
-        for (int i = 0; ; i++)
-        {
-            b.Get("iaskpost.aspx?word=" + Uri.EscapeDataString(title));
-            b.PostForm(new Dictionary<string, string>
-            {
-                ["AskTitle"] = title, ["AskContent"] = "请教:" + title, ["AskClass"] = "I00001",
-                ["AskIntegral"] = points.ToString(), ["Button1"] = "提交",
-            });
-            var m = Regex.Match(b.Url.ToString(), @"iaskdetail\.aspx\?id=(\d+)|/q(\d+)\.html");
-            if (m.Success) return m.Groups[1].Value + m.Groups[2].Value;
-            Assert.True(i < 2, b.Url + " " + b.Html);
-        }
-    }
-
     /// <summary>
     /// A share of the member in the seeded category, audited. Written to the database: the share form
     /// (membersharedetail.aspx) and its audit (admin/usersharelist.aspx) are pages of other jobs.
@@ -77,7 +54,7 @@ public class PortalTests(SiteFixture site)
     [Fact]
     public void Home_page_shows_new_questions_and_shares_in_its_blocks_and_its_category_link_lists_them()
     {
-        string name = NewName(), t = Token();
+        string name = NewName("p"), t = NewName("w");
         var m = site.NewMember(name);
         string id = Ask(m, t + "首页问题");
         AddShare(name, t + "首页分享");
@@ -98,9 +75,9 @@ public class PortalTests(SiteFixture site)
     [Fact]
     public void Category_tabs_home_blocks_rss_and_related_answers_filter_questions_by_state()
     {
-        string t = Token();
-        var asker = site.NewMember(NewName());
-        var answerer = site.NewMember(NewName());
+        string t = NewName("w");
+        var asker = site.NewMember(NewName("p"));
+        var answerer = site.NewMember(NewName("p"));
         string open = Ask(asker, t + "待解决", 10), closed = Ask(asker, t + "已关闭"), solved = Ask(asker, t + "已解决");
         asker.Get($"iaskdetail.aspx?id={closed}&act=noanswer");
         answerer.Post($"iaskdetail.aspx?id={solved}&act=addanswer", new Dictionary<string, string> { ["answer"] = "答案", ["rawurl"] = "" });
@@ -158,7 +135,7 @@ public class PortalTests(SiteFixture site)
     [Fact]
     public void Search_finds_a_question_by_a_title_word_and_the_share_tab_finds_a_share()
     {
-        string name = NewName(), t = Token();
+        string name = NewName("p"), t = NewName("w");
         var m = site.NewMember(name);
         string id = Ask(m, "如何" + t + "入门");
         int share = AddShare(name, t + "学习资料");
@@ -178,8 +155,8 @@ public class PortalTests(SiteFixture site)
     [Fact]
     public void Search_results_page_through_the_pager()
     {
-        string t = Token();
-        var m = site.NewMember(NewName());
+        string t = NewName("w");
+        var m = site.NewMember(NewName("p"));
         var ids = Enumerable.Range(1, 11).Select(i => Ask(m, t + "问题" + i)).ToList();
 
         var v = site.NewBrowser();
@@ -198,7 +175,7 @@ public class PortalTests(SiteFixture site)
     [Fact]
     public void Embed_script_writes_the_categories_and_the_questions_of_a_category_or_a_user()
     {
-        string name = NewName(), t = Token();
+        string name = NewName("p"), t = NewName("w");
         var m = site.NewMember(name);
         string id = Ask(m, t + "嵌入");
 
@@ -208,7 +185,7 @@ public class PortalTests(SiteFixture site)
         Assert.Contains("iaskdetail.aspx?id=" + id, v.Html);
         v.Get($"mc/script.aspx?type=user&js=1&usrname={name}&num=5");
         Assert.Contains("iaskdetail.aspx?id=" + id, v.Html);
-        v.Get("mc/script.aspx?type=user&js=1&usrname=" + NewName() + "&num=5");
+        v.Get("mc/script.aspx?type=user&js=1&usrname=" + NewName("p") + "&num=5");
         Assert.Equal("document.write('<ul></ul>');", v.Html);
         v.Get("mc/script.aspx?type=class&showchild=true&js=0&parid=000000&parcount=0&childcount=0&colomcount=3");
         Assert.StartsWith("c='<TABLE>", v.Html);
@@ -218,8 +195,8 @@ public class PortalTests(SiteFixture site)
     [Fact]
     public void Rss_reader_reads_the_feed_of_this_site()
     {
-        string t = Token();
-        Ask(site.NewMember(NewName()), t + "订阅");
+        string t = NewName("w");
+        Ask(site.NewMember(NewName("p")), t + "订阅");
 
         var v = site.NewBrowser();
         v.Get("AjaxPor/rssread.aspx?objspan=rss&num=20&rssurl=" + Uri.EscapeDataString(new Uri(site.BaseUri, "rss20.aspx?cid=I00001").ToString()));

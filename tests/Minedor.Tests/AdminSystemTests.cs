@@ -107,7 +107,7 @@ public class AdminSystemTests(SiteFixture site)
     }
 
     [Fact]
-    public void City_added_under_a_province_is_listed_and_an_empty_name_is_refused()
+    public void City_added_under_a_province_is_listed_in_the_profile_and_an_empty_name_is_refused()
     {
         var admin = site.Admin();
         admin.Get("admin/citylist.aspx");
@@ -115,6 +115,8 @@ public class AdminSystemTests(SiteFixture site)
         Assert.Contains("添加成功", admin.Html);
         admin.PostForm(F("drpProvinceList", "P00002"), "drpProvinceList");
         Assert.Contains("测试新城", admin.Html);
+        string city = System.Text.RegularExpressions.Regex.Match(admin.Html, @"<td>(C\d+)</td>\s*<td>测试新城").Groups[1].Value;
+        Assert.Contains("[\"" + city + "\",\"测试新城\"]", site.NewMember(NewName("s")).Get("member_userinfo.aspx"));
         admin.PostForm(F("drpProvince", "P00002", "txtCity", "", "btnPost", "添加"));
         Assert.Contains("城市名称名称不能为空", admin.Html);
     }

@@ -47,7 +47,7 @@
   </div>
 </div>
 </form>
-<div class="main"><uc:linkapply runat="server" /></div>
+<div class="main clear"><uc:linkapply runat="server" /></div>
 <uc:bottom runat="server" />
 </body>
 </html>

@@ -40,18 +40,9 @@ namespace Minedor.BusRule
         /// </summary>
         public bool DeleteEntity(int linkID)
         {
-            QueryParameterCollection p = new QueryParameterCollection();
-            p.Add("@LinkID", linkID);
-            string strSql = "Delete From [Links] Where [LinkID]=@LinkID";
-            try
-            {
-                return new Access.Access().ExecuteSql(strSql, p);
-            }
-            catch (Exception ex)
-            {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSql, LogType.Error);
-                throw new Exception("操作Links表出错");
-            }
+            Links obj = new Links();
+            obj.LinkID = linkID;
+            return Execute("Delete From [Links] Where [LinkID]=@LinkID", obj);
         }
 
         bool Execute(string strSql, Links obj)

@@ -23,8 +23,8 @@ if [ ! -f "$db" ]; then
   sqlite3 "$db" "UPDATE Parameter SET ParamValue='$SMTP_PORT' WHERE ParamName='EmailSmtpPort';" 2>/dev/null || true
   echo "created $db"
 fi
-# the folder admin/sqldbbackup.aspx (SQL Server mode) lists its backups in
-mkdir -p "$WEB_ROOT/sqlbackup"
+# the folder admin/sqldbbackup.aspx (SQL Server mode) lists its backups in, and the one uploads are saved in
+mkdir -p "$WEB_ROOT/sqlbackup" "$WEB_ROOT/upload"
 # the stand-in forum database
 [ -f "$WEB_ROOT/App_Data/dvbbs.db" ] || sqlite3 "$WEB_ROOT/App_Data/dvbbs.db" < "$WEB_ROOT/App_Data/dvbbs.sql"
 
@@ -70,6 +70,10 @@ http {
     location ~* ^/(bin|App_Data)/ { deny all; }
     # the category pages link the admin category list both as TaskCatList.aspx and as taskcatlist.aspx
     location = /admin/taskcatlist.aspx { return 302 /admin/TaskCatList.aspx; }
+    # the code links these pages in another case than their files (IIS ignores case)
+    location = /Userinfo.aspx { return 302 /userinfo.aspx\$is_args\$args; }
+    location = /Iasklist.aspx { return 302 /iasklist.aspx\$is_args\$args; }
+    location = /Presentlist.aspx { return 302 /presentlist.aspx\$is_args\$args; }
     location ~* \.(aspx|ashx|asmx|axd)\$ {
       fastcgi_pass 127.0.0.1:$FCGI_PORT;
       include /etc/nginx/fastcgi_params;

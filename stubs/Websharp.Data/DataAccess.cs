@@ -172,9 +172,10 @@ namespace Websharp.Data
                     DbParameter p = cmd.CreateParameter();
                     p.ParameterName = item.Key;
                     object value = item.Value == null ? DBNull.Value : item.Value;
-                    // 日期存成 'yyyy-MM-dd HH:mm:ss' 文本，DATETIME 列才能读回
+                    // 日期存成 'yyyy-MM-dd HH:mm:ss' 文本，DATETIME 列才能读回；未设的日期（MinValue，Jet/SQL Server 存不下）存 NULL，由列的默认值代替
                     if (IsSqlite && value is DateTime)
-                        value = ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                        value = (DateTime)value == DateTime.MinValue ? (object)DBNull.Value
+                            : ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
                     p.Value = value;
                     cmd.Parameters.Add(p);
                 }

@@ -217,6 +217,24 @@ public class AdminContentTests(SiteFixture site)
         Assert.DoesNotMatch(">" + skin + @"</td><td>风格目录</td><td>是<", admin.Html);
     }
 
+    [Fact]
+    public void An_edited_template_file_that_pages_include_shows_on_the_next_request()
+    {
+        string mark = NewName("BOTTOM"), path = "admin/template_fileedit.aspx?path=~/template/default/inc/bottom.ascx";
+        var admin = site.Admin();
+        admin.Get(path);
+        string content = WebUtility.HtmlDecode(Regex.Match(admin.Html,
+            "<textarea [^>]*id=\"txt_content\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline).Groups[1].Value);
+        try
+        {
+            admin.PostForm(F("txt_content", content + mark, "Button1", "保存"));
+            Assert.Equal("处理成功", Span(admin, "label_msg"));
+            Assert.True(Shows(site.NewBrowser(), "catmap.aspx", mark));
+            Assert.True(Shows(site.NewBrowser(), "default.aspx", mark));
+        }
+        finally { admin.PostBack(path, F("txt_content", content, "Button1", "保存")); }
+    }
+
     /// <summary>Adds a gift type, a gift and its price for members (role 1) through the admin pages; returns the gift id.</summary>
     string Gift(Browser admin, string name, string type, int points)
     {
@@ -237,6 +255,8 @@ public class AdminContentTests(SiteFixture site)
         var admin = site.Admin();
         admin.PostBack("admin/shop_pgoodsdetail.aspx", F("txt_title", "", "Button1", "添加内容"));
         Assert.Equal("请填写礼品名称", Span(admin, "lblMsg"));
+        admin.PostFile(F("Button2", "上传"), "file_titlepic", "gift.gif", Gif);
+        Assert.Equal(Gif, admin.GetBytes(Input(admin.Html, "txt_imgtitle")));
         string pid = Gift(admin, name, type, 37);
         Assert.Contains("<td>会员</td><td>37</td>", admin.Html);
         admin.PostBack("admin/pgoodslist.aspx", F("txt_title", name, "btnSearch", "查询"));

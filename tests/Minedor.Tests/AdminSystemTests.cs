@@ -81,6 +81,8 @@ public class AdminSystemTests(SiteFixture site)
     {
         var admin = site.Admin();
         admin.Get("admin/data_manage.aspx");
+        admin.PostForm(F("txtBackupPath", "", "chk_overwrite", "on", "Button1", "备份数据库"));
+        Assert.Contains("备份数据库失败", admin.Html);
         admin.PostForm(F("txtBackupPath", "~/App_Data/t_backup.db", "chk_overwrite", "on", "Button1", "备份数据库"));
         Assert.Contains("备份数据库成功", admin.Html);
         var name = NewName("s");

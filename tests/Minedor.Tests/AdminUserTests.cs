@@ -82,6 +82,8 @@ public class AdminUserTests(SiteFixture site)
         var b = site.Admin();
         b.PostBack("admin/userdetail.aspx", F("txtUsername", name, "txtLoginPwd", "pw12345", "drpAuditState", "1", "btnPost", "保存"));
         Assert.Contains("添加新会员成功", b.Html);
+        b.PostBack("admin/userlist.aspx", F("txtUsername", name, "btnSel", "查询"));
+        Assert.Contains("<td>2001-01-01 00:00</td>", Row(b.Html, name)); // no registration time: the column's default
         b.PostBack("admin/userdetail.aspx", F("txtUsername", name, "btnPost", "保存"));
         Assert.Contains("该用户名已经存在，请换用其他名称", b.Html);
 

@@ -8,7 +8,7 @@ namespace Minedor.Tests;
 /// <summary>
 /// A copy of web/ in a temporary folder, with a fresh database, started by start.sh on free loopback ports.
 /// </summary>
-public sealed class SiteFixture : IDisposable
+public class SiteFixture : IDisposable
 {
     public string Root { get; }
     public string WebRoot { get; }
@@ -16,7 +16,10 @@ public sealed class SiteFixture : IDisposable
     public Uri BaseUri { get; }
     readonly Process process;
 
-    public SiteFixture()
+    public SiteFixture() : this(null) { }
+
+    /// <summary>Starts the copy with its web.config changed by editConfig.</summary>
+    protected SiteFixture(Func<string, string> editConfig)
     {
         string repo = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(repo, "start.sh"))) repo = Path.GetDirectoryName(repo);
@@ -26,6 +29,8 @@ public sealed class SiteFixture : IDisposable
         WebRoot = Path.Combine(Root, "web");
         RunDir = Path.Combine(Root, "run");
         CopyDir(Path.Combine(repo, "web"), WebRoot);
+        if (editConfig != null)
+            File.WriteAllText(Path.Combine(WebRoot, "web.config"), editConfig(File.ReadAllText(Path.Combine(WebRoot, "web.config"))));
         // stands in for the person who reads the captcha image
         File.WriteAllText(Path.Combine(WebRoot, "validnum.aspx"), "<%@ Page Language=\"C#\" %><%= Session[\"ValidNum\"] %>");
 

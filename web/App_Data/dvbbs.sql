@@ -5,7 +5,7 @@
 CREATE TABLE [Dv_User] (
   [UserID]       INTEGER       PRIMARY KEY,
   [UserName]     NVARCHAR(50)  NOT NULL COLLATE NOCASE UNIQUE,
-  [UserPassword] NVARCHAR(50)  NOT NULL DEFAULT '',
+  [UserPassword] NVARCHAR(50)  NOT NULL COLLATE NOCASE DEFAULT '',
   [UserEmail]    NVARCHAR(100) NOT NULL DEFAULT '',
   [UserPost]     INT           NOT NULL DEFAULT 0,
   [UserTopic]    INT           NOT NULL DEFAULT 0,

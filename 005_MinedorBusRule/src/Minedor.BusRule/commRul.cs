@@ -77,6 +77,7 @@ namespace Minedor.BusRule
 			string[] dbconn = Access.Access.GetDBPath();
 			try
 			{
+				if (Directory.Exists(filePath)) return false; // .NET's File.Copy refuses a folder; Mono's copies into it
 				File.Copy(dbconn[0]+dbconn[1],filePath,overwrite);
 				return true;
 			}

@@ -21,6 +21,8 @@ public class KnowledgeShopTests(SiteFixture site)
         var b = site.NewMember(reader);
         Assert.Contains("usersharedetail.aspx?id=" + id + "'", b.Get("usersharelist.aspx"));
         Assert.Contains(title, b.Get("usersharedetail.aspx?id=" + id));
+        b.Get(Regex.Match(b.Html, "href='(Userinfo\\.aspx\\?u=[^']*)'").Groups[1].Value);
+        Assert.EndsWith("/userinfo.aspx?u=" + author, b.Url.ToString());
         Assert.Contains("有用(1)", b.Get("usersharedetail.aspx?id=" + id + "&act=voteyes"));
         Assert.Contains("您已经评价过了", b.Html);
         b.Post("usersharedetail.aspx?id=" + id + "&act=app", new Dictionary<string, string> { ["appcontent"] = "thanks a lot" });
@@ -159,6 +161,8 @@ public class KnowledgeShopTests(SiteFixture site)
         Assert.Contains("Presentcat.aspx?goodsid=" + penId, m.Html);
         m.Get("presentdetail.aspx?goodsid=" + cupId);
         Assert.Contains(cup, m.Html);
+        Assert.Contains("window.location='Presentlist.aspx'", m.Get("presentdetail.aspx?goodsid=none"));
+        Assert.Contains("presentdetail.aspx?goodsid=" + penId, m.Get("Presentlist.aspx"));
         m.Get("Presentcat.aspx?goodsid=" + penId);
         m.Get("Presentcat.aspx?goodsid=" + cupId);
         Assert.Equal("9", AllPoint(m.Html));

@@ -88,6 +88,19 @@ public class AskAnswerTests(SiteFixture site)
     }
 
     [Fact]
+    public void The_answer_form_links_the_points_rules()
+    {
+        string id = Ask(site.NewMember(NewName("q")), "问题" + NewName("q"));
+        var b = site.NewMember(NewName("q"));
+        b.Get($"mc/Default.aspx?act=addcontrol&answerid={id}");
+        b.Get(Regex.Match(b.Html, "href=\"(/help\\.aspx)#point\"").Groups[1].Value);
+        Assert.Contains("<a name=\"point\"></a>积分规则", b.Html);
+        Assert.Contains("注册赠送积分: 20", b.Html);
+        Assert.Contains("回答被采纳: 获得悬赏分以及奖励积分 20", b.Html);
+        Assert.Contains("没有满意答案结束问题: -10", b.Html);
+    }
+
+    [Fact]
     public void Visitors_vote_on_a_solved_question_comment_on_it_and_keep_it()
     {
         var (a, b, id, aid) = Answered("查字典");

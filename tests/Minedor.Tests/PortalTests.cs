@@ -1,7 +1,9 @@
 using System.Diagnostics;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Xml;
 using System.Xml.Linq;
+using System.Xml.Xsl;
 using Xunit;
 
 namespace Minedor.Tests;
@@ -190,6 +192,20 @@ public class PortalTests(SiteFixture site)
         v.Get("mc/script.aspx?type=class&showchild=true&js=0&parid=000000&parcount=0&childcount=0&colomcount=3");
         Assert.StartsWith("c='<TABLE>", v.Html);
         Assert.Contains("iasklist.aspx?cid=I00001", v.Html);
+    }
+
+    [Fact]
+    public void Rss_feed_shows_in_a_browser_through_its_stylesheet()
+    {
+        string t = NewName("w"), id = Ask(site.NewMember(NewName("p")), t + "样式");
+        var v = site.NewBrowser();
+        var feed = XDocument.Parse(v.Get("rss20.aspx"));
+        var xsl = new XslCompiledTransform();
+        xsl.Load(XmlReader.Create(new StringReader(v.Get(Regex.Match(feed.ToString(), "href=\"([^\"]+)\"").Groups[1].Value))));
+        var html = new StringWriter();
+        xsl.Transform(feed.CreateReader(), null, html);
+        Assert.Contains("<h2>Minedor问吧</h2>", html.ToString());
+        Assert.Matches($"<a href=\"[^\"]*/iaskdetail.aspx\\?id={id}\">{t}样式\\[待解决\\]</a>", html.ToString());
     }
 
     [Fact]

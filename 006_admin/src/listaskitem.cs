@@ -54,7 +54,7 @@ namespace Minedor.PortalPage
             foreach (DataRow dr in dt.Rows)
             {
                 strXML.Append("<item>\n");
-                strXML.Append("<title>" + dr["AskTitle"].ToString() + "["
+                strXML.Append("<title>" + Server.HtmlEncode(dr["AskTitle"].ToString()) + "["
                     + Minedor.BusRule.DictionaryRul.GetIAskContentStatuDictionaryByValue(dr["AskState"].ToString()).KeyName
                     + "]</title>\n");
                 strXML.Append("<link>" + config.WebSiteURL + "/iaskdetail.aspx?id=" + dr["AskContentID"].ToString() + "</link>\n");
@@ -63,7 +63,7 @@ namespace Minedor.PortalPage
                         + "</div><div>"
                         + Minedor.BusRule.commRul.formathtml(dr["AskContent"].ToString())
                         + "</div>]]></description>\n");
-                strXML.Append("<author>" + dr["Username"].ToString() + "</author>\n");
+                strXML.Append("<author>" + Server.HtmlEncode(dr["Username"].ToString()) + "</author>\n");
                 strXML.Append("<comments>" + config.WebSiteURL + "/iaskdetail.aspx?id=" + dr["AskContentID"].ToString() + "</comments>\n");
                 strXML.Append("<pubDate>" + DateTime.Parse(dr["AskTime"].ToString()).ToUniversalTime().ToString()
                     + "</pubDate>\n");

@@ -212,13 +212,13 @@ public class PortalTests(SiteFixture site)
     public void Rss_reader_reads_the_feed_of_this_site()
     {
         string t = NewName("w");
-        Ask(site.NewMember(NewName("p")), t + "订阅");
+        Ask(site.NewMember(NewName("p")), "Q&A " + t + "订阅");
 
         var v = site.NewBrowser();
         v.Get("AjaxPor/rssread.aspx?objspan=rss&num=20&rssurl=" + Uri.EscapeDataString(new Uri(site.BaseUri, "rss20.aspx?cid=I00001").ToString()));
         var re = Re(v.Html);
         Assert.Equal("rss", re[0]);
-        Assert.Contains(">" + t + "订阅[待解决]</a>", re[1]);
+        Assert.Contains(">Q&amp;A " + t + "订阅[待解决]</a>", re[1]);
 
         v.Get("AjaxPor/rssread.aspx?objspan=rss&rssurl=" + Uri.EscapeDataString(new Uri(site.BaseUri, "sysinfo.aspx?id=2").ToString()));
         Assert.Equal(new[] { "rss", "no data" }, Re(v.Html));

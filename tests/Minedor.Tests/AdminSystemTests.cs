@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Minedor.Tests;
@@ -44,6 +45,30 @@ public class AdminSystemTests(SiteFixture site)
         admin.Get("admin/sys_paramter.aspx");
         foreach (var id in new[] { "txt_WebSiteName", "txtPointReg", "txtPointCancelAsk", "txtEmailSmtpPort", "txtHtmlPath" })
             Assert.Equal(Input(before, id), Input(admin.Html, id));
+    }
+
+    [Fact]
+    public void Header_and_footer_show_the_logo_name_and_copyright_as_saved()
+    {
+        var v = site.NewBrowser();
+        v.GetBytes(Regex.Match(v.Get("default.aspx"), "class=\"logo\"><img src=\"([^\"]+)\"").Groups[1].Value);
+        Assert.Equal("image/gif", v.ContentType);
+        var admin = site.Admin();
+        admin.Get("admin/sys_paramter.aspx");
+        var saved = F("btn_submit", "保存设置", "txt_WebSiteName", Input(admin.Html, "txt_WebSiteName"),
+            "txt_WebSiteLogo", Input(admin.Html, "txt_WebSiteLogo"), "txt_WebSiteCopyright", Input(admin.Html, "txt_WebSiteCopyright"));
+        try
+        {
+            admin.PostForm(F("btn_submit", "保存设置", "txt_WebSiteName", "新问吧", "txt_WebSiteLogo", "images/icn_ok.gif", "txt_WebSiteCopyright", "版权所有 新问吧"));
+            v.Get("iasktitle.aspx");
+            Assert.Contains("class=\"logo\"><img src=\"/images/icn_ok.gif\" alt=\"\" />新问吧</a>", v.Html);
+            Assert.Contains("<p>版权所有 新问吧</p>", v.Html);
+        }
+        finally
+        {
+            admin.Get("admin/sys_paramter.aspx");
+            admin.PostForm(saved);
+        }
     }
 
     [Fact]

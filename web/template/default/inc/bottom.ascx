@@ -1,5 +1,5 @@
-<%@ Control Language="C#" %>
+<%@ Control Language="C#" Inherits="Minedor.UICode.UIBase" %>
 <div class="bottom main">
   <a href="Regitem.aspx">服务条款</a> | <a href="rss20.aspx">RSS</a> | <a href="catmap.aspx">网站地图</a>
-  <p>Copyright &copy; Minedor问吧</p>
+  <p><%= config.WebSiteCopyright %></p>
 </div>

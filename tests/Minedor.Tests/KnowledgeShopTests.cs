@@ -100,8 +100,8 @@ public class KnowledgeShopTests(SiteFixture site)
         });
 
         var b = site.NewBrowser();
-        b.Get("articlelist.aspx?catid=A00001");
-        Assert.Contains("网站公告", b.Html);
+        b.Get(Regex.Match(b.Get("default.aspx"), "<a href=\"([^\"]*)\">文章</a>").Groups[1].Value);
+        Assert.EndsWith("/articlelist.aspx", b.Url.AbsolutePath);
         string id = Regex.Match(b.Html, @"articleview\.aspx\?artid=(\d+)'>" + title).Groups[1].Value;
         b.Get("articleview.aspx?artid=" + id);
         Assert.Contains("<span id=\"ctl00_label_title\">" + title + "</span>", b.Html);

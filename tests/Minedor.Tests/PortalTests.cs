@@ -1,7 +1,9 @@
 using System.Diagnostics;
 using System.Net;
 using System.Text.RegularExpressions;
+using System.Xml;
 using System.Xml.Linq;
+using System.Xml.Xsl;
 using Xunit;
 
 namespace Minedor.Tests;
@@ -193,16 +195,30 @@ public class PortalTests(SiteFixture site)
     }
 
     [Fact]
+    public void Rss_feed_shows_in_a_browser_through_its_stylesheet()
+    {
+        string t = NewName("w"), id = Ask(site.NewMember(NewName("p")), t + "样式");
+        var v = site.NewBrowser();
+        var feed = XDocument.Parse(v.Get("rss20.aspx"));
+        var xsl = new XslCompiledTransform();
+        xsl.Load(XmlReader.Create(new StringReader(v.Get(Regex.Match(feed.ToString(), "href=\"([^\"]+)\"").Groups[1].Value))));
+        var html = new StringWriter();
+        xsl.Transform(feed.CreateReader(), null, html);
+        Assert.Contains("<h2>Minedor问吧</h2>", html.ToString());
+        Assert.Matches($"<a href=\"[^\"]*/iaskdetail.aspx\\?id={id}\">{t}样式\\[待解决\\]</a>", html.ToString());
+    }
+
+    [Fact]
     public void Rss_reader_reads_the_feed_of_this_site()
     {
         string t = NewName("w");
-        Ask(site.NewMember(NewName("p")), t + "订阅");
+        Ask(site.NewMember(NewName("p")), "Q&A " + t + "订阅");
 
         var v = site.NewBrowser();
         v.Get("AjaxPor/rssread.aspx?objspan=rss&num=20&rssurl=" + Uri.EscapeDataString(new Uri(site.BaseUri, "rss20.aspx?cid=I00001").ToString()));
         var re = Re(v.Html);
         Assert.Equal("rss", re[0]);
-        Assert.Contains(">" + t + "订阅[待解决]</a>", re[1]);
+        Assert.Contains(">Q&amp;A " + t + "订阅[待解决]</a>", re[1]);
 
         v.Get("AjaxPor/rssread.aspx?objspan=rss&rssurl=" + Uri.EscapeDataString(new Uri(site.BaseUri, "sysinfo.aspx?id=2").ToString()));
         Assert.Equal(new[] { "rss", "no data" }, Re(v.Html));

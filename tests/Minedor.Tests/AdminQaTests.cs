@@ -161,6 +161,23 @@ public class AdminQaTests(SiteFixture site)
     }
 
     [Fact]
+    public void A_categorys_ask_and_share_ad_slots_show_on_its_question_and_share_pages()
+    {
+        var admin = site.Admin();
+        string slot = NewName("广告位"), cat = NewName("分类");
+        admin.PostBack("admin/adverarealist.aspx", F("btnAdd", "新增广告位"));
+        admin.PostForm(F("txtAdverText", slot, "txtRemark", "默认广告", "btnPost", "添加"));
+        admin.PostBack("admin/adverarealist.aspx", F("txtAdverText", slot, "btnSearch", "查询"));
+        string areaid = Regex.Match(admin.Html, @"AdverAreaDetail\.aspx\?id=(\w+)").Groups[1].Value;
+        admin.PostBack("admin/TaskCatDetail.aspx", F("txtTaskCatName", cat, "drpParid", "I00001", "drpaskad", areaid, "drpsharead", areaid, "btnPost", "添加"));
+        string cid = CatId(admin, cat), id = Ask(admin, NewName("问题"), cid: cid);
+
+        var visitor = site.NewBrowser();
+        Assert.Contains($"getadver('askad', '{areaid}', '{cid}')", visitor.Get("iaskdetail.aspx?id=" + id));
+        Assert.Contains($"getadver('sharead', '{areaid}', '{cid}')", visitor.Get("usersharelist.aspx?cid=" + cid));
+    }
+
+    [Fact]
     public void Categories_go_four_levels_deep_and_a_parent_is_deleted_only_without_children()
     {
         var admin = site.Admin();

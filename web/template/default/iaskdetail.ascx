@@ -15,6 +15,8 @@
   <div class="askright">
     <div class="title">相关问题</div>
     <%= getlinkquestion(10, 20) %>
+    <% Minedor.Entity.Iask_Cat icat = Minedor.BusFacade.Iask_CatFac.GetEntity(iask.AskClass); if (!string.IsNullOrEmpty(icat.AskAd)) { %><div id="askad"></div>
+    <script type="text/javascript">getadver('askad', '<%= icat.AskAd %>', '<%= icat.IaskCatID %>');</script><% } %>
   </div>
   <div style="clear:both"></div>
 </div>

@@ -12,6 +12,8 @@
     <h3><%= getCatName(cid) %></h3>
     <asp:DataList ID="dlCatList" runat="server" RepeatLayout="Flow"><ItemTemplate><%# bindcat(Container.DataItem) %></ItemTemplate></asp:DataList>
   </div>
+  <% if (!string.IsNullOrEmpty(icat.ShareAd)) { %><div class="sidebox" id="sharead"></div>
+  <script type="text/javascript">getadver('sharead', '<%= icat.ShareAd %>', '<%= icat.IaskCatID %>');</script><% } %>
   <div class="mainbox">
     <div class="tabs"><%= bindcurent() %> <a href="membersharedetail.aspx">我要分享</a> | <a href="member_myshare.aspx">管理我的分享</a></div>
     <table class="usersharelist_ul"><tr class="usersharelist_li"><th class="usersharelist_title">标题</th><th class="usersharelist_view">浏览</th><th class="usersharelist_date">时间</th><th class="usersharelist_user">分享者</th></tr></table>

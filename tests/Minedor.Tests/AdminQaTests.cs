@@ -293,6 +293,7 @@ public class AdminQaTests(SiteFixture site)
         admin.PostForm(F("__EVENTARGUMENT", "Edit$0"), "GridView1");
         admin.PostForm(F("txttitle", item2 + "改", "__EVENTARGUMENT", "Update$0"), "GridView1");
         Assert.Contains(item2 + "改", admin.Html);
+        Assert.Contains("href='" + new Uri(site.BaseUri, "iaskdetail.aspx?id=2") + "'", admin.Html); // as topicview.aspx links it
         string view = site.NewBrowser().Get("topicview.aspx?tid=" + tid);
         Assert.Contains(topic, view);
         Assert.Contains(sub, view);

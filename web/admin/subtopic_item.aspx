@@ -22,7 +22,7 @@
     </asp:TemplateField>
     <asp:BoundField HeaderText="编号" DataField="SubTopicItemID" ReadOnly="True" />
     <asp:TemplateField HeaderText="问题标题 / 链接">
-      <ItemTemplate><a href='<%# Eval("SubTopicAskLink") %>' target="_blank"><%# Eval("SubTopicAskTitle") %></a></ItemTemplate>
+      <ItemTemplate><a href='<%# new Uri(new Uri(Request.Url, "../"), Eval("SubTopicAskLink").ToString()) %>' target="_blank"><%# Eval("SubTopicAskTitle") %></a></ItemTemplate>
       <EditItemTemplate>
         <asp:TextBox ID="txttitle" runat="server" Text='<%# Eval("SubTopicAskTitle") %>' Width="250" /><br />
         <asp:TextBox ID="txtlink" runat="server" Text='<%# Eval("SubTopicAskLink") %>' Width="250" />

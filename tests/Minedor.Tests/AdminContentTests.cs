@@ -246,6 +246,7 @@ public class AdminContentTests(SiteFixture site)
         var visitor = site.NewBrowser();
         visitor.Get("presentlist.aspx");
         Assert.Contains(name, visitor.Html);
+        Assert.DoesNotContain("<img src=\"/\"", visitor.Html); // a gift without a picture shows none
         visitor.Get("presentdetail.aspx?goodsid=" + pid);
         Assert.Contains("会员：37积分", visitor.Html);
     }

@@ -12,7 +12,7 @@
     <asp:DataList ID="list" runat="server" RepeatColumns="3" Width="100%" CssClass="presentlist">
       <ItemTemplate>
         <div class="present">
-          <a href="presentdetail.aspx?goodsid=<%# Eval("pid") %>"><img src="/<%= setuppath %><%# Eval("pic") %>" alt="" width="120" height="120" /><br /><%# Eval("goodsName") %></a>
+          <a href="presentdetail.aspx?goodsid=<%# Eval("pid") %>"><%# Eval("pic").ToString() != "" ? "<img src=\"/" + setuppath + Eval("pic") + "\" alt=\"\" width=\"120\" height=\"120\" />" : "" %><br /><%# Eval("goodsName") %></a>
           <ul>
           <asp:Repeater runat="server" DataSource='<%# getPriceList(Eval("pid").ToString()) %>'>
             <ItemTemplate><li><%# Eval("RoleName") %>：<%# Eval("point") %>积分<%# Convert.ToDouble(Eval("price")) > 0 ? " + " + Eval("price") + "元" : "" %></li></ItemTemplate>

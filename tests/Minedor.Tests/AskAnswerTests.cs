@@ -111,6 +111,9 @@ public class AskAnswerTests(SiteFixture site)
         Assert.Contains("说得好&lt;/div&gt;", b.Get(list, page));
         b.Post("AjaxPor/userlogin.aspx?act=addapp", comment);
         Assert.Contains("sysinfo.aspx?id=35", b.Url.ToString());
+        comment.Remove("refid");
+        b.Post("AjaxPor/userlogin.aspx?act=addapp", comment);
+        Assert.Contains("<legend>留言失败</legend>", b.Html);
 
         Assert.Contains("<re>addfavmsg</re><re>添加成功</re>", b.Get($"AjaxPor/userlogin.aspx?act=addfav&objspan=addfavmsg&askid={id}&title=t"));
         Assert.Contains("<re>您未登陆</re>", v.Get($"AjaxPor/userlogin.aspx?act=addfav&objspan=addfavmsg&askid={id}&title=t"));

@@ -674,6 +674,7 @@ INSERT INTO [Sysalert] ([InfoID], [InfoTitle], [InfoContent], [Redirect]) VALUES
 INSERT INTO [Sysalert] ([InfoID], [InfoTitle], [InfoContent], [Redirect]) VALUES (52, '申请已提交', '您的友情链接申请已经提交,管理员审核通过后将会显示。', 'default.aspx');
 INSERT INTO [Sysalert] ([InfoID], [InfoTitle], [InfoContent], [Redirect]) VALUES (53, '注册成功', '注册成功,欢迎您的加入!', 'default.aspx');
 INSERT INTO [Sysalert] ([InfoID], [InfoTitle], [InfoContent], [Redirect]) VALUES (54, '还有未处理的订单', '您还有未处理的礼品订单,请等待该订单处理后再兑换。', 'presentlist.aspx');
+INSERT INTO [Sysalert] ([InfoID], [InfoTitle], [InfoContent], [Redirect]) VALUES (400, '留言失败', '留言的对象不正确,请返回重试。', '{aid}');
 INSERT INTO [Sysalert] ([InfoID], [InfoTitle], [InfoContent], [Redirect]) VALUES (404, '页面不存在', '您访问的页面不存在或者参数不正确。', 'default.aspx');
 
 -- dictionary groups read by DictionaryRul (ID = group * 100 + position)

@@ -13,7 +13,7 @@
 <ul>
   <li>用户名：<%= user.Username %></li>
   <li>积分：<%= user.EPoint %></li>
-  <li>实名认证：<%= returnRealNameChk() %></li>
+  <% if (config.OpenRealName) { %><li>实名认证：<%= returnRealNameChk() %></li><% } %>
   <li>新消息：<a href="member_msgresived.aspx"><%= getUsesrMsgNoRead() == "" ? "没有新消息" : "收件箱" + getUsesrMsgNoRead() %></a></li>
 </ul>
 <h3>我的收藏 <a href="member_userfav.aspx">管理</a></h3>

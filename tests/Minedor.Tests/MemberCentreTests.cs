@@ -136,6 +136,15 @@ public class MemberCentreTests(SiteFixture site)
     }
 
     [Fact]
+    public void Member_home_leaves_out_the_real_name_check_while_it_is_switched_off()
+    {
+        var b = site.NewMember(NewName("m"));
+        b.Get("member_userindex.aspx");
+        Assert.Contains("积分：", b.Html);
+        Assert.DoesNotContain("实名认证", b.Html);
+    }
+
+    [Fact]
     public void Points_page_shows_the_registration_points()
     {
         var b = site.NewMember(NewName("m"));

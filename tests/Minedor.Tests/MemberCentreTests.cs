@@ -141,6 +141,7 @@ public class MemberCentreTests(SiteFixture site)
         var b = site.NewMember(NewName("m"));
         b.Get("member_epoint.aspx");
         Assert.Matches(@"当前积分：<b>\d+</b>", b.Html);
+        Assert.Contains("<td>20</td><td>注册送分</td>", b.Html);
     }
 
     [Fact]

@@ -16,6 +16,22 @@ namespace Minedor.UICode {
             if (!isLogin || username == null) {
                 Showerror(2);
             }
+            if (!IsPostBack)
+            {
+                binddata();
+            }
+        }
+
+        protected void WebPPager1_PageIndexChanged(object src, Minedor.WebCtrlLib.PageIndexChangedEventArgs e) {
+            WebPPager1.PageIndex = e.NewPageIndex;
+            binddata();
+        }
+
+        void binddata() {
+            int recordcount = 0;
+            gridview_userfav.DataSource = Minedor.BusFacade.User_PointFac.GetList(username, WebPPager1.PageSize, WebPPager1.PageIndex, out recordcount);
+            gridview_userfav.DataBind();
+            WebPPager1.RecordCount = recordcount;
         }
     }
 }

@@ -17,7 +17,7 @@
   <tr><td>状态</td><td><%= Minedor.BusRule.DictionaryRul.GetLodStateDictionaryByValue(lod.AuditState.ToString()).KeyName %></td></tr>
   <tr><td>投诉原因</td><td><%= Server.HtmlEncode(lod.Content) %></td></tr>
   <tr><td>被投诉人回复</td><td><%= Server.HtmlEncode(lod.LodedExplain ?? "") %></td></tr>
-  <tr><td>处理意见</td><td><%= lod.AuditRemark %></td></tr>
+  <tr><td>处理意见</td><td><%= Server.HtmlDecode(lod.AuditRemark) %></td></tr>
 </table>
 <% if (lod.UsernameLoded == username && lod.AuditState != 2 && lod.AuditState != 4) { %>
 <p>回复投诉：<br /><asp:TextBox ID="txtReply" runat="server" TextMode="MultiLine" Rows="5" Columns="60" /><br />

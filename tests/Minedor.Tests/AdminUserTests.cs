@@ -241,6 +241,8 @@ public class AdminUserTests(SiteFixture site)
         Assert.Contains("处理意见：已警告被投诉人", b.Html);
         b.Get($"admin/userloddetail.aspx?id={id}");
         Assert.DoesNotContain("name=\"btnPost\"", b.Html);
+        member.Get($"member_lodview.aspx?lodid={id}");
+        Assert.Contains("处理意见：已警告被投诉人<br>", member.Html);
         b.Get($"admin/userlodlist.aspx?uid={name}");
         Assert.Contains("<td>已处理</td>", b.Html);
     }

@@ -199,6 +199,28 @@ public class AccountTests(SiteFixture site)
     }
 
     [Fact]
+    public void With_the_home_page_cache_on_each_visitor_sees_their_own_login_box_and_it_logs_in()
+    {
+        string name = NewName();
+        var member = site.NewMember(name);
+        var admin = site.Admin();
+        admin.PostBack("admin/sys_paramter.aspx", new Dictionary<string, string> { ["txtRefrushDefaultTime"] = "10", ["btn_submit"] = "保存设置" });
+        try
+        {
+            member.Get("default.aspx");
+            Assert.Contains($"欢迎您，<b>{name}</b>", member.Html);
+            var b = site.NewBrowser();
+            b.Get("default.aspx");
+            Assert.EndsWith("/index.html", b.Url.ToString());
+            Assert.DoesNotContain("欢迎您", b.Html);
+            b.PostForm(new Dictionary<string, string> { ["txt_username"] = name, ["txt_pwd"] = Accounts.Password, ["btn_login"] = "登录" });
+            FollowForumLogin(b);
+            Assert.Contains($"欢迎您，<b>{name}</b>", b.Html);
+        }
+        finally { admin.PostBack("admin/sys_paramter.aspx", new Dictionary<string, string> { ["txtRefrushDefaultTime"] = "0", ["btn_submit"] = "保存设置" }); }
+    }
+
+    [Fact]
     public void With_the_login_captcha_on_both_login_forms_ask_for_it()
     {
         string name = NewName();

@@ -17,7 +17,7 @@ namespace Minedor.UICode
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (config.RefrushDefaultTime > 0)
+            if (config.RefrushDefaultTime > 0 && !isLogin && !IsPostBack)
             {
                 if (Application["pageindextime"] == null)
                 {

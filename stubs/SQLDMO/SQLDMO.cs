@@ -1,9 +1,13 @@
 // Stand-in for the SQL-DMO COM interop assembly (SQLDMO: SQLServer, Backup, Restore and their coclasses), which commands
-// a SQL Server. It is used only by Minedor.BusRule.SQLBackUp (the admin page sqldbbackup.aspx), in SQL Server mode.
-// No SQL Server is available here (the site runs as its Access edition, on SQLite): these types have the members
-// SQLBackUp calls; connecting, backing up and restoring throw NotSupportedException saying so, which SQLBackUp reports
-// (DbRestore returns the message to the page, DbBackup throws it on with the server and database names).
+// a SQL Server. It is used only by Minedor.BusRule.SQLBackUp (the admin page sqldbbackup.aspx), with web.config's strConn.
+// No SQL Server is available here: the server is this machine, and the database named by strConn's initial catalog is
+// the SQLite file <name>.db in the site's App_Data, which stands in for that SQL Server database. Connect accepts only
+// this machine's names (login and password are not checked: the files have none); Backup copies the database file to
+// the backup file (Initialize: overwrite it; one backup set a file), Restore copies the backup file over the database
+// file (ReplaceDatabase: overwrite it; FileNumber is not read). A failure throws, which SQLBackUp reports.
 using System;
+using System.IO;
+using System.Web.Hosting;
 
 namespace SQLDMO
 {
@@ -62,9 +66,17 @@ namespace SQLDMO
         void SQLRestore(SQLServer ServerObject);
     }
 
-    internal static class NoSqlServer
+    internal static class ThisMachine
     {
-        internal const string Message = "此处没有SQL Server（本站以Access版运行，数据库为SQLite），不能连接、备份或恢复SQL Server数据库";
+        /// <summary>
+        /// 数据库名对应的数据库文件：站点App_Data中的"数据库名.db"
+        /// </summary>
+        internal static string DatabaseFile(string database)
+        {
+            string file = HostingEnvironment.MapPath("~/App_Data/" + database + ".db");
+            if (!File.Exists(file)) throw new InvalidOperationException("数据库不存在: " + database);
+            return file;
+        }
     }
 
     public class SQLServerClass : SQLServer
@@ -72,15 +84,17 @@ namespace SQLDMO
         public bool LoginSecure { get; set; }
 
         /// <summary>
-        /// 连接SQL Server：此处没有SQL Server，抛出NotSupportedException
+        /// 连接SQL Server：只有本机
         /// </summary>
         public void Connect(object ServerName, object Login, object Password)
         {
-            throw new NotSupportedException(NoSqlServer.Message);
+            string name = Convert.ToString(ServerName);
+            if (name != "." && name != "(local)" && name != "localhost" && name != "127.0.0.1" && !name.Equals(Environment.MachineName, StringComparison.OrdinalIgnoreCase))
+                throw new InvalidOperationException("不能连接SQL Server: " + name + "（只有本机）");
         }
 
         /// <summary>
-        /// 断开连接：从未连接，无事可做
+        /// 断开连接：没有保持的连接，无事可做
         /// </summary>
         public void DisConnect()
         {
@@ -97,11 +111,11 @@ namespace SQLDMO
         public bool Initialize { get; set; }
 
         /// <summary>
-        /// 备份数据库：此处没有SQL Server，抛出NotSupportedException
+        /// 备份数据库：把数据库文件复制到Files
         /// </summary>
         public void SQLBackup(SQLServer ServerObject)
         {
-            throw new NotSupportedException(NoSqlServer.Message);
+            File.Copy(ThisMachine.DatabaseFile(Database), Files, Initialize);
         }
     }
 
@@ -114,11 +128,11 @@ namespace SQLDMO
         public bool ReplaceDatabase { get; set; }
 
         /// <summary>
-        /// 恢复数据库：此处没有SQL Server，抛出NotSupportedException
+        /// 恢复数据库：把备份文件Files复制到数据库文件上
         /// </summary>
         public void SQLRestore(SQLServer ServerObject)
         {
-            throw new NotSupportedException(NoSqlServer.Message);
+            File.Copy(Files, ThisMachine.DatabaseFile(Database), ReplaceDatabase);
         }
     }
 }

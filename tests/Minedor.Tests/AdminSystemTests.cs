@@ -97,6 +97,23 @@ public class AdminSystemTests(SiteFixture site)
     }
 
     [Fact]
+    public void Sql_server_backup_is_listed_and_its_restore_takes_the_database_back()
+    {
+        var admin = site.Admin();
+        admin.Get("admin/sqldbbackup.aspx");
+        admin.PostForm(F("btn_backup", "备份数据库"));
+        Assert.Contains("备份成功", admin.Html);
+        string file = System.Text.RegularExpressions.Regex.Match(admin.Html, "<option[^>]*value=\"(minedor_db_\\d+\\.BAK)\"").Groups[1].Value;
+        var name = NewName("s");
+        site.NewBrowser().Register(name);
+        Assert.Equal(1, Sql(admin, "select count(*) as n from User_Mst where Username='" + name + "'"));
+        admin.Get("admin/sqldbbackup.aspx");
+        admin.PostForm(F("DropDownList1", file, "btnrestore", "恢复"));
+        Assert.Contains("数据库恢复成功", admin.Html);
+        Assert.Equal(0, Sql(admin, "select count(*) as n from User_Mst where Username='" + name + "'"));
+    }
+
+    [Fact]
     public void Sql_exec_shows_rows_and_refuses_bad_sql()
     {
         var admin = site.Admin();

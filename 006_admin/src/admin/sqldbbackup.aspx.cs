@@ -26,7 +26,7 @@ public partial class admin_sqldbbackup : AdminPage
         for (int i = 0; i < files.Length; i++)
         {
             string f = files[i];
-            DropDownList1.Items.Add(f.Remove(0, f.LastIndexOf("\\") + 1));
+            DropDownList1.Items.Add(f.Remove(0, f.LastIndexOf(Path.DirectorySeparatorChar) + 1));
         }
     }
 

@@ -199,6 +199,7 @@ namespace Minedor.BusRule
             _now = _now.Replace("-", "");
             _now = _now.Replace(":", "");
             _now = _now.Replace(" ", "");
+            _now = _now.Replace("/", "");
             m_path = System.Web.HttpContext.Current.Server.MapPath("~/sqlbackup/");
             m_path += database;
             m_path += "_db_";

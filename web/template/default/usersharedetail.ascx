@@ -9,6 +9,8 @@
   <div class="sidebox">
     <h3>相关问题</h3>
     <asp:DataList ID="dllistbyType" runat="server" RepeatLayout="Flow"><ItemTemplate><li><%# getAskLink(Eval("AskContentID").ToString(), Eval("AskTitle").ToString(), 20) %></li></ItemTemplate></asp:DataList>
+    <% Minedor.Entity.Iask_Cat icat = Minedor.BusFacade.Iask_CatFac.GetEntity(ushare.IaskCat); if (!string.IsNullOrEmpty(icat.ShareAd)) { %><div id="sharead"></div>
+    <script type="text/javascript">getadver('sharead', '<%= icat.ShareAd %>', '<%= icat.IaskCatID %>');</script><% } %>
   </div>
   <div class="mainbox">
     <h2 class="share_title"><%= ushare.ShareTitle %></h2>

@@ -130,7 +130,7 @@ public class AdminSystemTests(SiteFixture site)
         admin.Get("admin/sqldbbackup.aspx");
         admin.PostForm(F("btn_backup", "备份数据库"));
         Assert.Contains("备份成功", admin.Html);
-        string file = System.Text.RegularExpressions.Regex.Match(admin.Html, "<option[^>]*value=\"(minedor_db_\\d+\\.BAK)\"").Groups[1].Value;
+        string file = Regex.Match(admin.Html, "<option[^>]*value=\"(minedor_db_\\d+\\.BAK)\"").Groups[1].Value;
         var name = NewName("s");
         site.NewBrowser().Register(name);
         Assert.Equal(1, Sql(admin, "select count(*) as n from User_Mst where Username='" + name + "'"));

@@ -1,5 +1,5 @@
-<%@ Control Language="C#" Inherits="Minedor.UICode.UIBase" %>
+<%@ Control Language="C#" %>
 <div class="bottom main">
   <a href="Regitem.aspx">服务条款</a> | <a href="rss20.aspx">RSS</a> | <a href="catmap.aspx">网站地图</a>
-  <p><%= config.WebSiteCopyright %></p>
+  <p><%= new Minedor.BusRule.SystemConfig().WebSiteCopyright %></p>
 </div>

@@ -19,15 +19,7 @@ namespace Minedor.Access
         {
 
             DatabaseProperty dp = GetDatabaseProperty();
-            if (HttpContext.Current.Application["contionda"] == null || !(HttpContext.Current.Application["contionda"] is DataAccess))
-            {
-                da = DataAccessFactory.CreateDataAccess(dp);
-                HttpContext.Current.Application["contionda"] = da;
-            }
-            else
-            {
-                da = (DataAccess)HttpContext.Current.Application["contionda"];
-            }
+            da = DataAccessFactory.CreateDataAccess(dp);
         }
         /// <summary>
         /// 获取一个数据库属性

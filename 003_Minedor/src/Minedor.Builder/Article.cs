@@ -127,7 +127,7 @@ namespace Minedor.Builder
             foreach (string tagword in subtopic.SubTopicKeyWord.Split(','))
             {
                 if (tagword.Trim() != "")
-                    strreturn.Append("<a href=\"/" + setuppath + "iasksearch.aspx?word=" + System.Web.HttpUtility.UrlEncode(tagword) + "\" target=\"_blank\">" + tagword + "</a>&nbsp;\r\n");
+                    strreturn.Append("<a href=\"/" + setuppath + "iasksearch.aspx?word=" + System.Web.HttpUtility.UrlEncode(tagword) + "\" target=\"_blank\">" + System.Web.HttpUtility.HtmlEncode(tagword) + "</a>&nbsp;\r\n");
             }
             strreturn.Append("</td></tr></table></div>");
 
@@ -155,7 +155,7 @@ namespace Minedor.Builder
             foreach (string tagword in r["SubTopicKeyWord"].ToString().Split(','))
             {
                 if (tagword.Trim() != "")
-                    strreturn.Append("<a href=\"/" + setuppath + "iasksearch.aspx?word=" + System.Web.HttpUtility.UrlEncode(tagword) + "\" target=\"_blank\">" + tagword + "</a>&nbsp;\r\n");
+                    strreturn.Append("<a href=\"/" + setuppath + "iasksearch.aspx?word=" + System.Web.HttpUtility.UrlEncode(tagword) + "\" target=\"_blank\">" + System.Web.HttpUtility.HtmlEncode(tagword) + "</a>&nbsp;\r\n");
             }
             strreturn.Append("</td></tr></table></div>");
 
@@ -172,10 +172,10 @@ namespace Minedor.Builder
             strreturn.Append(" <div class=\"box_2 flh22\" style='overflow:visible;'>");
             strreturn.Append( "<table border=\"0\" cellspacing=\"0\" cellpadding=\"0\">");
             strreturn.Append("<tr><td width=\"81\"><img src=\"" + topic.TopicManagerPic + "\" width=\"71\"></td>");
-            strreturn.Append("<td valign=\"top\"><a href=\"/" + setuppath + "userinfo.aspx?u=" + System.Web.HttpUtility.UrlEncode(topic.TopicManager) + " \" target=\"_blank\">" + topic.TopicManager + "</a><br/>");
+            strreturn.Append("<td valign=\"top\"><a href=\"/" + setuppath + "userinfo.aspx?u=" + System.Web.HttpUtility.UrlEncode(topic.TopicManager) + " \" target=\"_blank\">" + System.Web.HttpUtility.HtmlEncode(topic.TopicManager) + "</a><br/>");
             strreturn.Append("</td>");
             strreturn.Append("</tr></table>");
-            strreturn.Append("<br/>"+topic.TopicManagerIntro+"</div>");
+            strreturn.Append("<br/>"+System.Web.HttpUtility.HtmlEncode(topic.TopicManagerIntro)+"</div>");
             return strreturn.ToString();
 
         }

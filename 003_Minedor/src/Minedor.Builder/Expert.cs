@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Data;
+using System.Web;
 using Minedor.Entity;
 using Minedor.BusFacade;
 
@@ -30,7 +31,7 @@ namespace Minedor.Builder
                         strreturn.Append("<li class='PowerUserList_li'>");
                         strreturn.Append("<span class='PowerUserList_head'>" + getExpertHead(dr["PowerUserName"].ToString(), dr["PowerUserPic"].ToString()) + "</span>");
                         strreturn.Append("<span class='PowerUserList_user'>" + getpowerUserLink(dr["PowerUserName"].ToString(), namelength) + "");
-                        strreturn.Append("<span class='PowerUserList_comment'>擅长" + dr["Comment"].ToString() + "</span></span>");
+                        strreturn.Append("<span class='PowerUserList_comment'>擅长" + HttpUtility.HtmlEncode(dr["Comment"].ToString()) + "</span></span>");
                         strreturn.Append("</li>");
                     }
                     strreturn.Append("</ul><div style='height:1px; clear:both'></div>\n");
@@ -42,7 +43,7 @@ namespace Minedor.Builder
                         dr = row2;
                         strreturn.Append("<li class='PowerUserList_li'>");
                         strreturn.Append("<span class='PowerUserList_user'>" + getpowerUserLink(dr["PowerUserName"].ToString(), namelength) + "</span>");
-                        strreturn.Append("<span class='PowerUserList_comment'>擅长:" + dr["Comment"].ToString() + "</span>");
+                        strreturn.Append("<span class='PowerUserList_comment'>擅长:" + HttpUtility.HtmlEncode(dr["Comment"].ToString()) + "</span>");
                         strreturn.Append("</li>");
                     }
                     strreturn.Append("</ul><div style='height:1px; clear:both'></div>\n");

@@ -45,7 +45,7 @@ namespace Minedor.Builder
         {
             try
             {
-                return string.Format("<a href='/" + setuppath + "/Rumery.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(RumeryTitle, titlelength), Rummeryid);
+                return string.Format("<a href='/" + setuppath + "Rumery.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(RumeryTitle, titlelength), Rummeryid);
             }
             catch
             {
@@ -56,7 +56,7 @@ namespace Minedor.Builder
         {
             try
             {
-                return string.Format("<a href='/" + setuppath + "/Scenery.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(Scenerytitle, titlelength), Sceneryid);
+                return string.Format("<a href='/" + setuppath + "Scenery.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(Scenerytitle, titlelength), Sceneryid);
             }
             catch
             {
@@ -67,7 +67,7 @@ namespace Minedor.Builder
         {
             try
             {
-                return string.Format("<a href='/" + setuppath + "/tieba.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(TiebaTitle, titlelength), TiebaID);
+                return string.Format("<a href='/" + setuppath + "tieba.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(TiebaTitle, titlelength), TiebaID);
             }
             catch
             {
@@ -78,7 +78,7 @@ namespace Minedor.Builder
         {
             try
             {
-                return string.Format("<a href='/" + setuppath + "/cate.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(CateTitle, titlelength), CateID);
+                return string.Format("<a href='/" + setuppath + "cate.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(CateTitle, titlelength), CateID);
             }
             catch
             {
@@ -89,7 +89,7 @@ namespace Minedor.Builder
         {
             try
             {
-                return string.Format("<a href='/" + setuppath + "/trip.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(TripTitle, titlelength), TripID);
+                return string.Format("<a href='/" + setuppath + "trip.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(TripTitle, titlelength), TripID);
             }
             catch
             {
@@ -100,7 +100,7 @@ namespace Minedor.Builder
         {
             try
             {
-                return string.Format("<a href='/" + setuppath + "/diytrip.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(Title, titlelength), DiyID);
+                return string.Format("<a href='/" + setuppath + "diytrip.aspx?id={1}' target='_blank'>{0}</a>", commRul.subtitle(Title, titlelength), DiyID);
             }
             catch
             {
@@ -268,7 +268,7 @@ namespace Minedor.Builder
             }
             else
             {
-                return "<a href='/" + setuppath + ((path)) + "?artid=" + artid + "' target='_blank' title='" + arttitle + "'><img src='" + artimg + "' border='0'/></a>";
+                return "<a href='/" + setuppath + ((path)) + "?artid=" + artid + "' target='_blank' title='" + HttpUtility.HtmlEncode(arttitle).Replace("'", "&#39;") + "'><img src='" + HttpUtility.HtmlEncode(artimg).Replace("'", "&#39;") + "' border='0'/></a>";
             }
         }
         public string getTopicLinkpic(string artid, string arttitle, string artimg)
@@ -280,7 +280,7 @@ namespace Minedor.Builder
             }
             else
             {
-                return "<a href='/" + setuppath + ((path)) + "?tid=" + artid + "' target='_blank' title='" + arttitle + "'><img src='" + artimg + "' border='0'/></a>";
+                return "<a href='/" + setuppath + ((path)) + "?tid=" + artid + "' target='_blank' title='" + HttpUtility.HtmlEncode(arttitle).Replace("'", "&#39;") + "'><img src='" + HttpUtility.HtmlEncode(artimg).Replace("'", "&#39;") + "' border='0'/></a>";
             }
         }
         public string getArticleLink(int artid, string arttitle, int titlelength, string path)

@@ -32,10 +32,14 @@ namespace Minedor.BusFacade
                     dataAccess.Close();
             }
         }
+        private static readonly Random ran = new Random();
         public static  string getlongTimeid()
         {
-            Random ran = new Random();
-            int RandKey = ran.Next(0, 99);
+            int RandKey;
+            lock (ran)
+            {
+                RandKey = ran.Next(0, 99);
+            }
             return System.DateTime.Now.ToString("yyyyMMddHHmmss" + RandKey.ToString());
         }
         /// <summary>

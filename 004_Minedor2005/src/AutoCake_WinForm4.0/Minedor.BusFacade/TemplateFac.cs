@@ -35,10 +35,13 @@ namespace Minedor.BusFacade
         public static string GetDefaultTemplateDir()
         {
             string sql = "Select [TepUrl] From [Template] Where [Type] = 0 And [IsDefault] = True";
+            if (Access.Access.getDBType() == 1)
+                sql = sql.Replace("True", "1");
             DatabaseProperty property = Minedor.Access.Access.GetDatabaseProperty();
             DataAccess da = DataAccessFactory.CreateDataAccess(property);
             try
             {
+                da.Open();
                 object o = da.ExecuteScalar(CommandType.Text, sql);
                 if (o != null)
                     return o.ToString();
@@ -153,6 +156,8 @@ namespace Minedor.BusFacade
         public static Minedor.Entity.Template GetDefaultListEntity()
         {
             string sql = "Select top 1 * From [Template] Where IsDefault=True and [Type] = 1";
+            if (Access.Access.getDBType() == 1)
+                sql = sql.Replace("True", "1");
             DatabaseProperty property = Minedor.Access.Access.GetDatabaseProperty();
             DataAccess da = DataAccessFactory.CreateDataAccess(property);
 

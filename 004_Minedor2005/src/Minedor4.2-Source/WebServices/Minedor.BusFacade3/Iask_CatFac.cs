@@ -180,7 +180,7 @@ namespace Minedor.BusFacade
 				{
 					if( table.Rows[i]["UserGroupCanAsk"]!=null && table.Rows[i]["UserGroupCanAsk"].ToString().Trim()!="")
 					{
-						if( table.Rows[i]["UserGroupCanAsk"].ToString().Trim().IndexOf(user.RoleID + ",") <0 )
+						if( ("," + table.Rows[i]["UserGroupCanAsk"].ToString().Trim()).IndexOf("," + user.RoleID + ",") <0 )
 						{
 							table.Rows.Remove(table.Rows[i]);
 							i--;
@@ -336,7 +336,7 @@ namespace Minedor.BusFacade
 			string strwhere="";
 			if(level!=0)
 			{
-				strwhere="where replace([CatPath],',','')="+level.ToString();
+				strwhere="where len([CatPath])-len(replace([CatPath],',',''))="+level.ToString();
 			}
 			return commFacade.CountTableRows("Iask_Cat",strwhere);
 		}
@@ -355,7 +355,7 @@ namespace Minedor.BusFacade
             }
             else
             {
-                return cat.UserGroupCanAsk.IndexOf(username.RoleID.ToString() + ",") >= 0;
+                return ("," + cat.UserGroupCanAsk).IndexOf("," + username.RoleID.ToString() + ",") >= 0;
             }
         }
 
@@ -377,7 +377,7 @@ namespace Minedor.BusFacade
                 }
                 else
                 {
-                    return entcat.UserGroupCanAnswer.IndexOf(username.RoleID + ",") >= 0;
+                    return ("," + entcat.UserGroupCanAnswer).IndexOf("," + username.RoleID + ",") >= 0;
                 }
             }
             else if (entcat.OnlyPowerUser == 1)//检查是否仅会员回答

@@ -45,7 +45,7 @@ namespace Minedor.BusFacade
 					string[] modeIDs = modeIDList.Split(',');
 					foreach(string modeID in modeIDs)
 					{
-						collections.Add(modeID);
+						collections.Add(modeID.ToLower());
 					}
 				}
 				return collections;

@@ -60,13 +60,13 @@ namespace Minedor.BusFacade
 			
 			if (isbest!=-1)
 			{
-				if(isbest==1) strWhere+="and IsBest=true";
-				else strWhere+="and IsBest=0";
+				if(isbest==1) strWhere+="and IsBest=true ";
+				else strWhere+="and IsBest=0 ";
 			}
 			if (isdel!=-1)
 			{
-				if(isdel==1) strWhere+="and DelFlag=true";
-				else strWhere+="and DelFlag=0";
+				if(isdel==1) strWhere+="and DelFlag=true ";
+				else strWhere+="and DelFlag=0 ";
 			}
 			if (username!="")
 				strWhere=strWhere+"and [UserName]='"+commFacade.CheckSqlStr(username)+"'";
@@ -84,13 +84,13 @@ namespace Minedor.BusFacade
 
 			if (isbest!=-1)
 			{
-				if(isbest==1) strWhere+="and IsBest=true";
-				else strWhere+="and IsBest=0";
+				if(isbest==1) strWhere+="and IsBest=true ";
+				else strWhere+="and IsBest=0 ";
 			}
 			if (isdel!=-1)
 			{
-				if(isdel==1) strWhere+="and DelFlag=true";
-				else strWhere+="and DelFlag=0";
+				if(isdel==1) strWhere+="and DelFlag=true ";
+				else strWhere+="and DelFlag=0 ";
 			}
 			if (username!="")
 				strWhere=strWhere+"and [UserName]='"+commFacade.CheckSqlStr(username)+"'";

@@ -69,14 +69,16 @@ namespace Minedor.BusFacade
             string sqlstr = "";
             if (Minedor.Access.Access.getDBType() == DataBaseType.SqlClient)
             {
-                sqlstr = "select top " + num + " UserName, sum(Point) as sumpoint from user_point where   DATEPART(month,Createtime)=(DATEPART(month,getdate())-1) group by UserName order by  sumpoint desc";
+                sqlstr = "select top " + num + " UserName, sum(Point) as sumpoint from user_point where   Createtime>=DATEADD(month,DATEDIFF(month,0,getdate())-1,0) and Createtime<DATEADD(month,DATEDIFF(month,0,getdate()),0) group by UserName order by  sumpoint desc";
                 if (type == 1)
-                    sqlstr = "select top " + num + " UserName, sum(Point) as sumpoint from user_point where   DATEPART(week,Createtime)=(DATEPART(week,getdate())-1) group by UserName order by  sumpoint desc";
+                    sqlstr = "select top " + num + " UserName, sum(Point) as sumpoint from user_point where   Createtime>=DATEADD(week,DATEDIFF(week,-1,getdate())-1,-1) and Createtime<DATEADD(week,DATEDIFF(week,-1,getdate()),-1) group by UserName order by  sumpoint desc";
 
             }
             else if (Minedor.Access.Access.getDBType() == DataBaseType.OleDb)
             {
                 sqlstr = "select top " + num + " UserName, sum(Point) as sumpoint from user_point where   Createtime>=DateSerial(Year(Date()),Month(Date())-1,1)  and Createtime<DateSerial(Year(Date()),Month(Date()),1) group by UserName order by  sum(Point) desc";
+                if (type == 1)
+                    sqlstr = "select top " + num + " UserName, sum(Point) as sumpoint from user_point where   Createtime>=Date()-Weekday(Date())-6  and Createtime<Date()-Weekday(Date())+1 group by UserName order by  sum(Point) desc";
             }
 
             try
@@ -99,7 +101,7 @@ namespace Minedor.BusFacade
         public static DataTable GetList(int num, string orderColumn, bool orderType)
         {
             string order = orderType ? " Order By " + commFacade.CheckSqlStr(orderColumn) + " Desc" : " Order By " + commFacade.CheckSqlStr(orderColumn) + " Asc";
-            string sqlStr = "Select Top " + num + " * From [User_Mst] Where [IsDelete] = 0 And [IsAdmin] =false And [AuditState]=1 " + order;
+            string sqlStr = "Select Top " + num + " * From [User_Mst] Where [IsDelete] = 0 And [IsAdmin] =0 And [AuditState]=1 " + order;
             Websharp.Data.DatabaseProperty dp = Access.Access.GetDatabaseProperty();
             Websharp.Data.DataAccess dataAccess = Websharp.Data.DataAccessFactory.CreateDataAccess(dp); ;
             try

@@ -30,7 +30,7 @@ namespace Minedor.BusRule
 
 		public bool UpdateEntity(IAskApp obj)
 		{            QueryParameterCollection colParas = new QueryParameterCollection();            colParas.Add("@UserName", obj.UserName);            colParas.Add("@AppTime", obj.AppTime);            colParas.Add("@IAskContentID", obj.IAskContentID);            colParas.Add("@AppContent", obj.AppContent);            colParas.Add("@AppType", obj.AppType);            colParas.Add("@UserIP", obj.UserIP);            colParas.Add("@AppID", obj.AppID);
-            string sql="Update [IAskApp] Set [UserName]=@UserName, [AppTime]=@AppTime, [IAskContentID]=@IAskContentID, [AppType]=@AppType,[UserIP]=@UserIP Where [AppID]=@AppID";
+            string sql="Update [IAskApp] Set [UserName]=@UserName, [AppTime]=@AppTime, [IAskContentID]=@IAskContentID, [AppContent]=@AppContent, [AppType]=@AppType,[UserIP]=@UserIP Where [AppID]=@AppID";
             try            {
                 Access.Access access = new Access.Access();
                 return access.ExecuteSql(sql,colParas);

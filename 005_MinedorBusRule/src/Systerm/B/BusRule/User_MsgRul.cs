@@ -75,7 +75,7 @@ namespace Minedor.BusRule
             p.Add("@MsgType", obj.MsgType);     
             p.Add("@UserIP", obj.UserIP);
             p.Add("@ID", obj.ID);
-            string strSql = @"Update [User_Msg] Set [Username]=@Username, [UsernameFrom]=@UsernameFrom, [Title]=@Title, [Content]=@Content, [IsBrowsered]=@IsBrowsered, [BrowserTime]=@BrowserTime, [IsDelete]=@IsDelete, [DeleteTime]=@DeleteTime,[MsgType]=@MsgType,[UserIP]=@UserIP Where  [ID]=@ID";
+            string strSql = @"Update [User_Msg] Set [Username]=@Username, [UsernameFrom]=@UsernameFrom, [Title]=@Title, [Content]=@Content, [CreateTime]=@CreateTime, [IsBrowsered]=@IsBrowsered, [BrowserTime]=@BrowserTime, [IsDelete]=@IsDelete, [DeleteTime]=@DeleteTime,[MsgType]=@MsgType,[UserIP]=@UserIP Where  [ID]=@ID";
             try
             {
                 Access.Access acc = new Access.Access();

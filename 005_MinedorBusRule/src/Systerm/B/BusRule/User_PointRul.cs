@@ -57,10 +57,10 @@ namespace Minedor.BusRule
             p.Add("@Username", obj.Username);
             p.Add("@Point", obj.Point);
             p.Add("@Remark", obj.Remark);
-            p.Add("@CreateTime", obj.CreateTime);
             p.Add("@ChangeLeavl", obj.ChangeLeavl);
 
             p.Add("@ID", obj.ID);
+            p.Add("@CreateTime", obj.CreateTime);
             string strSql = @"Update [User_Point] Set [Username]=@Username, [Point]=@Point, [Remark]=@Remark,[ChangeLeavl]=@ChangeLeavl Where [ID]=@ID";
             try
             {
@@ -195,7 +195,7 @@ namespace Minedor.BusRule
         }
         private string CreatePath()
         {
-            string _now = DateTime.Now.ToString();
+            string _now = DateTime.Now.ToString("yyyyMMddHHmmss");
             _now = _now.Replace("-", "");
             _now = _now.Replace(":", "");
             _now = _now.Replace(" ", "");

@@ -61,8 +61,10 @@ namespace Minedor.BusRule
                 //密码的加密判断
                 string userpassword=""; //密码
 
-                if(cfencrypt.Trim()=="")
-                {                                        
+                if(cfencrypt==null || cfencrypt.Trim()=="")
+                {
+                    //未加密,直接比较明文密码
+                    userpassword = pwd.Replace("'", "''");
                 }
                 else
                 {                 
@@ -138,7 +140,7 @@ namespace Minedor.BusRule
                             //头像路径转换为全路径														
                             //1.检查有没有配置linkurl
                             //2.检查是不是头像有数据
-                            if(cfhead != null && cftb.Rows[0][cfuserhead]!=null) um.Head=cfhead + cftb.Rows[0][cfuserhead].ToString();
+                            if(cfhead != null && cfuserhead != null && cfuserhead != "" && cftb.Rows[0][cfuserhead]!=null) um.Head=cfhead + cftb.Rows[0][cfuserhead].ToString();
                 
                             if(cfmail!=null && cfmail.Trim()!="")
                             {
@@ -153,7 +155,11 @@ namespace Minedor.BusRule
                             up.Username= um.Username;
                             new Minedor.BusRule.User_PointRul().InsertEntity(up);                            
                         }
-                        catch{}
+                        catch(Exception ex)
+                        {
+                            LogRul.WriteLog(ex.Message, (int)LogType.Error);
+                            return "创建本地用户出错";
+                        }
                     }
                     return "ok";
                 }

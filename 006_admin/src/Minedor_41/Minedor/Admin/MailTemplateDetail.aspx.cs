@@ -31,7 +31,7 @@ public partial class admin_mailtemplatedetail : AdminPage
   
     void initdata()
     {
-        txtMailID.Enabled = false;
+        txtMailID.Enabled = Request["id"] == null;
         if (Request["id"] == null)
         {
             lb_title.Text = "添加邮件模板";

@@ -173,7 +173,7 @@ namespace Minedor.PortalPage
                             case 9:
                             {
                                 string str9;
-                                if (base.Request["urlto"] != null)
+                                if ((base.Request["urlto"] != null) && this.IsLocalUrl(base.Request["urlto"]))
                                 {
                                     str9 = base.Request["urlto"];
                                 }
@@ -310,6 +310,12 @@ namespace Minedor.PortalPage
             }
         }
 
+        private bool IsLocalUrl(string url)
+        {
+            Uri target;
+            return Uri.TryCreate(base.Request.Url, url, out target) && ((target.Scheme == Uri.UriSchemeHttp) || (target.Scheme == Uri.UriSchemeHttps)) && string.Equals(target.Host, base.Request.Url.Host, StringComparison.OrdinalIgnoreCase);
+        }
+
         protected bool CanAddApp(string apptype, string id)
         {
             if (base.CheckRight("apprise_mng"))
@@ -425,6 +431,8 @@ namespace Minedor.PortalPage
                 pager.PageSize = pagesize;
                 pager.PageIndex = pageindex;
                 pageCount = pager.PageCount;
+                string jsspan = HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(objspan));
+                string jsask = "'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(askid)) + "'";
                 if (pageindex == 1)
                 {
                     str = "<a disabled='true'>首页</a> ";
@@ -432,8 +440,8 @@ namespace Minedor.PortalPage
                 }
                 else
                 {
-                    str = "<a href=\"javascript:getapp('" + objspan + "'," + type.ToString() + "," + askid + "," + pagesize.ToString() + ",1)\">首页</a> ";
-                    str2 = "<a href=\"javascript:getapp('" + objspan + "'," + type.ToString() + "," + askid + "," + pagesize.ToString() + "," + (pageindex - 1).ToString() + ")\">上一页</a>";
+                    str = "<a href=\"javascript:getapp('" + jsspan + "'," + type.ToString() + "," + jsask + "," + pagesize.ToString() + ",1)\">首页</a> ";
+                    str2 = "<a href=\"javascript:getapp('" + jsspan + "'," + type.ToString() + "," + jsask + "," + pagesize.ToString() + "," + (pageindex - 1).ToString() + ")\">上一页</a>";
                 }
                 if (pageindex == pageCount)
                 {
@@ -442,10 +450,10 @@ namespace Minedor.PortalPage
                 }
                 else
                 {
-                    str3 = "<a href=\"javascript:getapp('" + objspan + "'," + type.ToString() + "," + askid + "," + pagesize.ToString() + "," + (pageindex + 1).ToString() + ")\">下一页</a> ";
-                    str4 = "<a  href=\"javascript:getapp('" + objspan + "'," + type.ToString() + "," + askid + "," + pagesize.ToString() + "," + pageCount.ToString() + ")\">末页</a> ";
+                    str3 = "<a href=\"javascript:getapp('" + jsspan + "'," + type.ToString() + "," + jsask + "," + pagesize.ToString() + "," + (pageindex + 1).ToString() + ")\">下一页</a> ";
+                    str4 = "<a  href=\"javascript:getapp('" + jsspan + "'," + type.ToString() + "," + jsask + "," + pagesize.ToString() + "," + pageCount.ToString() + ")\">末页</a> ";
                 }
-                str5 = " 转到<select onchange=\"getapp('" + objspan + "'," + type.ToString() + "," + askid + "," + pagesize.ToString() + ",this.value)\">";
+                str5 = " 转到<select onchange=\"getapp('" + jsspan + "'," + type.ToString() + "," + jsask + "," + pagesize.ToString() + ",this.value)\">";
                 for (int i = 1; i <= pageCount; i++)
                 {
                     if (i != pageindex)
@@ -477,7 +485,7 @@ namespace Minedor.PortalPage
                 builder.Append("<form name=\"myform\" method=\"post\" action=\"/" + this.setuppath + "AjaxPor/userlogin.aspx?act=addapp\" onSubmit=\"return checkcoAndsn(this);\">");
                 builder.Append("<div class=\"tab01\" style=\"vertical-align:text-top; display:block; min-height:120px;\">");
                 builder.Append("<b>留言参与：</b>" + base.getEditer("appcontent", "Guest", "200px", "90%") + "</div>");
-                builder.Append("<input type='hidden' value='" + askid + "' name='refid' id='refid'><input type='hidden' value='" + type.ToString() + "' name='apptype' id='apptype'><input type='hidden' value='" + base.Request.UrlReferrer.ToString() + "' name='urlto'>");
+                builder.Append("<input type='hidden' value='" + HttpUtility.HtmlEncode(askid) + "' name='refid' id='refid'><input type='hidden' value='" + type.ToString() + "' name='apptype' id='apptype'><input type='hidden' value='" + HttpUtility.HtmlEncode(base.Request.UrlReferrer.ToString()) + "' name='urlto'>");
                 if (!base.isLogin)
                 {
                     builder.Append("<div style=\"line-height:30px;height:30px; padding-left:50px; margin-top:10px;\">用户名:<input type='text'style='width:150px;' id='uname' name='uname'/>密码:<input type='password' id='pwd' name='pwd' style='width:150px;'><input type='checkbox' value='1' id='annoumse' name='annoumse'><label for='annoumse'>匿名</label>  &nbsp;&nbsp;&nbsp;<input type=\"submit\" name=\"d\" value=\"确定提交\" ></div>");
@@ -552,7 +560,7 @@ namespace Minedor.PortalPage
             pager.PageSize = pagesize;
             pager.PageIndex = pageindex;
             pageCount = pager.PageCount;
-            string call = "getask('" + objspan + "','" + skey + "'," + pagesize.ToString();
+            string call = "getask('" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(objspan)) + "','" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(skey)) + "'," + pagesize.ToString();
             if (pageindex == 1)
             {
                 str = "<a disabled='true'>首页</a> ";

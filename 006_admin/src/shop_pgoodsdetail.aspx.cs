@@ -177,7 +177,7 @@ public partial class admin_pgoodsdetail : AdminPage
         {
             DateTime now = DateTime.Now;
             string fileid = now.ToString("yyyyMMddHHmmss");
-            string fn = file_titlepic.PostedFile.FileName.Substring(file_titlepic.PostedFile.FileName.LastIndexOf(".") + 1, 3).ToLower();
+            string fn = System.IO.Path.GetExtension(file_titlepic.PostedFile.FileName).TrimStart('.').ToLower();
             string path = "~/upload/" + fileid + "." + fn;
 
             if (fn != "jpg" && fn != "gif" && fn != "png")

@@ -35,7 +35,7 @@ public class AdminPage : Minedor.UICode.AdminPage
             {
                 System.IO.Directory.CreateDirectory(serverfilepath);
             }
-            string fileext = fileupload.PostedFile.FileName.Substring(fileupload.PostedFile.FileName.LastIndexOf(".") + 1, 3).ToLower();
+            string fileext = System.IO.Path.GetExtension(fileupload.PostedFile.FileName).TrimStart('.').ToLower();
             string filetosavewebpath = "~/" + webpath + newdatetimestr + "." + fileext;
             if (fileext != "jpg" && fileext != "gif" && fileext != "png")
             {

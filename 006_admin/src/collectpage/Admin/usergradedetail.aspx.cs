@@ -84,7 +84,7 @@ public partial class admin_usergradedetail : Minedor.UICode.AdminPage
         {
             DateTime flUploadTime = System.DateTime.Now;
             string strFlName2 = flUploadTime.ToString("yyyyMMddHHmmss");
-            string strExt = file_titlepic.PostedFile.FileName.Substring(file_titlepic.PostedFile.FileName.LastIndexOf(".") + 1, 3).ToLower();
+            string strExt = System.IO.Path.GetExtension(file_titlepic.PostedFile.FileName).TrimStart('.').ToLower();
             string strFlPath2 = "~/headpic/gradepic/" + strFlName2 + "." + strExt;
             if (strExt != "jpg" && strExt != "gif" && strExt != "png")
             {

@@ -132,7 +132,7 @@ public partial class admin_roledetail : AdminPage
         {
             DateTime temp = System.DateTime.Now;
             String filetype = temp.ToString("yyyyMMddHHmmss");
-            String tupian = file_titlepic.PostedFile.FileName.Substring(file_titlepic.PostedFile.FileName.LastIndexOf(".") + 1, 3).ToLower();
+            String tupian = System.IO.Path.GetExtension(file_titlepic.PostedFile.FileName).TrimStart('.').ToLower();
             String WJM = "~/headpic/gradepic/" + filetype + "." + tupian;
 
             if ((tupian != ("jpg")) && (tupian != ("gif")) && (tupian != ("png")))   //判断文件类型

@@ -133,7 +133,7 @@ namespace Minedor.UICode
                     return;
                 }
 
-                string kzm = file_head.PostedFile.FileName.Substring(file_head.PostedFile.FileName.LastIndexOf(".") + 1, 3).ToLower();
+                string kzm = System.IO.Path.GetExtension(file_head.PostedFile.FileName).TrimStart('.').ToLower();
 
                 string path = "~/headpic/" + username + "." + kzm;
                 if (kzm != "jpg" && kzm != "gif" && kzm != "png")

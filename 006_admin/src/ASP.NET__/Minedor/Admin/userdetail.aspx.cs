@@ -269,7 +269,7 @@ public partial class admin_userdetail : Minedor.UICode.AdminPage
         {
             DateTime dt3 = DateTime.Now;
             string time3 = dt3.ToString("yyyyMMddHHmmss");
-            string backname = file_titlepic.PostedFile.FileName.Substring(file_titlepic.PostedFile.FileName.LastIndexOf(".") + 1, 3).ToLower();
+            string backname = System.IO.Path.GetExtension(file_titlepic.PostedFile.FileName).TrimStart('.').ToLower();
             string diccstr = "~/headpic/" + time3 + "." + backname;
             if (backname != "jpg" && backname != "gif" && backname != "png")
             {

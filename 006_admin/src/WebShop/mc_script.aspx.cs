@@ -158,7 +158,7 @@ public partial class mc_script : Minedor.UICode.PageBase
         sb.Append("<ul>");
         for (int i = 0; i < dt.Rows.Count; i++)
         {
-            sb.Append(string.Format("<li><span class='iask_class'>[<a href='" + config.WebSiteURL + "/iasklist.aspx?cid={2}' target=_blank>{3}</a>]</span>&nbsp;<a href='" + config.WebSiteURL + "/iaskdetail.aspx?id={1}' target=_blank>{0}</a></li>", dt.Rows[i]["AskTitle"].ToString(), dt.Rows[i]["AskContentID"].ToString(), dt.Rows[i]["AskClass"].ToString(), Iask_CatFac.GetEntity(dt.Rows[i]["AskClass"].ToString()).IaskCatName));
+            sb.Append(string.Format("<li><span class='iask_class'>[<a href='" + config.WebSiteURL + "/iasklist.aspx?cid={2}' target=_blank>{3}</a>]</span>&nbsp;<a href='" + config.WebSiteURL + "/iaskdetail.aspx?id={1}' target=_blank>{0}</a></li>", dt.Rows[i]["AskTitle"].ToString().Replace("\\", "\\\\"), dt.Rows[i]["AskContentID"].ToString(), dt.Rows[i]["AskClass"].ToString(), Iask_CatFac.GetEntity(dt.Rows[i]["AskClass"].ToString()).IaskCatName));
         }
         sb.Append("</ul>");
         if (js)

@@ -31,7 +31,7 @@ public partial class admin_Error : Minedor.UICode.PageBase
         string msg = "出错啦！";
         if (Request.QueryString["msg"] != null)
             msg = Request.QueryString["msg"].ToString();
-        lblMsg.Text = msg;
+        lblMsg.Text = HttpUtility.HtmlEncode(msg);
     }
 
     #endregion

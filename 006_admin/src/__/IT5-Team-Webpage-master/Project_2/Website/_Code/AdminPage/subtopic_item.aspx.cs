@@ -75,7 +75,13 @@ public partial class admin_subtopic_item : AdminPage
     protected void WebButton1_Click(object sender, EventArgs e)
     {
         Minedor.Entity.IAsk_SubTopicItem sa = new Minedor.Entity.IAsk_SubTopicItem();
-        sa.SortID = int.Parse(txtsort.Text);
+        int sortId;
+        if (!int.TryParse(txtsort.Text, out sortId))
+        {
+            lblMsg.Text = "排序值必须为数字";
+            return;
+        }
+        sa.SortID = sortId;
         sa.SubTopicAskLink = txtLink.Text;
         sa.SubTopicAskTitle = txtTitle.Text;
         sa.SubTopicId =Request["id"];
@@ -131,7 +137,14 @@ public partial class admin_subtopic_item : AdminPage
 
 
 
-        sa.SortID = int.Parse(((TextBox)GridView1.Rows[e.RowIndex].Cells[3].Controls[0]).Text);
+        int sortId;
+        if (!int.TryParse(((TextBox)GridView1.Rows[e.RowIndex].Cells[3].Controls[0]).Text, out sortId))
+        {
+            lblMsg.Text = "排序值必须为数字";
+            e.Cancel = true;
+            return;
+        }
+        sa.SortID = sortId;
         new Minedor.BusRule.IAsk_SubTopicItemItemRul().UpdateEntity(sa);
         GridView1.EditIndex = -1;
         this.BindList();

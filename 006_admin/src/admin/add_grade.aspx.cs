@@ -34,16 +34,20 @@ public partial class admin_add_grade : AdminPage
         }
         else
         {   
-            Template entity = TemplateFac.GetEntity(int.Parse(gradeid));
+            User_Grade entity = User_MstFac.GetEntitya(int.Parse(gradeid));
+            txtID.Text = entity.GradeID.ToString();
+            txtname.Text = entity.Name;
+            txtPoint.Text = entity.Point.ToString();
+            txtSignPic.Text = entity.SignPic;
             txtID.Enabled = false;
-            btnAdd.Text = "更新" + entity.TepName ;
+            btnAdd.Text = "更新" + entity.Name ;
           
         }
     }
 
     protected void btnAdd_Click(object sender, EventArgs e)
     {
-        int gradeID = int.Parse(txtID.Text.Trim().ToString());
+        int gradeID = gradeid != "" ? int.Parse(gradeid) : int.Parse(txtID.Text.Trim().ToString());
         string gradeName=txtname.Text.Trim().ToString();
         int point = int.Parse(txtPoint.Text.Trim().ToString());
         string signPic = txtSignPic.Text.Trim().ToString();

@@ -146,6 +146,15 @@ public partial class admin_classcat_add :AdminPage
             {
                 label_msg.Text = "修改成功";
                 initdata();  
+                if (drp_parid.Items.FindByValue(iaskcat.ParentID) != null) drp_parid.SelectedValue = iaskcat.ParentID;
+                foreach (string sale in iaskcat.UserGroupCanAnswer.Split(','))
+                {
+                    if (lstUserGroupCanAnswer.Items.FindByValue(sale) != null) lstUserGroupCanAnswer.Items.FindByValue(sale).Selected = true;
+                }
+                foreach (string sale in iaskcat.UserGroupCanAsk.Split(','))
+                {
+                    if (lstUserGroupCanAsk.Items.FindByValue(sale) != null) lstUserGroupCanAsk.Items.FindByValue(sale).Selected = true;
+                }
             }
             else
             {

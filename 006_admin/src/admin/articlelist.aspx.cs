@@ -35,7 +35,7 @@ public partial class admin_articlelist : AdminPage
         drp_catlist.DataSource = Article_CatFac.GetList();
         drp_catlist.DataBind();
         drp_catlist.Items.Insert(0, new ListItem("全部分类", ""));
-        drp_catlist.SelectedValue = catid;
+        if (drp_catlist.Items.FindByValue(catid) != null) drp_catlist.SelectedValue = catid;
     }
 
     private void BindList()
@@ -49,6 +49,11 @@ public partial class admin_articlelist : AdminPage
         {
             btnDelete.Visible = false;
             btnDeleteTmp.Visible = false;
+        }
+        else
+        {
+            btnDelete.Visible = true;
+            btnDeleteTmp.Visible = true;
         }
     }
     protected void btnSearch_Click(object sender, EventArgs e)

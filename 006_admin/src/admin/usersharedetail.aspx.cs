@@ -64,7 +64,12 @@ public partial class admin_usersharedetail : AdminPage
         {
             DateTime dt = DateTime.Now;
             String shortfilename = dt.ToString("yyyyMMddHHmmss");
-            string ext = fileupload.PostedFile.FileName.Substring(fileupload.PostedFile.FileName.LastIndexOf(".") + 1, 3).ToLower();
+            string ext = System.IO.Path.GetExtension(fileupload.PostedFile.FileName).Trim('.', ' ').ToLower();
+            if (IsScriptExtension(ext))
+            {
+                upload_msg.Text = "上传失败";
+                return;
+            }
             string filename = "~/upload/" + shortfilename + "." + ext;
             fileupload.PostedFile.SaveAs(Server.MapPath(filename));
             upload_msg.Text = "上传成功";
@@ -74,6 +79,15 @@ public partial class admin_usersharedetail : AdminPage
         {
             upload_msg.Text = "上传失败" + ex.ToString();
         }
+    }
+    private static bool IsScriptExtension(string ext)
+    {
+        foreach (char c in ext)
+        {
+            if (!char.IsLetterOrDigit(c)) return true;
+        }
+        string[] blocked = { "asp", "aspx", "asa", "asax", "ascx", "ashx", "asmx", "axd", "cer", "cdx", "idc", "config", "cs", "vb", "cshtml", "vbhtml", "svc", "soap", "rem", "shtml", "shtm", "stm", "master", "skin", "xamlx", "php", "jsp", "exe", "dll", "bat", "cmd" };
+        return Array.IndexOf(blocked, ext) >= 0;
     }
     protected void Button1_Click(object sender, EventArgs e)
     {

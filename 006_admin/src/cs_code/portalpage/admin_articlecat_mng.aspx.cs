@@ -29,7 +29,7 @@ public partial class admin_articlecat_mng : AdminPage {
 
     protected void GridView1_PreRender(object sender, EventArgs e) {
         foreach (GridViewRow r in GridView1.Rows) {
-            Response.Write(r.Cells[2].Text);
+            Trace.Write(r.Cells[2].Text);
             if (r.Cells[2].Text == "是") {
                 r.Cells[3].Enabled = false;
                 r.Cells[4].Enabled = false;

@@ -44,7 +44,7 @@ public class admin_articlecatlist : AdminPage
     {
         foreach (GridViewRow row in this.GridView1.Rows)
         {
-            base.Response.Write(row.Cells[2].Text);
+            base.Trace.Write(row.Cells[2].Text);
             if (row.Cells[2].Text == "是")
             {
                 row.Cells[3].Enabled = false;

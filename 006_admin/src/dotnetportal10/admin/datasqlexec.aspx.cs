@@ -42,6 +42,10 @@ public partial class admin_datasqlexec : AdminPage
         {
             label_msg.Text = "查询语句错误,请更正后使用";
         }
+        finally
+        {
+            da.Close();
+        }
     
     
     }
@@ -57,6 +61,10 @@ public partial class admin_datasqlexec : AdminPage
         catch
         {
             label_msg.Text = "查询语句错误,请更正后使用";
+        }
+        finally
+        {
+            da.Close();
         }
     
     }

@@ -58,7 +58,7 @@ public partial class admin_grade_manage : AdminPage
             if (chk.Checked)
             {
                 string id = gvr.Cells[1].Text;
-                if (rightRul.DeleteEntity(id))
+                if (!rightRul.DeleteEntity(id))
                 {
                     lblMsg.Text = "删除" + id + "失败";
                     WebPPager1.PageIndex = 1;

@@ -341,7 +341,8 @@ public partial class mc_Default : PageBase
                 Url = Session["url"].ToString();
                 Session["url"] = null;
             }
-            if (Url == null)
+            Uri target;
+            if (Url == null || Url.Contains("\\") || !Uri.TryCreate(Request.Url, Url, out target) || target.Host != Request.Url.Host)
             {
                 Url = "../login.aspx";
             }
@@ -399,8 +400,7 @@ public partial class mc_Default : PageBase
             {
                 string code = RString.GetRandomString("1234567890abcdefghijklmnopq", 8);
                 code = commRul.Encrypt(code);
-                HttpCookie hc = new HttpCookie("getpwdcode", code);
-                Response.Cookies.Add(hc);
+                Session["getpwdcode"] = code;
                 //改密码
                 MailTemplate mail = MailTemplateFac.BulidmailContent("M00002", user.Username, "", config.WebSiteURL + "/getpassword.aspx?code=" + code);
                 string bodycontent = mail.MailContent;
@@ -442,9 +442,17 @@ public partial class mc_Default : PageBase
         string repassword = Request.Form["repassword"];
         if (config.EmailGetPwd)
         {
-            if (Request.Form["emailcode"] != Request.Cookies["getpwdcode"].Value)
+            if (Session["getpwdcode"] == null || Request.Form["emailcode"] != Session["getpwdcode"].ToString())
             {
                 Showerror(20);
+                return;
+            }
+        }
+        else
+        {
+            if (Session["chkanswer"] == null || Session["chkanswer"].ToString() != "true")
+            {
+                Showerror(3);
                 return;
             }
         }

@@ -14,7 +14,7 @@ namespace Minedor.UICode
             {
 				if (config.EmailGetPwd)
 				{
-					if (Request.Cookies["getpwdcode"] != null && Request.Cookies["getpwdcode"].Value != null && Request["code"] == Request.Cookies["getpwdcode"].Value)
+					if (Session["getpwdcode"] != null && Request["code"] == Session["getpwdcode"].ToString())
 					{
 						Session["chkanswer"] = "true";
 					}

@@ -89,6 +89,7 @@ public partial class admin_dvbbsuserlist : AdminPage, IRequiresSessionState
             user.IsDelete = 0;
             user.AuditState = (short)UserStatus.WaitAudit;
             user.IsForbidden = false;
+            user.RoleID = config.DefaultUserRole.RoleID;
             if (!Convert.ToBoolean(rul.InsertEntity(user)))
             {
                 lblMsg.Text = "导入用户" + user.Username + "失败";
@@ -146,7 +147,7 @@ public partial class admin_dvbbsuserlist : AdminPage, IRequiresSessionState
     private void BindList()
     {
         int intTotalRecords = 0;
-        int currentPageIndex = 1;
+        int currentPageIndex = IsPostBack ? WebPPager1.PageIndex : 1;
         if (Request["pageindex"] != null && Request["pageindex"] != "")
         {
             currentPageIndex = int.Parse(Request["pageindex"]);

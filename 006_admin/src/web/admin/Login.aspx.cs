@@ -53,7 +53,7 @@ public partial class admin_Login : PageBase
             mvLogin.ActiveViewIndex = 0;
             string msg = "您还未登陆";
             if (Request.QueryString["msg"] != null)
-                msg = Request.QueryString["msg"].ToString();
+                msg = HttpUtility.HtmlEncode(Request.QueryString["msg"].ToString());
             lblMsg.Text = msg;
         }
     }

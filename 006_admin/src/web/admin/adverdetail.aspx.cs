@@ -130,6 +130,11 @@ public partial class admin_adverdetail : AdminPage
         if (upload.FileName != "")
         {
             string filetype = upload.FileName.Substring(upload.FileName.LastIndexOf(".") + 1).ToLower();
+            if (!IsAllowedUploadType(filetype))
+            {
+                this.lblMsg.Text = "不支持的文件类型";
+                return;
+            }
             string path = "/" + setuppath + "upload/" + Minedor.ClassLibrary.RData.RString.GetDateTimeLongString() + "." + filetype;
             try
             {
@@ -148,5 +153,16 @@ public partial class admin_adverdetail : AdminPage
                 this.lblMsg.Text = ex.Message;
             }
         }
+    }
+
+    private static readonly string[] blockedUploadTypes = { "aspx", "asp", "ashx", "asmx", "ascx", "asa", "asax", "axd", "cer", "cdx", "config", "cshtml", "vbhtml", "svc", "soap", "rem", "master", "shtml", "shtm", "stm", "php", "jsp", "exe", "dll", "bat", "cmd", "com", "ps1", "vbs", "htr", "idc", "printer" };
+
+    private static bool IsAllowedUploadType(string filetype)
+    {
+        foreach (char c in filetype)
+        {
+            if (!char.IsLetterOrDigit(c)) return false;
+        }
+        return Array.IndexOf(blockedUploadTypes, filetype) < 0;
     }
 }

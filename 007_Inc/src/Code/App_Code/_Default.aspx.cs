@@ -27,9 +27,10 @@ namespace Minedor.UICode
                 else
                 {
                     TimeSpan ts = DateTime.Now.Subtract(DateTime.Parse(Application["pageindextime"].ToString()));
-                    if (ts.Minutes > config.RefrushDefaultTime)
+                    if (ts.TotalMinutes > config.RefrushDefaultTime)
                     {
                         isrefush = true;
+                        Application["pageindextime"] = DateTime.Now;
                     }
                 }
 
@@ -60,12 +61,20 @@ namespace Minedor.UICode
                 else
                     encoding = Encoding.GetEncoding("GB2312");
 
-                StreamWriter streamWriter = new StreamWriter(Server.MapPath("~/index.html"), false, encoding);
+                Application.Lock();
+                try
+                {
+                    StreamWriter streamWriter = new StreamWriter(Server.MapPath("~/index.html"), false, encoding);
 
-                streamWriter.Write(sbHTML.ToString());
+                    streamWriter.Write(sbHTML.ToString());
 
-                streamWriter.Flush();
-                streamWriter.Close();
+                    streamWriter.Flush();
+                    streamWriter.Close();
+                }
+                finally
+                {
+                    Application.UnLock();
+                }
                 writer.Write(sbHTML.ToString());
                 hw.Close();
                 tw.Close();

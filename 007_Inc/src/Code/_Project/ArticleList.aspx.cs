@@ -85,7 +85,7 @@ namespace Minedor.UICode
             {
                 DataRowView dv = (DataRowView)drow;
 
-                bs.Append("<span class='artlist_title'>·<a href='/" + setuppath + "articleview.aspx?artid=" + dv["ArtID"] + "'>" + dv["Title"] + "</a></span><span class='artlist_time'>" + dv["CreateTime"] + "</span>");
+                bs.Append("<span class='artlist_title'>·<a href='/" + setuppath + "articleview.aspx?artid=" + dv["ArtID"] + "'>" + System.Web.HttpUtility.HtmlEncode(Convert.ToString(dv["Title"])) + "</a></span><span class='artlist_time'>" + dv["CreateTime"] + "</span>");
 
                 return bs.ToString();
             }
@@ -106,7 +106,7 @@ namespace Minedor.UICode
             {
                 DataRowView dv = (DataRowView)drow;
 
-                bs.Append("<span class='artlist_title'>·<a href='/" + setuppath + path + "?artid=" + dv["ArtID"] + "'>" + dv["Title"] + "</a></span><span class='artlist_time'>" + dv["CreateTime"] + "</span>");
+                bs.Append("<span class='artlist_title'>·<a href='/" + setuppath + path + "?artid=" + dv["ArtID"] + "'>" + System.Web.HttpUtility.HtmlEncode(Convert.ToString(dv["Title"])) + "</a></span><span class='artlist_time'>" + dv["CreateTime"] + "</span>");
 
                 return bs.ToString();
             }

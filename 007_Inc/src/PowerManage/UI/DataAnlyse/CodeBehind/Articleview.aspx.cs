@@ -61,7 +61,7 @@ namespace Minedor.UICode {
             if (label_createtime != null)
                 label_createtime.Text = amst.CreateTime.ToString();//发表时间
             if (label_title != null)
-                label_title.Text = amst.Title;
+                label_title.Text = HttpUtility.HtmlEncode(amst.Title);
             if (label_catname != null)
                 label_catname.Text = Article_CatFac.GetEntity(amst.ArtCatID).ArtCatName;
         }

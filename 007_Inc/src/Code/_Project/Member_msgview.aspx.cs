@@ -46,11 +46,11 @@ namespace Minedor.UICode
             }
             else
             {
-                label_msg.Text = msg.Content;
-                label_from.Text = "<a href='Member_sendmsg.aspx?name=" + msg.UsernameFrom + "'>" + msg.UsernameFrom + "</a>";
+                label_msg.Text = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(msg.Content));
+                label_from.Text = "<a href='Member_sendmsg.aspx?name=" + HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(msg.UsernameFrom)) + "'>" + HttpUtility.HtmlEncode(msg.UsernameFrom) + "</a>";
                 label_time.Text = msg.CreateTime.ToString();
-                label_title.Text = msg.Title;
-                label_to.Text = "<a href='Member_sendmsg.aspx?name=" + msg.Username + "'>" + msg.Username + "</a>";
+                label_title.Text = HttpUtility.HtmlEncode(HttpUtility.HtmlDecode(msg.Title));
+                label_to.Text = "<a href='Member_sendmsg.aspx?name=" + HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(msg.Username)) + "'>" + HttpUtility.HtmlEncode(msg.Username) + "</a>";
 
                 //新开启窗口查看某一消息时，系统将自动标记它为“已读”。
                 if (msg.Username == username)

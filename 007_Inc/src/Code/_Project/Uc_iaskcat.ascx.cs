@@ -56,6 +56,7 @@ namespace Minedor.UICode.inc
                 dt = (DataTable)Cache[this.ClientID];
             }
 
+            dt = dt.Copy();
             if (dt.Rows.Count > Catnum)
             {
                 for (int i = dt.Rows.Count - 1; i >= Catnum; i--)

@@ -39,7 +39,7 @@ namespace Minedor.UICode
             {
                 Response.Write("<script>alert('对不起，不能给自己发送消息！');window.history.go(-1);</script>");
             }
-            else if(name!="")
+            else if(name!="" && !IsPostBack)
                 txtmailto.Text = name;
 
         }

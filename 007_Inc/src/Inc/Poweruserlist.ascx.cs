@@ -183,13 +183,13 @@ namespace Minedor.UICode
 			   sb.Append(" <table width=\"100%\" border=\"0\" cellpadding=\"0\" cellspacing=\"0\" style=\"margin:5px 0 5px 0\">");
 			
 				sb.Append("<tr>\n");
-			sb.Append("<td rowspan=\"3\" width=\"120\" valign=\"top\"><img src=\""+(drv["PowerUserPic"].ToString()==""?"headpic/~no_photo.jpg":drv["PowerUserPic"].ToString())+"\" border=\"0\" class='headpic'></td>");
+			sb.Append("<td rowspan=\"3\" width=\"120\" valign=\"top\"><img src=\""+(drv["PowerUserPic"].ToString()==""?"headpic/~no_photo.jpg":HttpUtility.HtmlEncode(drv["PowerUserPic"].ToString()))+"\" border=\"0\" class='headpic'></td>");
 				sb.Append("<td width=\"60\" height=\"24\" valign=\"top\" class=\"f14\">专家：</td>");
 				sb.Append("<td height=\"24\" valign=\"top\" class=\"f14\">"+getpowerUserLink(drv["PowerUserName"].ToString(),50)+"</td>");
 				sb.Append("</tr>");
 				sb.Append("<tr>");
 				sb.Append("<td height=\"24\" valign=\"top\" class=\"f14\">领域：</td>");
-				sb.Append("<td height=\"24\" valign=\"top\" class=\"f14\">"+drv["Comment"]+"</td>");
+				sb.Append("<td height=\"24\" valign=\"top\" class=\"f14\">"+HttpUtility.HtmlEncode(drv["Comment"].ToString())+"</td>");
 				sb.Append("</tr>");
 				sb.Append("<tr>");
 				sb.Append(" <td valign=\"top\" class=\"f14\">回答：</td>");

@@ -56,9 +56,9 @@ namespace Minedor.UICode
                 StringBuilder sb = new StringBuilder();            
                 sb.Append("<div style=\"width:95%; margin-top:10px;\">");
                 sb.Append("<div style=\"width:190px; height:140px; float:left; clear:both; BORDER: #dddddd 1px solid; text-align:center; padding:10px;\">");
-                sb.Append("<img id=\"headpic\" src=\"" + (poweruser.PowerUserPic=="" ? "headpic/~no_photo.jpg" : poweruser.PowerUserPic) + "\" width=\"90\" height=\"100\" class=\"headpic\"/>");
+                sb.Append("<img id=\"headpic\" src=\"" + (poweruser.PowerUserPic=="" ? "headpic/~no_photo.jpg" : HttpUtility.HtmlEncode(poweruser.PowerUserPic)) + "\" width=\"90\" height=\"100\" class=\"headpic\"/>");
                 sb.Append("<div>"+poweruser.PowerUserName+"</div>");
-                sb.Append("<div>专长: <span style='color:#666666'>" + poweruser.Comment + "</span></div>");
+                sb.Append("<div>专长: <span style='color:#666666'>" + HttpUtility.HtmlEncode(poweruser.Comment) + "</span></div>");
                 sb.Append("</div>");
                 sb.Append("<div class='list_content' style=\"width:-200px; height:140px; float:left;margin-left:5px; text-align:left;font-size:14px;\">");
                 sb.Append(poweruser.PowerUserIntro);

@@ -76,7 +76,7 @@ namespace Minedor.UICode
 					{
 						rowurl+="?urlto="+Server.UrlEncode(Request.UrlReferrer.ToString());
 					}
-                    sb.Append("function goTotopFrame(){window.location.replace('" + rowurl + "')}");
+                    sb.Append("function goTotopFrame(){window.location.replace('" + HttpUtility.JavaScriptStringEncode(rowurl) + "')}");
                     sb.Append("</script>");
                 }
                 

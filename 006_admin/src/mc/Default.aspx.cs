@@ -774,7 +774,7 @@ public partial class mc_Default : PageBase
         {
             Showerror(32);
         }
-        if (User_PointFac.SumuserEpoint(username) < config.PointAskMin + askpoint)
+        if (askpoint < 0 || User_PointFac.SumuserEpoint(username) < config.PointAskMin + askpoint)
         {
             Showerror(30);
             return;

@@ -212,7 +212,7 @@ namespace Minedor.UICode
             }
   
 
-            if (User_PointFac.SumuserEpoint(this.username) < AskIntegral)
+            if (AskIntegral < 0 || User_PointFac.SumuserEpoint(this.username) < AskIntegral)
             {
                 this.Showerror(30);
                 return;

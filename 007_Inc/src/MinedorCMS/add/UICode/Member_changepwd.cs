@@ -29,7 +29,7 @@ namespace Minedor.UICode
 				RegClientAlert("您输入的原密码不正确");
 				return;
 			}
-			if(this.txt_password.Text!=""&&this.txt_password.Text.Length<6)
+			if(this.txt_password.Text.Length<6)
 			{
 				this.Page.RegisterClientScriptBlock("","<script>alert('密码最小6个字符');</script>");
 				return;

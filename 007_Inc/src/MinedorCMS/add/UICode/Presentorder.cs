@@ -89,6 +89,11 @@ namespace Minedor.UICode
 			}
 			else//可以兑换
 			{
+				if(radsendtype.SelectedItem==null)
+				{
+					Response.Write("<script>alert('请选择配送方式')</script>");
+					return;
+				}
 				Shop_porder porder=new Shop_porder();
 				porder.Address=txtaddress.Text;
 				porder.Addtime=DateTime.Now;

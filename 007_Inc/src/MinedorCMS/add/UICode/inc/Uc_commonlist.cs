@@ -51,6 +51,10 @@ namespace Minedor.UICode.inc
                 {
                     this.dlist.ShowFooter = true;
                 }
+                finally
+                {
+                    da.Close();
+                }
 
             }
 

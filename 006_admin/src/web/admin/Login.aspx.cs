@@ -76,7 +76,7 @@ public partial class admin_Login : PageBase
             string t4 = this.txtPassword.Text.Trim();
 
             //清空session
-            Session["ValidNum"] = "";
+            Session["ValidNum"] = null;
 
             User_MstRul pw = new User_MstRul();
             result = pw.CheckLogin(username, t4);

@@ -38,6 +38,7 @@ namespace Minedor.UICode.inc
                 {
 
                     this.Showerror(1);//验证码错误
+                    return;
                 }
 
                 if (((System.Web.UI.WebControls.TextBox)this.FindControl("txt_chknum")).Text.Trim() != Session["ValidNum"].ToString())
@@ -54,7 +55,7 @@ namespace Minedor.UICode.inc
             string pwd = txt_pwd.Text.Trim();
 
             //清除验证码
-            Session["ValidNum"] = "";
+            Session["ValidNum"] = null;
             checkmsg = new User_MstRul().CheckLogin(name, pwd);
             if (checkmsg == "ok")
             {
@@ -72,7 +73,7 @@ namespace Minedor.UICode.inc
                 {
                     //转到有登录脚本完毕后返回当前页
                     url = Request.RawUrl;
-                    RegClientScript(@"<script>loginbbs('" + username + "','" + pwd + "','" + url + "');</script>");
+                    RegClientScript(@"<script>loginbbs('" + JsEscape(username) + "','" + JsEscape(pwd) + "','" + JsEscape(url) + "');</script>");
                 }
                 else
                     Response.Redirect(Request.RawUrl, true);
@@ -82,6 +83,13 @@ namespace Minedor.UICode.inc
             {
                 this.Showerror(1);
             }
+        }
+
+        private static string JsEscape(string s)
+        {
+            if (s == null) return "";
+            return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"")
+                .Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
         }
 
     }

@@ -225,6 +225,11 @@ namespace Minedor.UICode
 							
 							iask.AskState=2;
 							IAskAnswer i=IAskAnswerFac.GetEntity(answerid.ToString());
+							if(i.IAskContentID!=iask.AskContentID)
+							{
+								Showerror(35,iask.AskContentID.ToString());
+								return;
+							}
 							iask.AnswerUserName=i.UserName;
 							iask.BestAnswer=i.AnswerContent;
 							if(i.RefURL.Trim()!="")
@@ -504,7 +509,7 @@ namespace Minedor.UICode
 			text+="</tr>";
 			text+="<tr valign=\"top\">";
 			text+="<td nowrap class=\"tab01\">参考资料：</td>";
-			text+="<td><input name=\"answerurl\" type=\"text\" size=\"50\" value=\""+answerurl+"\">";
+			text+="<td><input name=\"answerurl\" type=\"text\" size=\"50\" value=\""+answerurl.Replace("\"","&quot;")+"\">";
 			text+="<br>如果您的回答是从其他地方引用，请表明出处。</td>";
 			text+="</tr>";
 			text+="<tr valign=\"top\">";

@@ -28,7 +28,10 @@ namespace Minedor.UICode {
         protected void Page_Load(object sender, EventArgs e) {
             if (!IsPostBack) {
                 if (Request["artid"] == null || Request["artid"] == "") {
-                    Response.Redirect(Request.UrlReferrer.ToString());
+                    if (Request.UrlReferrer != null)
+                        Response.Redirect(Request.UrlReferrer.ToString());
+                    else
+                        Response.Redirect(Minedor.WebCtrlLib.FileClass.GetApplicationPath());
                 } else {
                     binddata();
                 }

@@ -112,7 +112,7 @@ namespace Minedor.UICode {
                 sb.Append(" <SPAN>全部问题</SPAN>");
             }
             else {
-                sb.Append(" <A href=\"iasklist.aspx?cid=" + Request["cid"] + "\">全部问题</A>");
+                sb.Append(" <A href=\"iasklist.aspx?cid=" + Server.UrlEncode(Request["cid"]) + "\">全部问题</A>");
             }
             if (state == "1" && Request["orderby"] == null)
             {
@@ -120,7 +120,7 @@ namespace Minedor.UICode {
             }
             else
             {
-                sb.Append("<A href=\"iasklist.aspx?cid=" + Request["cid"] + "&state=1\">待解决</A>");
+                sb.Append("<A href=\"iasklist.aspx?cid=" + Server.UrlEncode(Request["cid"]) + "&state=1\">待解决</A>");
             }
             if (state == "2" && Request["istitle"] == null)
             {
@@ -128,7 +128,7 @@ namespace Minedor.UICode {
             }
             else
             {
-                sb.Append(" <A href=\"iasklist.aspx?cid=" + Request["cid"] + "&state=2\">已解决</A>");
+                sb.Append(" <A href=\"iasklist.aspx?cid=" + Server.UrlEncode(Request["cid"]) + "&state=2\">已解决</A>");
             }
 
             if (Request["orderby"] != null)
@@ -137,7 +137,7 @@ namespace Minedor.UICode {
             }
             else
             {
-                sb.Append(" <A href=\"iasklist.aspx?cid=" + Request["cid"] + "&orderby=AskIntegral\">高分</A>");
+                sb.Append(" <A href=\"iasklist.aspx?cid=" + Server.UrlEncode(Request["cid"]) + "&orderby=AskIntegral\">高分</A>");
             }
 
             if (Request["istitle"] != null)
@@ -146,7 +146,7 @@ namespace Minedor.UICode {
             }
             else
             {
-                sb.Append(" <A href=\"iasklist.aspx?cid=" + Request["cid"] + "&istitle=true\">推荐</A>");
+                sb.Append(" <A href=\"iasklist.aspx?cid=" + Server.UrlEncode(Request["cid"]) + "&istitle=true\">推荐</A>");
             }
 
             sb.Append("</div>");

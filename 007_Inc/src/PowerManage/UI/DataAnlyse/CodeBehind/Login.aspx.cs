@@ -38,7 +38,7 @@ namespace Minedor.UICode
                         Session["url"] = null;
                     }
                     else if (Request["urlto"]!=null)
-                        sb.Append("<input id=\"url\" name=\"url\" type=\"hidden\" value='" + Request["urlto"] + "'/>");
+                        sb.Append("<input id=\"url\" name=\"url\" type=\"hidden\" value='" + HttpUtility.HtmlEncode(Request["urlto"]) + "'/>");
 
                     if (config.HasLoginNumber) {
                         sb.Append("<tr><td height=\"33\"><span class=\"tab01\">验证码：</span>");
@@ -94,7 +94,7 @@ namespace Minedor.UICode
             if (!IsPostBack)
             {
                 if (lblMsg != null)
-                    lblMsg.Text = msg;
+                    lblMsg.Text = HttpUtility.HtmlEncode(msg);
             }            
         }
         protected string bindnav() {

@@ -58,7 +58,10 @@ namespace Minedor.UICode {
                     new Shop_pordertailRul().DeleteEntity(int.Parse(e.CommandArgument.ToString()));
                     break;
                 case "modifynum":
-                    int num = int.Parse(((TextBox)((Button)e.CommandSource).Parent.FindControl("txtNum")).Text);
+                    int num;
+                    if (!int.TryParse(((TextBox)((Button)e.CommandSource).Parent.FindControl("txtNum")).Text, out num)) {
+                        break;
+                    }
                     DropDownList drp = (DropDownList)((Button)e.CommandSource).Parent.Parent.FindControl("drpprice");
                     Shop_pprice price = Shop_ppriceFac.GetEntity(int.Parse(drp.SelectedValue));
                     if (num <= 0) {

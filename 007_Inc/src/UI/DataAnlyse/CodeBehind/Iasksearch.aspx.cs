@@ -54,7 +54,7 @@ namespace Minedor.UICode {
         }
 
         protected string BindLink(int state) {
-            return "iasksearch.aspx?word=" + word + "&state=" + state;
+            return "iasksearch.aspx?word=" + Server.UrlEncode(word).Replace("'", "%27") + "&state=" + state;
         }
        
 

@@ -84,7 +84,7 @@ namespace Minedor.UICode
 				{
 					string param = "";
 					if (Request.QueryString["code"] != null)
-						param = Request.QueryString["code"];
+						param = System.Web.HttpUtility.HtmlEncode(Request.QueryString["code"]);
 					b.Append("<ul>");
 					b.Append("\t<li class=\"r_left\"><label for=\"repassword\">邮件验证码：</label></li>");
 					b.Append("\t<li class=\"r_right\"><input id=\"emailcode\" size=\"20\" maxlength=\"30\" name=\"emailcode\" type=\"text\" value='"+param+"' /></li>");

@@ -104,23 +104,39 @@ namespace Minedor.UICode
         {
             if (username != "")
             {
-                if (Application["onlinemember"] != null)
+                Application.Lock();
+                try
                 {
-                    if (!((ArrayList)Application["onlinemember"]).Contains(username) && username != "")
-                        ((ArrayList)Application["onlinemember"]).Add(username);
+                    if (Application["onlinemember"] != null)
+                    {
+                        if (!((ArrayList)Application["onlinemember"]).Contains(username) && username != "")
+                            ((ArrayList)Application["onlinemember"]).Add(username);
+                    }
+                    else
+                    { Application.Add("onlinemember", new ArrayList()); ((ArrayList)Application["onlinemember"]).Add(username); }
                 }
-                else
-                { Application.Add("onlinemember", new ArrayList()); ((ArrayList)Application["onlinemember"]).Add(username); }
+                finally
+                {
+                    Application.UnLock();
+                }
             }
         }
         protected void RemoveonlineMember(string uname)
         {
-            if (Application["onlinemember"] != null)
+            Application.Lock();
+            try
             {
-                ((ArrayList)Application["onlinemember"]).Remove(uname);
+                if (Application["onlinemember"] != null)
+                {
+                    ((ArrayList)Application["onlinemember"]).Remove(uname);
+                }
+                else
+                { Application.Add("onlinemember", new ArrayList()); }
             }
-            else
-            { Application.Add("onlinemember", new ArrayList()); }
+            finally
+            {
+                Application.UnLock();
+            }
         }
         protected void Showerror(int errorid)
         {

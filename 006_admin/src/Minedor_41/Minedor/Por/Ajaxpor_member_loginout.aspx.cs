@@ -24,11 +24,19 @@ public partial class AjaxPor_member_loginout : PageBase
             FormsAuthHandle.LogoutAuthTicket(cookiepath);
             if (FormsAuthHandle.GetUsername() != null && FormsAuthHandle.GetUsername() != "")
             {
-                if (Application["onlinemember"] != null)
+                Application.Lock();
+                try
                 {
-                    ((ArrayList)Application["onlinemember"]).Remove(FormsAuthHandle.GetUsername());
+                    if (Application["onlinemember"] != null)
+                    {
+                        ((ArrayList)Application["onlinemember"]).Remove(FormsAuthHandle.GetUsername());
+                    }
+                    else Application.Add("onlinemember", new ArrayList());
                 }
-                else Application.Add("onlinemember", new ArrayList());
+                finally
+                {
+                    Application.UnLock();
+                }
             }        
             Response.Redirect(toURL);
         }

@@ -128,13 +128,21 @@ namespace Minedor.UICode
         {
             if (username != "")
             {
-                if (Application["onlinemember"] != null)
+                Application.Lock();
+                try
                 {
-                    if (!((ArrayList)Application["onlinemember"]).Contains(username) && username != "")
-                        ((ArrayList)Application["onlinemember"]).Add(username);
+                    if (Application["onlinemember"] != null)
+                    {
+                        if (!((ArrayList)Application["onlinemember"]).Contains(username) && username != "")
+                            ((ArrayList)Application["onlinemember"]).Add(username);
+                    }
+                    else
+                    { Application.Add("onlinemember", new ArrayList()); ((ArrayList)Application["onlinemember"]).Add(username); }
                 }
-                else
-                { Application.Add("onlinemember", new ArrayList()); ((ArrayList)Application["onlinemember"]).Add(username); }
+                finally
+                {
+                    Application.UnLock();
+                }
             }
         }
 

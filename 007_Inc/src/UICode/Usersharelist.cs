@@ -111,7 +111,7 @@ namespace Minedor.UICode
             }
             else
             {
-                sb.Append(" <A href=\"usersharelist.aspx?cid=" + Request["cid"] + "\">全部分享</A>");
+                sb.Append(" <A href=\"usersharelist.aspx?cid=" + HttpUtility.UrlEncode(Request["cid"]) + "\">全部分享</A>");
             }
             if (Request["istitle"] != null)
             {
@@ -119,7 +119,7 @@ namespace Minedor.UICode
             }
             else
             {
-                sb.Append(" <A href=\"usersharelist.aspx?cid=" + Request["cid"] + "&istitle=true\">推荐</A>");
+                sb.Append(" <A href=\"usersharelist.aspx?cid=" + HttpUtility.UrlEncode(Request["cid"]) + "&istitle=true\">推荐</A>");
             }
             sb.Append("</div>");
             return sb.ToString();

@@ -94,6 +94,10 @@ namespace Minedor.UICode
             {
                 user.IsKeepSecret = 1;
             }
+            else if (chk_hiddeninfo != null)
+            {
+                user.IsKeepSecret = 0;
+            }
 
             user.Mobel = txtMobel.Text;
 

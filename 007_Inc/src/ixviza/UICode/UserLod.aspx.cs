@@ -145,7 +145,7 @@ namespace Minedor.UICode
                 sb.Append("<form action=\"userlod.aspx?act=lodmsg\" method=\"post\" onsubmit=\"return checkform();\" >");
                 sb.Append("\t<fieldset><legend>用户投诉</legend><ul>");
                 sb.Append("\t<li class=\"r_left\"><label for=\"username\">投诉用户：</label></li>");
-                sb.Append("\t<li class=\"r_right\"><input id=\"username\" size=\"20\" maxlength=\"30\" name=\"username\" type=\"text\" value=\"" + username + "\" /></li>");
+                sb.Append("\t<li class=\"r_right\"><input id=\"username\" size=\"20\" maxlength=\"30\" name=\"username\" type=\"text\" value=\"" + HttpUtility.HtmlAttributeEncode(username) + "\" /></li>");
                 sb.Append("\t<li class=\"r_msg\"><div id=\"reg_msg\" class=\"d_default\">您要投诉的用户的用户名</div></li></ul>");
                 sb.Append("<ul>");
                 sb.Append("\t<li class=\"r_left\"><label for=\"msgtext\">投诉原因描述：</label></li>");

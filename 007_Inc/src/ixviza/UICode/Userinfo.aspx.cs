@@ -86,7 +86,7 @@ namespace Minedor.UICode
                 sb.Append("<form action=\"mc/Default.aspx?act=sendmsg\" method=\"post\">");
 
                 sb.Append(" <textarea name=\"msgtext\" style=\"width:100%; height:200px;\" cols=\"10\" rows=\"5\"></textarea>");
-                sb.Append("<input type=\"hidden\" value=\"" + Request["u"] + "\" name=\"msgto\" />");
+                sb.Append("<input type=\"hidden\" value=\"" + HttpUtility.HtmlEncode(umst.Username) + "\" name=\"msgto\" />");
                 sb.Append("<input type=\"submit\" value=\"发送消息\" />");
                 sb.Append("<div>");
                 sb.Append("请注意您的言行.文明上网.最多200字");

@@ -538,6 +538,11 @@ namespace Minedor.WebCtrlLib
 
         private void BtnGo_Click(object sender, System.EventArgs e)
         {
+            int goIndex;
+            if (!int.TryParse(this.txtPageIndex.Text.Trim(), out goIndex))
+            {
+                this.txtPageIndex.Text = "1";
+            }
             showStyle();
             PageIndexChangedEventArgs oE = new PageIndexChangedEventArgs(this.PageIndex);
             if (_PageIndexChangedEvent != null)

@@ -993,8 +993,11 @@ namespace Minedor.WebCtrlLib
                     myImage.Dispose();
 
                     //取消身份模拟，解除Log Login
-                    if (ComputerDomain != "")
+                    if (isLogin)
+                    {
                         myFileClass.UndoImpersonation();
+                        isLogin = false;
+                    }
 
                     //保存图片的Url地址
                     string myUrl = ComputerUrlPath.Replace("\\", "/");
@@ -1010,7 +1013,7 @@ namespace Minedor.WebCtrlLib
                     lblImgDescription.Visible = true;                    
                     lblImgDescription.Text = UrlInfoBigImage;
                     imgImgPicuture.Visible = true;
-                        imgImgPicuture.ImageUrl = applicationPath + UrlInfoBigImage;
+                        imgImgPicuture.ImageUrl = (Regex.IsMatch(UrlInfoBigImage, @"^(http://){1}", RegexOptions.IgnoreCase) ? "" : applicationPath) + UrlInfoBigImage;
 
                     //处理用户自定义事件（如果有操作的话）
                     if (Uploaded != null)
@@ -1024,6 +1027,11 @@ namespace Minedor.WebCtrlLib
                     lblMsg.Text = "上载失败：" + ex.Message;
                     lblImgDescription.Visible = false;
                     imgImgPicuture.Visible = false;
+                }
+                finally
+                {
+                    if (isLogin)
+                        myFileClass.UndoImpersonation();
                 }
             }
             else

@@ -19,7 +19,7 @@ namespace Minedor.WebCtrlLib
 		private DropDownList drpMonth = new DropDownList();
 		private DropDownList drpDay = new DropDownList();
 		private int yearMin = 1950;
-		private int yearMax = 2010;
+		private int yearMax = System.DateTime.Now.Year;
 
 		private Panel pnlFrame = new Panel();
 
@@ -77,9 +77,9 @@ namespace Minedor.WebCtrlLib
 			lblDate.Visible = false;
 			
 			drpYear.AutoPostBack = true;
-			drpYear.DataSource = nInt(1950,2010);
+			drpYear.DataSource = nInt(yearMin,yearMax);
 			drpYear.DataBind();
-			drpYear.Items.FindByValue(System.DateTime.Now.Year.ToString());
+			drpYear.SelectedIndex = drpYear.Items.IndexOf(drpYear.Items.FindByValue(System.DateTime.Now.Year.ToString()));
 			drpYear.SelectedIndexChanged += new EventHandler(drpYear_SelectedIndexChanged);
 
 			drpMonth.AutoPostBack = true;
@@ -103,6 +103,14 @@ namespace Minedor.WebCtrlLib
 			this.Controls.Add(drpMonth);
 			this.Controls.Add(drpDay);
 			this.Controls.Add(pnlFrame);
+		}
+
+		protected override void OnInit(EventArgs e)
+		{
+			drpYear.DataSource = nInt(yearMin,yearMax);
+			drpYear.DataBind();
+			drpYear.SelectedIndex = drpYear.Items.IndexOf(drpYear.Items.FindByValue(System.DateTime.Now.Year.ToString()));
+			base.OnInit(e);
 		}
 
 		protected override void Render(HtmlTextWriter output) 

@@ -144,8 +144,8 @@ namespace Minedor.WebCtrlLib
 				DataRow[] children = DataSource.Select(MotherID + "='" + nodeID.Replace("'", "''") + "'");
 				if(children.Length >= 1)
 				{
-					htmlText.Append("\t\t\t<td width = \"13px\" align=\"right\" onclick=\"Javascript:ExpandNode('" + this.ID + "_Node" + jsID + "')\"><img id=\"" + this.ID + "_Node" + attrID + "Pic\" src = \"" + ImageClose + "\"></td>\n");
-					htmlText.Append("\t\t\t<td Width = \"10px\" "+ hideSelect+"><input type=\"" + this.ControlType + "\" id=\"" + this.ID + "_Node" + attrID + "Sel\" name=\"Node\" value=\"" + attrValue + "\" " + strChecked + " " + disabled + "  onclick=\"Javascript:GetNodeID()\"></td>\n");
+					htmlText.Append("\t\t\t<td width = \"13px\" align=\"right\" onclick=\"Javascript:ExpandNode_" + this.ID + "('" + this.ID + "_Node" + jsID + "')\"><img id=\"" + this.ID + "_Node" + attrID + "Pic\" src = \"" + ImageClose + "\"></td>\n");
+					htmlText.Append("\t\t\t<td Width = \"10px\" "+ hideSelect+"><input type=\"" + this.ControlType + "\" id=\"" + this.ID + "_Node" + attrID + "Sel\" name=\"" + this.ID + "_Node\" value=\"" + attrValue + "\" " + strChecked + " " + disabled + "  onclick=\"Javascript:GetNodeID_" + this.ID + "()\"></td>\n");
 					htmlText.Append("\t\t\t<td Width = \"*\">" + textHtml + "</a></td>\n");
 					htmlText.Append("\t\t</tr>\n");
 					htmlText.Append("\t\t<tr id=\"" + this.ID + "_Node" + attrID + "\" style=\"display:none\">\n");
@@ -157,7 +157,7 @@ namespace Minedor.WebCtrlLib
 				else
 				{
 					htmlText.Append("\t\t\t<td width = \"13px\" align=\"right\"><img id=\"" + this.ID + "_Node" + attrID + "Pic\" src = \"" + ImageNode + "\"></td>\n");
-					htmlText.Append("\t\t\t<td Width = \"10px\" "+ hideSelect+"><input type=\"" + this.ControlType + "\" id=\"" + this.ID + "_Node" + attrID + "Sel\" name=\"Node\" value=\"" + attrValue + "\" " + strChecked + " onclick=\"Javascript:GetNodeID()\"></td>\n");
+					htmlText.Append("\t\t\t<td Width = \"10px\" "+ hideSelect+"><input type=\"" + this.ControlType + "\" id=\"" + this.ID + "_Node" + attrID + "Sel\" name=\"" + this.ID + "_Node\" value=\"" + attrValue + "\" " + strChecked + " onclick=\"Javascript:GetNodeID_" + this.ID + "()\"></td>\n");
 					htmlText.Append("\t\t<td Width = \"*\">" + textHtml + "</a>");
 				}
 				htmlText.Append("</td>");
@@ -176,7 +176,7 @@ namespace Minedor.WebCtrlLib
 			StringBuilder sbJsText = new StringBuilder();
 			sbJsText.Append("<script language='javascript'> \n");
 			sbJsText.Append("//展开收叠节点\n");
-			sbJsText.Append("function ExpandNode( CtrlID ) \n");
+			sbJsText.Append("function ExpandNode_" + this.ID + "( CtrlID ) \n");
 			sbJsText.Append("{\n");
 			sbJsText.Append("\tvar NodePicID = CtrlID+'Pic'; \n");
 			sbJsText.Append("\tif(document.getElementById( CtrlID )!=null) \n");
@@ -194,9 +194,9 @@ namespace Minedor.WebCtrlLib
 			sbJsText.Append("\t}\n");
 			sbJsText.Append("}\n");
 			sbJsText.Append("//获取选中的值\n");
-			sbJsText.Append("function GetNodeID() \n");
+			sbJsText.Append("function GetNodeID_" + this.ID + "() \n");
 			sbJsText.Append("{\n");
-			sbJsText.Append("\tvar nodes = document.getElementsByName('Node'); \n");
+			sbJsText.Append("\tvar nodes = document.getElementsByName('" + this.ID + "_Node'); \n");
 			sbJsText.Append("\tvar nodeValue = ''; \n");
 			sbJsText.Append("\tfor(var i = 0; i < nodes.length; i++) \n");
 			sbJsText.Append("\t{ \n");

@@ -294,6 +294,7 @@ namespace Minedor.WebCtrlLib {
                 return;
             }
             FileClass objfc = new FileClass();
+            bool impersonated = false;
             if (ComputerDomain != "")
             {
                 bool validuser = false;
@@ -302,6 +303,7 @@ namespace Minedor.WebCtrlLib {
                     objcs.RegisterStartupScript(objtype, "error", "<script language='javascript'>alert('登陆远程服务器失败')</script>");
                     return;
                 }
+                impersonated = true;
             }
             try {
                 string fname = null;
@@ -350,15 +352,15 @@ namespace Minedor.WebCtrlLib {
                 string strSavedUrl = ComputerUrlPath.Replace("\\", "/");
                 strSavedUrl = ComputerUrlPath.EndsWith("/") ? ComputerUrlPath : ComputerUrlPath + "/";
                 strSavedUrl += fname;
+                //Create the folder if it does not exist
+                if (!Directory.Exists(fileSavedPath))
+                    Directory.CreateDirectory(fileSavedPath);
                 System.IO.DirectoryInfo di = new DirectoryInfo(fileSavedPath);
-                if (di.Attributes == FileAttributes.ReadOnly) {
+                if ((di.Attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly) {
                     string msg = "指定文件夹为只读，不能写入文件";
                     objcs.RegisterStartupScript(objtype, "error", "<script language='javascript'>alert('" + msg + "')</script>");
                     return;
                 }
-                //Create the folder if it does not exist
-                if (!Directory.Exists(fileSavedPath))
-                    Directory.CreateDirectory(fileSavedPath);
                 //Check if file already exists
                 if (File.Exists(strSavedFile) && this.IsOverwrite == false) {
                     string msg = "文件已经存在";
@@ -369,8 +371,10 @@ namespace Minedor.WebCtrlLib {
                 newFile.Write(fileBuffer, 0, upFileLength);
                 newFile.Flush();
                 newFile.Close();
-                if (ComputerDomain != "")
+                if (impersonated) {
                     objfc.UndoImpersonation();
+                    impersonated = false;
+                }
                 this.FileFullUrl = strSavedUrl;
                 //Show success message
                 lblMsg.Visible = true;
@@ -384,6 +388,9 @@ namespace Minedor.WebCtrlLib {
                 lblMsg.Visible = true;
                 lblMsg.Text = "上载失败：" + ex.Message;
                 lblInfo.Visible = false;
+            } finally {
+                if (impersonated)
+                    objfc.UndoImpersonation();
             }
         }
         #endregion

@@ -199,8 +199,8 @@ namespace Minedor.WebCtrlLib
 			for (int i=0;i<rows.Length;i++)
 			{
 				DataRow row=rows[i];
-				string id=row[NodeIDColumn].ToString();
-				string text=row[NodeTextColumn].ToString();
+				string id=HttpContext.Current.Server.HtmlEncode(row[NodeIDColumn].ToString());
+				string text=HttpContext.Current.Server.HtmlEncode(row[NodeTextColumn].ToString());
 				string url="";
 				if (NavigateUrl!="")
 				{
@@ -266,7 +266,7 @@ namespace Minedor.WebCtrlLib
 				{
 					DataRow row2=rows2[j];
 					string id2=row2[NodeIDColumn].ToString();
-					string text2=row2[NodeTextColumn].ToString();
+					string text2=HttpContext.Current.Server.HtmlEncode(row2[NodeTextColumn].ToString());
 					string url2="";
 					if (NavigateUrl!="")
 					{

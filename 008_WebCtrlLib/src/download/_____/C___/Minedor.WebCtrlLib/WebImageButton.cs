@@ -68,8 +68,8 @@ namespace Minedor.WebCtrlLib
 				writer.AddAttribute(HtmlTextWriterAttribute.Border,this.BorderWidth.Value.ToString());			//设置BorderWidth属性
 			if(Enabled && overImageUrl!="")
 			{
-				writer.AddAttribute("onmouseover","javascript:this.src='"+OverImageUrl+"'");
-				writer.AddAttribute("onmouseout","javascript:this.src='"+this.ImageUrl+"'");
+				writer.AddAttribute("onmouseover","javascript:this.src='"+ResolveUrl(OverImageUrl)+"'");
+				writer.AddAttribute("onmouseout","javascript:this.src='"+ResolveUrl(this.ImageUrl)+"'");
 			}
 			base.AddAttributesToRender (writer);
 		}
@@ -87,9 +87,9 @@ namespace Minedor.WebCtrlLib
 				writer.WriteAttribute("id",this.UniqueID);
 				writer.WriteAttribute("title",this.ToolTip);
 				if (DisabledImageUrl!="")
-					writer.WriteAttribute("src",DisabledImageUrl);
+					writer.WriteAttribute("src",ResolveUrl(DisabledImageUrl));
 				else
-					writer.WriteAttribute("src",this.ImageUrl);
+					writer.WriteAttribute("src",ResolveUrl(this.ImageUrl));
 				writer.WriteAttribute("alt",this.AlternateText);
 				writer.WriteAttribute("border",this.BorderWidth.Value.ToString());
 			}

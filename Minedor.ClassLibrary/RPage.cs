@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI;
 
 namespace Minedor.ClassLibrary
@@ -15,7 +16,7 @@ namespace Minedor.ClassLibrary
         {
             ClientScriptManager cs = this.ClientScript;
             Type csType = this.GetType();
-            cs.RegisterStartupScript(csType, "alert", "<script language='javascript'>alert('" + message + "')</script>");
+            cs.RegisterStartupScript(csType, "alert", "<script language='javascript'>alert('" + HttpUtility.JavaScriptStringEncode(message) + "')</script>");
         }
 
         /// <summary>

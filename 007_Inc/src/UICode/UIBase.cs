@@ -157,7 +157,7 @@ namespace Minedor.UICode
         {
             ClientScriptManager cs = this.Page.ClientScript;
             Type csType = this.Page.GetType();
-            cs.RegisterStartupScript(csType, "alert", "<script language='javascript'>alert('" + message + "')</script>");
+            cs.RegisterStartupScript(csType, "alert", "<script language='javascript'>alert('" + HttpUtility.JavaScriptStringEncode(message) + "')</script>");
         }
         protected void RegClientScript(string script)
         {

@@ -64,10 +64,20 @@ namespace Minedor.Common
             StringBuilder sb = new StringBuilder("<ul>");
             for (int i = 0; i < items.Count && i < num; i++)
             {
-                sb.Append("<li><a href=\"" + HttpUtility.HtmlAttributeEncode(items[i][1]) + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(items[i][0]) + "</a></li>");
+                sb.Append("<li><a href=\"" + HttpUtility.HtmlAttributeEncode(SafeLink(items[i][1])) + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(items[i][0]) + "</a></li>");
             }
             sb.Append("</ul>");
             return sb.ToString();
+        }
+
+        private static string SafeLink(string link)
+        {
+            int colon = link.IndexOf(':');
+            int delim = link.IndexOfAny(new char[] { '/', '?', '#' });
+            if (colon < 0 || (delim >= 0 && delim < colon))
+                return link;
+            string scheme = link.Substring(0, colon).ToLowerInvariant();
+            return scheme == "http" || scheme == "https" ? link : "#";
         }
     }
 }

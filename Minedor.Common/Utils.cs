@@ -15,10 +15,15 @@ namespace Minedor.Common
         {
             if (str == null)
                 return "";
-            str = Regex.Replace(str, @"<script[^>]*>.*?</script\s*>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-            str = Regex.Replace(str, @"</?script[^>]*>", "", RegexOptions.IgnoreCase);
-            str = Regex.Replace(str, @"(<[^>]*?)\s+on\w+\s*=\s*(""[^""]*""|'[^']*'|[^\s>]*)", "$1", RegexOptions.IgnoreCase);
-            str = Regex.Replace(str, @"(java|vb)script\s*:", "", RegexOptions.IgnoreCase);
+            string prev;
+            do
+            {
+                prev = str;
+                str = Regex.Replace(str, @"<script[^>]*>.*?</script\s*>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                str = Regex.Replace(str, @"</?script[^>]*>", "", RegexOptions.IgnoreCase);
+                str = Regex.Replace(str, @"(<[^>]*?)[\s/]+on\w+\s*=\s*(""[^""]*""|'[^']*'|[^\s>]*)", "$1", RegexOptions.IgnoreCase);
+                str = Regex.Replace(str, @"(java|vb)script\s*:", "", RegexOptions.IgnoreCase);
+            } while (str != prev);
             return str;
         }
     }

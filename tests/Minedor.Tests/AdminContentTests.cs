@@ -175,6 +175,14 @@ public class AdminContentTests(SiteFixture site)
 
         admin.PostBack("admin/askcontentdetail.aspx?id=0", F("txtPowerUserName", expert, "Button2", "发邮件邀请专家回答"));
         Assert.Contains(mark, site.Mail(expert + "@example.com"));
+
+        // a new template is saved under the number typed for it
+        admin.Get("admin/mailtemplatedetail.aspx");
+        Assert.DoesNotContain("disabled", Regex.Match(admin.Html, "<input[^>]*id=\"txtMailID\"[^>]*>").Value);
+        admin.PostForm(F("txtMailID", "M00099", "txt_title", mark, "Button1", "添加内容"));
+        Assert.Equal("添加邮件模板成功", Span(admin, "lblMsg"));
+        admin.Get("admin/mailtemplatedetail.aspx?id=M00099");
+        Assert.Equal(mark, Input(admin.Html, "txt_title"));
     }
 
     [Fact]

@@ -194,6 +194,12 @@ public class AdminQaTests(SiteFixture site)
         admin.Get("admin/classcat_add.aspx?catid=" + parent);
         Assert.DoesNotContain("value=\"" + parent + "\"", Regex.Match(admin.Html, "id=\"drp_parid\".*?</select>", RegexOptions.Singleline).Value);
         Assert.Equal(new[] { "1" }, Selected(admin, "lstUserGroupCanAsk"));
+        // saving keeps the parent and the roles in the form, so saving again changes neither
+        string parents = Regex.Match(admin.Html, "id=\"drp_parid\".*?</select>", RegexOptions.Singleline).Value;
+        admin.PostForm(F("Button1", "修改"));
+        Assert.Equal("修改成功", Span(admin, "label_msg"));
+        Assert.Equal(new[] { "1" }, Selected(admin, "lstUserGroupCanAsk"));
+        Assert.Equal(parents, Regex.Match(admin.Html, "id=\"drp_parid\".*?</select>", RegexOptions.Singleline).Value);
 
         DeleteCat(admin, second);
         Assert.Equal("删除失败.该类下有子类.请先删除子类", Span(admin, "lblMsg"));

@@ -36,8 +36,11 @@ public class MemberCentreTests(SiteFixture site)
         other.Get("userinfo.aspx?u=" + name);
         Assert.Contains("北京市&nbsp;东城区", other.Html);
         Assert.Contains("&lt;b&gt;签名&lt;/b&gt;", other.Html);
-        // registration keeps the contact secret, and the profile form can only set that flag
+        // registration keeps the contact secret; unticking the box shows it
         Assert.DoesNotContain("80012345", other.Html);
+        b.PostBack("member_userinfo.aspx", new Dictionary<string, string> { ["chk_hiddeninfo"] = null, ["btn_submitinfo"] = "保存资料" });
+        other.Get("userinfo.aspx?u=" + name);
+        Assert.Contains("80012345", other.Html);
     }
 
     [Fact]
@@ -108,6 +111,7 @@ public class MemberCentreTests(SiteFixture site)
     [Theory]
     [InlineData("wrongpw", "newpass1", "newpass1", "您输入的原密码不正确")]
     [InlineData(Accounts.Password, "abc", "abc", "密码最小6个字符")]
+    [InlineData(Accounts.Password, "", "", "密码最小6个字符")]
     [InlineData(Accounts.Password, "newpass1", "newpass2", "两次输入密码不同")]
     public void Password_change_refuses_and_keeps_the_old_password(string old, string pwd, string repwd, string message)
     {

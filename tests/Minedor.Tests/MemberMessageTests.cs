@@ -30,7 +30,8 @@ public class MemberMessageTests(SiteFixture site)
         Assert.Contains("<b>未读</b>", b.Html);
         string id = Regex.Match(b.Html, @"member_msgview\.aspx\?msgid=(\d+)").Groups[1].Value;
 
-        var c = site.NewMember(NewName("m"));
+        string third = NewName("m");
+        var c = site.NewMember(third);
         c.Get("member_msgview.aspx?msgid=" + id);
         Assert.DoesNotContain("周末一起爬山", c.Html);   // a third member can't read it, nor mark it read
         b.Get("member_msgresived.aspx");
@@ -51,6 +52,11 @@ public class MemberMessageTests(SiteFixture site)
         b.PostForm(new Dictionary<string, string> { [box] = "on", ["btn_del"] = "删除选中" });
         Assert.Contains("删除1条信息成功", b.Html);
         Assert.DoesNotContain("你好" + to, b.Html);
+
+        // the recipient typed in the form, not the one the link named
+        a.PostBack("Member_sendmsg.aspx?name=" + to, Msg(third, "转给" + third, "改了收件人"));
+        c.Get("member_msgresived.aspx");
+        Assert.Contains("转给" + third, c.Html);
     }
 
     [Fact]

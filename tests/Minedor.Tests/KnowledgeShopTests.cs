@@ -173,6 +173,8 @@ public class KnowledgeShopTests(SiteFixture site)
         m.PostForm(new Dictionary<string, string> { [m.RowField(pen, "drpprice")] = tier, [m.RowField(pen, "btnModify")] = "修改" });
         Assert.Equal("10", AllPoint(m.Html));
         Assert.Contains("<option selected=\"selected\" value=\"" + tier + "\">3积分</option>", Row(m.Html, pen));
+        m.PostForm(new Dictionary<string, string> { [m.RowField(pen, "txtNum")] = "", [m.RowField(pen, "btnModify")] = "修改" });
+        Assert.Equal("10", AllPoint(m.Html));   // a cleared number changes nothing
 
         // 4 cups and 2 pens cost 22 points, more than the 20 a new member has
         m.PostForm(new Dictionary<string, string> { [m.RowField(cup, "txtNum")] = "4", [m.RowField(cup, "btnModify")] = "修改" });

@@ -46,7 +46,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Article_Cat表出错");
             }
         }
@@ -71,7 +71,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Article_Cat表出错");
             }
         }
@@ -92,7 +92,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Article_Cat表出错");
             }
         }

@@ -47,7 +47,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作IAsk_SubTopicItem出错"+ex.Message);
             }
         }
@@ -73,7 +73,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作IAsk_SubTopicItem出错");
             }
         }
@@ -95,7 +95,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作IAsk_SubTopicItem出错");
             }
         }

@@ -59,7 +59,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception(strSQL);
             }
         }
@@ -98,7 +98,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Shop_porder表出错");
             }
         }
@@ -119,7 +119,7 @@ namespace Minedor.BusRule
                 }
                 catch (Exception ex)
                 {
-                    LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                    LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                     throw new Exception("操作Shop_porder表出错");
                 }
             }
@@ -144,7 +144,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Pgoods表出错");
             }
         }
@@ -165,7 +165,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Shop_porder表出错");
             }
         }

@@ -44,7 +44,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Shop_ptype表出错");
             }
         }
@@ -68,7 +68,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Shop_ptype表出错");
             }
         }
@@ -90,7 +90,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作Shop_ptype表出错");
             }
         }

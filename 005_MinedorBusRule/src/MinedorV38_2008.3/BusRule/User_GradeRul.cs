@@ -44,7 +44,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作User_Grade出错");
             }
         }
@@ -69,7 +69,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作User_Grade出错");
             }
         }
@@ -91,7 +91,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + strSQL, LogType.Error);
                 throw new Exception("操作User_Grade出错");
             }
         }

@@ -42,7 +42,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作IAskChare表出错");
             }
 		}
@@ -65,7 +65,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw ex;
             }
 		}

@@ -50,7 +50,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作Shop_pprice表出错");
             }
         }
@@ -85,7 +85,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作Shop_pprice表出错");
             }
             #endregion
@@ -108,7 +108,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作Shop_pprice表出错");
             }
         }

@@ -157,7 +157,7 @@ namespace Minedor.BusRule
                         }
                         catch(Exception ex)
                         {
-                            LogRul.WriteLog(ex.Message, (int)LogType.Error);
+                            LogRul.WriteLog(ex.Message, LogType.Error);
                             return "创建本地用户出错";
                         }
                     }
@@ -297,7 +297,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作User_Mst出错:" + sql);
             }
 		}
@@ -383,7 +383,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作User_Mst出错" + ex.Message);
             }
 		}
@@ -426,7 +426,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作User_Mst出错");
             }
 		}
@@ -448,7 +448,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作User_Mst出错");
             }
 		}
@@ -470,7 +470,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw new Exception("操作User_Mst出错");
             }
 		}
@@ -491,7 +491,7 @@ namespace Minedor.BusRule
             }
             catch (Exception ex)
             {
-                LogRul.WriteLog(ex.Message + "SQL:" + sql, (int)LogType.Error);
+                LogRul.WriteLog(ex.Message + "SQL:" + sql, LogType.Error);
                 throw ex;
             }
 		}

@@ -75,7 +75,7 @@ public partial class admin_template_fileedit : Minedor.UICode.AdminPage
         finally
         {
             //写人日志
-            Minedor.BusRule.LogRul.WriteLog("更新模板地址：" + txt_title.Text + "处理结果:" + msg, (short)LogType.SystemOperating);
+            Minedor.BusRule.LogRul.WriteLog("更新模板地址：" + txt_title.Text + "处理结果:" + msg, LogType.SystemOperating);
 
             this.label_msg.Text = msg;
         }

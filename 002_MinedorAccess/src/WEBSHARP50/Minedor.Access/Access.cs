@@ -36,7 +36,7 @@ namespace Minedor.Access
                 string userid = "User Id=" + ConfigurationManager.AppSettings["User Id"].ToString();
                 string pwd = "Password=" + ConfigurationManager.AppSettings["pwd"].ToString();
                 DatabaseProperty dp=new DatabaseProperty();
-                if (getDBType() == 0)
+                if (getDBType() == DataBaseType.OleDb)
                 {
                     dp.DatabaseType = DatabaseType.MSAccess;
                 }
@@ -103,7 +103,7 @@ namespace Minedor.Access
         /// <returns></returns>
         public static string GetConnStr()
         {
-            if (getDBType() == 0)
+            if (getDBType() == DataBaseType.OleDb)
             {
                 string dbprovider = "Provider=" + ConfigurationManager.AppSettings["Provider"].ToString();
                 string data_source = "Data Source=" + HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["Data Source"].ToString());
@@ -126,7 +126,7 @@ namespace Minedor.Access
         public static string[] GetDBPath()
         {
             string[] path = new string[2];
-            if (getDBType() == 0)
+            if (getDBType() == DataBaseType.OleDb)
             {
                 string data_source = HttpContext.Current.Server.MapPath(ConfigurationManager.AppSettings["Data Source"].ToString());
                 path[0] = data_source.Substring(0, data_source.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1);

@@ -35,7 +35,7 @@ namespace Minedor.BusFacade
         public static string GetDefaultTemplateDir()
         {
             string sql = "Select [TepUrl] From [Template] Where [Type] = 0 And [IsDefault] = True";
-            if (Access.Access.getDBType() == 1)
+            if (Access.Access.getDBType() == Access.DataBaseType.SqlClient)
                 sql = sql.Replace("True", "1");
             DatabaseProperty property = Minedor.Access.Access.GetDatabaseProperty();
             DataAccess da = DataAccessFactory.CreateDataAccess(property);
@@ -124,7 +124,7 @@ namespace Minedor.BusFacade
         public static Minedor.Entity.Template GetDefaultFloarEntity()
         {
             string sql = "Select top 1 * From [Template] Where IsDefault=True and [Type] = 0";
-            if (Access.Access.getDBType() == 1)
+            if (Access.Access.getDBType() == Access.DataBaseType.SqlClient)
                 sql = sql.Replace("True", "1");
             DatabaseProperty property = Minedor.Access.Access.GetDatabaseProperty();
             DataAccess da = DataAccessFactory.CreateDataAccess(property);
@@ -156,7 +156,7 @@ namespace Minedor.BusFacade
         public static Minedor.Entity.Template GetDefaultListEntity()
         {
             string sql = "Select top 1 * From [Template] Where IsDefault=True and [Type] = 1";
-            if (Access.Access.getDBType() == 1)
+            if (Access.Access.getDBType() == Access.DataBaseType.SqlClient)
                 sql = sql.Replace("True", "1");
             DatabaseProperty property = Minedor.Access.Access.GetDatabaseProperty();
             DataAccess da = DataAccessFactory.CreateDataAccess(property);

@@ -134,7 +134,7 @@ namespace Minedor.BusFacade
 			if(orderby=="") orderby=" AskTime ";
 			orderby=CheckOrderBy(orderby);
 
-			if(overduetime>0 && Minedor.Access.Access.getDBType()!=0)
+			if(overduetime>0 && Minedor.Access.Access.getDBType()!=Minedor.Access.DataBaseType.OleDb)
 			{
 				strWhere=strWhere+" and DATEADD(day,"+overduetime+",AskTime)<GETDATE( ) ";
 			}
@@ -182,7 +182,7 @@ namespace Minedor.BusFacade
 			if(ordertype) orderby+=" desc";
 			else orderby+=" asc";
 
-			if(overduetime>0 && Minedor.Access.Access.getDBType()!=0)
+			if(overduetime>0 && Minedor.Access.Access.getDBType()!=Minedor.Access.DataBaseType.OleDb)
 			{
 				strWhere=strWhere+" and DATEADD(day,"+overduetime+",AskTime)<GETDATE( ) ";
 			}

@@ -17,7 +17,7 @@ public partial class AjaxPor_member_loginout : PageBase
             //在线用户列表中删除
              
             string toURL = "/";
-            if (Request.QueryString["urlto"] != null && Request.QueryString["urlto"].ToLower() != "member_index.aspx" && IsLocalUrl(Request.QueryString["urlto"]))
+            if (Request.QueryString["urlto"] != null && Request.QueryString["urlto"].ToLower() != "member_index.aspx" && IsRelativeUrl(Request.QueryString["urlto"]))
             {
                 toURL = Request.QueryString["urlto"];
             }
@@ -43,7 +43,7 @@ public partial class AjaxPor_member_loginout : PageBase
        
     }
 
-    private static bool IsLocalUrl(string url)
+    private static bool IsRelativeUrl(string url)
     {
         if (string.IsNullOrEmpty(url)) return false;
         if (url.StartsWith("//") || url.StartsWith("/\\") || url.StartsWith("\\")) return false;

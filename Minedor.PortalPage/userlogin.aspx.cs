@@ -310,12 +310,6 @@ namespace Minedor.PortalPage
             }
         }
 
-        private bool IsLocalUrl(string url)
-        {
-            Uri target;
-            return Uri.TryCreate(base.Request.Url, url, out target) && ((target.Scheme == Uri.UriSchemeHttp) || (target.Scheme == Uri.UriSchemeHttps)) && string.Equals(target.Host, base.Request.Url.Host, StringComparison.OrdinalIgnoreCase);
-        }
-
         protected bool CanAddApp(string apptype, string id)
         {
             if (base.CheckRight("apprise_mng"))

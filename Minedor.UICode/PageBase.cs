@@ -124,6 +124,15 @@ namespace Minedor.UICode
             return "<textarea name=\"" + name + "\" id=\"" + name + "\" style=\"height:" + height + ";width:" + width + "\"></textarea>";
         }
 
+        /// <summary>
+        /// 地址是否在本站:相对地址,或主机与本站相同的http/https地址
+        /// </summary>
+        protected bool IsLocalUrl(string url)
+        {
+            Uri target;
+            return !url.Contains("\\") && Uri.TryCreate(Request.Url, url, out target) && (target.Scheme == Uri.UriSchemeHttp || target.Scheme == Uri.UriSchemeHttps) && string.Equals(target.Host, Request.Url.Host, StringComparison.OrdinalIgnoreCase);
+        }
+
         protected void AddonlineMember()
         {
             if (username != "")

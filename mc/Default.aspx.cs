@@ -341,8 +341,7 @@ public partial class mc_Default : PageBase
                 Url = Session["url"].ToString();
                 Session["url"] = null;
             }
-            Uri target;
-            if (Url == null || Url.Contains("\\") || !Uri.TryCreate(Request.Url, Url, out target) || target.Host != Request.Url.Host)
+            if (Url == null || !IsLocalUrl(Url))
             {
                 Url = "../login.aspx";
             }

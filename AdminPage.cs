@@ -52,4 +52,23 @@ public class AdminPage : Minedor.UICode.AdminPage
         }
     }
     #endregion
+
+    #region 上传文件类型
+    /// <summary>
+    /// 服务器会执行的文件类型,不能上传到网站下
+    /// </summary>
+    private static readonly string[] scriptExtensions = { "aspx", "asp", "ashx", "asmx", "ascx", "asa", "asax", "axd", "cer", "cdx", "config", "cshtml", "vbhtml", "svc", "soap", "rem", "master", "skin", "xamlx", "shtml", "shtm", "stm", "cs", "vb", "php", "jsp", "cgi", "pl", "exe", "dll", "bat", "cmd", "com", "ps1", "vbs", "htr", "idc", "printer", "htaccess" };
+
+    /// <summary>
+    /// 上传文件的扩展名(小写)能否存到网站下:只含字母和数字,且不是服务器会执行的类型
+    /// </summary>
+    protected static bool IsSafeUploadExtension(string ext)
+    {
+        foreach (char c in ext)
+        {
+            if (!((c >= 'a' && c <= 'z') || (c >= '0' && c <= '9'))) return false;
+        }
+        return Array.IndexOf(scriptExtensions, ext) < 0;
+    }
+    #endregion
 }

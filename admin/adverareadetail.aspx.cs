@@ -37,7 +37,7 @@ public class admin_adverareadetail : AdminPage
         if (this.upload.FileName != "")
         {
             string lower = this.upload.FileName.Substring(this.upload.FileName.LastIndexOf(".") + 1).ToLower();
-            if (!IsAllowedExtension(lower))
+            if (lower.Length == 0 || !IsSafeUploadExtension(lower))
             {
                 this.lblMsg.Text = "不允许上传该类型的文件";
                 return;
@@ -61,23 +61,6 @@ public class admin_adverareadetail : AdminPage
                 this.lblMsg.Text = exception.Message;
             }
         }
-    }
-
-    private static bool IsAllowedExtension(string ext)
-    {
-        if (ext.Length == 0)
-        {
-            return false;
-        }
-        foreach (char c in ext)
-        {
-            if (!((c >= 'a' && c <= 'z') || (c >= '0' && c <= '9')))
-            {
-                return false;
-            }
-        }
-        string[] blocked = new string[] { "aspx", "asp", "ashx", "asmx", "ascx", "asax", "axd", "cshtml", "vbhtml", "config", "cer", "asa", "cdx", "shtml", "shtm", "stm", "svc", "rem", "soap", "master", "xamlx", "php", "jsp", "cgi", "pl", "exe", "dll", "bat", "cmd", "htaccess" };
-        return Array.IndexOf(blocked, ext) < 0;
     }
 
     private void InitData()

@@ -130,7 +130,7 @@ public partial class admin_adverdetail : AdminPage
         if (upload.FileName != "")
         {
             string filetype = upload.FileName.Substring(upload.FileName.LastIndexOf(".") + 1).ToLower();
-            if (!IsAllowedUploadType(filetype))
+            if (!IsSafeUploadExtension(filetype))
             {
                 this.lblMsg.Text = "不支持的文件类型";
                 return;
@@ -153,16 +153,5 @@ public partial class admin_adverdetail : AdminPage
                 this.lblMsg.Text = ex.Message;
             }
         }
-    }
-
-    private static readonly string[] blockedUploadTypes = { "aspx", "asp", "ashx", "asmx", "ascx", "asa", "asax", "axd", "cer", "cdx", "config", "cshtml", "vbhtml", "svc", "soap", "rem", "master", "shtml", "shtm", "stm", "php", "jsp", "exe", "dll", "bat", "cmd", "com", "ps1", "vbs", "htr", "idc", "printer" };
-
-    private static bool IsAllowedUploadType(string filetype)
-    {
-        foreach (char c in filetype)
-        {
-            if (!char.IsLetterOrDigit(c)) return false;
-        }
-        return Array.IndexOf(blockedUploadTypes, filetype) < 0;
     }
 }

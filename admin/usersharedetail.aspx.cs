@@ -65,7 +65,7 @@ public partial class admin_usersharedetail : AdminPage
             DateTime dt = DateTime.Now;
             String shortfilename = dt.ToString("yyyyMMddHHmmss");
             string ext = System.IO.Path.GetExtension(fileupload.PostedFile.FileName).Trim('.', ' ').ToLower();
-            if (IsScriptExtension(ext))
+            if (!IsSafeUploadExtension(ext))
             {
                 upload_msg.Text = "上传失败";
                 return;
@@ -79,15 +79,6 @@ public partial class admin_usersharedetail : AdminPage
         {
             upload_msg.Text = "上传失败" + ex.ToString();
         }
-    }
-    private static bool IsScriptExtension(string ext)
-    {
-        foreach (char c in ext)
-        {
-            if (!char.IsLetterOrDigit(c)) return true;
-        }
-        string[] blocked = { "asp", "aspx", "asa", "asax", "ascx", "ashx", "asmx", "axd", "cer", "cdx", "idc", "config", "cs", "vb", "cshtml", "vbhtml", "svc", "soap", "rem", "shtml", "shtm", "stm", "master", "skin", "xamlx", "php", "jsp", "exe", "dll", "bat", "cmd" };
-        return Array.IndexOf(blocked, ext) >= 0;
     }
     protected void Button1_Click(object sender, EventArgs e)
     {

@@ -73,7 +73,7 @@ namespace Minedor.UICode.inc
                 {
                     //转到有登录脚本完毕后返回当前页
                     url = Request.RawUrl;
-                    RegClientScript(@"<script>loginbbs('" + JsEscape(username) + "','" + JsEscape(pwd) + "','" + JsEscape(url) + "');</script>");
+                    RegClientScript(@"<script>loginbbs('" + System.Web.HttpUtility.JavaScriptStringEncode(username) + "','" + System.Web.HttpUtility.JavaScriptStringEncode(pwd) + "','" + System.Web.HttpUtility.JavaScriptStringEncode(url) + "');</script>");
                 }
                 else
                     Response.Redirect(Request.RawUrl, true);
@@ -83,13 +83,6 @@ namespace Minedor.UICode.inc
             {
                 this.Showerror(1);
             }
-        }
-
-        private static string JsEscape(string s)
-        {
-            if (s == null) return "";
-            return s.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"")
-                .Replace("<", "\\x3c").Replace(">", "\\x3e").Replace("\r", "\\r").Replace("\n", "\\n");
         }
 
     }

@@ -15,6 +15,7 @@ public partial class admin_TaskCatDetail : AdminPage
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        checkadminRight("classcat_add");
         if (Request.QueryString["id"] != null)
             id = Request.QueryString["id"].ToString();
         if (!IsPostBack)

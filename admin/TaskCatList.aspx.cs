@@ -8,6 +8,7 @@ public partial class admin_TaskCatList : Minedor.UICode.AdminPage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
+        checkadminRight("classcat_add");
         if (!Page.IsPostBack)
         {
             InitData();

@@ -17,6 +17,7 @@ public partial class admin_userlodlist : AdminPage
     private string uid = "";
     protected void Page_Load(object sender, EventArgs e)
     {
+        checkadminRight("userlodlist");
         if (Request.QueryString["uid"] != null)
             uid = Request.QueryString["uid"].ToString();
         if (!IsPostBack)

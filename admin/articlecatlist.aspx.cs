@@ -98,6 +98,7 @@ public class admin_articlecatlist : AdminPage
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        checkadminRight("articlecat_mng");
         if (!base.IsPostBack)
         {
             this.binddata();

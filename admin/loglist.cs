@@ -24,6 +24,7 @@ public class admin_loglist : AdminPage, System.Web.SessionState.IRequiresSession
     protected  System.Web.UI.HtmlControls.HtmlForm form1;
     protected void Page_Load(object sender, EventArgs e)
     {
+        checkadminRight("loglist");
         if (!IsPostBack)
         {
             InitData();

@@ -115,6 +115,7 @@ public class admin_userfavlist : AdminPage
 
     protected void Page_Load(object sender, EventArgs e)
     {
+        checkadminRight("fav_mng");
         if (this.Request.QueryString["uid"] != null)
             uid = this.Request.QueryString["uid"].ToString();
         if (!Page.IsPostBack)

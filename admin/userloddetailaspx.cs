@@ -20,6 +20,7 @@ public partial class admin_userloddetail :AdminPage
     private int id = 0;
     protected void Page_Load(object sender, EventArgs e)
     {
+        checkadminRight("userlodlist");
         if (Request.QueryString["id"] != null)
             id = int.Parse(Request.QueryString["id"].ToString());
         if (!IsPostBack)

@@ -18,6 +18,7 @@ public partial class admin_usermsglist : AdminPage
     private string uid="";
     protected void Page_Load(object sender, EventArgs e)
     {
+        checkadminRight("msg_mng");
         if (Request.QueryString["uid"] != null) uid = Request.QueryString["uid"].ToString();
         if (!IsPostBack) InitData();
     }

@@ -132,6 +132,11 @@ public class AdminUserTests(SiteFixture site)
         m.Get("admin/rolelist.aspx");
         Assert.EndsWith("admin/error.aspx", m.Url.AbsolutePath);
         Assert.Contains("您没有权限访问该页面", m.Html);
+        foreach (string page in new[] { "TaskCatList", "TaskCatDetail", "loglist", "userlodlist", "userloddetail", "usermsglist", "userfavlist" })
+        {
+            m.Get($"admin/{page}.aspx");
+            Assert.EndsWith("admin/error.aspx", m.Url.AbsolutePath);
+        }
 
         b.Get("admin/rolelist.aspx");
         b.PostForm(F(b.RowField(role, "ChkSel"), "on", "btnDelete", "删除选中"));

@@ -581,7 +581,7 @@ INSERT INTO [Parameter] ([ParamName], [ParamValue]) VALUES ('TaskBeginOnAudit', 
 
 -- roles: 1 is DefaultUserRole (and the price of everyone in Shop_pprice), 2 has every right key
 INSERT INTO [User_Role] ([RoleID], [Name], [Model], [TitlePic]) VALUES (1, '会员', '', '');
-INSERT INTO [User_Role] ([RoleID], [Name], [Model], [TitlePic]) VALUES (2, '管理员', 'userlist,userdetail,adminlist,rolelist,rightdetail,usergradelist,userpoint_mng,msg_mng,fav_mng,askmng,answermng,apprise_mng,classcat_add,powerusermng,usersharemng,charmng,ArtList_mng,articlecat_mng,advmng,sysalertmng,mailtemplatemng,template_mng,template_filemng,Present_mng,Order_mng,sys_paramter,server_params,data_manage,datasqlexec,dvbbsmng', '');
+INSERT INTO [User_Role] ([RoleID], [Name], [Model], [TitlePic]) VALUES (2, '管理员', 'userlist,userdetail,adminlist,rolelist,rightdetail,usergradelist,userpoint_mng,msg_mng,userlodlist,fav_mng,askmng,answermng,apprise_mng,classcat_add,powerusermng,usersharemng,charmng,ArtList_mng,articlecat_mng,advmng,sysalertmng,mailtemplatemng,template_mng,template_filemng,Present_mng,Order_mng,sys_paramter,server_params,loglist,data_manage,datasqlexec,dvbbsmng', '');
 
 -- right keys of every checkadminRight/CheckRight call, with their names; roledetail.aspx shows the names as check boxes
 -- and stores the checked keys in User_Role.Model, which IsRightByUser compares (lower-cased) with the right key.
@@ -593,6 +593,7 @@ INSERT INTO [User_Right] ([Right], [Name]) VALUES ('rightdetail', '权限管理'
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('usergradelist', '会员等级');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('userpoint_mng', '积分管理');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('msg_mng', '短信管理');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('userlodlist', '投诉管理');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('fav_mng', '收藏管理');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('askmng', '问题管理');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('answermng', '回答管理');
@@ -612,6 +613,7 @@ INSERT INTO [User_Right] ([Right], [Name]) VALUES ('Present_mng', '礼品管理'
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('Order_mng', '订单管理');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('sys_paramter', '系统参数');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('server_params', '服务器信息');
+INSERT INTO [User_Right] ([Right], [Name]) VALUES ('loglist', '系统日志');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('data_manage', '数据库管理');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('datasqlexec', '执行SQL');
 INSERT INTO [User_Right] ([Right], [Name]) VALUES ('dvbbsmng', '论坛用户');

@@ -23,7 +23,7 @@ public partial class admin_template_fileedit : Minedor.UICode.AdminPage
                 string _filePath = Request["path"];
                 this.txt_title.Text = _filePath;
 
-                if (!File.Exists(Server.MapPath(_filePath)))
+                if (!IsTemplateFile(_filePath) || !File.Exists(Server.MapPath(_filePath)))
                 {
                     doerror();
                     return;
@@ -49,6 +49,15 @@ public partial class admin_template_fileedit : Minedor.UICode.AdminPage
         }
     }
 
+    /// <summary>
+    /// 只允许编辑模板目录(~/template)内的文件
+    /// </summary>
+    private bool IsTemplateFile(string path)
+    {
+        string root = Path.GetFullPath(Server.MapPath("~/template")) + Path.DirectorySeparatorChar;
+        return Path.GetFullPath(Server.MapPath(path)).StartsWith(root, StringComparison.OrdinalIgnoreCase);
+    }
+
     private void doerror()
     {
         RegClientScript("<script>alert('您访问的文件不存在或文件无法打开.');history.back(-1);</script>");
@@ -65,6 +74,8 @@ public partial class admin_template_fileedit : Minedor.UICode.AdminPage
             else
                 encoding = Encoding.GetEncoding("GB2312");
 
+            if (!IsTemplateFile(Request["path"]))
+                throw new IOException();
             File.WriteAllText(Server.MapPath(Request["path"]), txt_content.Text, encoding);
             msg = "处理成功";
         }

@@ -241,6 +241,14 @@ public class AdminContentTests(SiteFixture site)
             Assert.True(Shows(site.NewBrowser(), "default.aspx", mark));
         }
         finally { admin.PostBack(path, F("txt_content", content, "Button1", "保存")); }
+
+        // a file outside the template folder, clicked in the file manager's site root, is neither shown nor saved
+        admin.Get("admin/templatefilemng.aspx");
+        admin.PostForm(F(), Link(admin, "web.config"));
+        Assert.EndsWith("template_fileedit.aspx?path=~/web.config", admin.Url.ToString());
+        Assert.DoesNotContain("configuration", Regex.Match(admin.Html, "<textarea.*?</textarea>", RegexOptions.Singleline).Value);
+        admin.PostForm(F("Button1", "保存"));
+        Assert.Equal("处理失败", Span(admin, "label_msg"));
     }
 
     /// <summary>Adds a gift type, a gift and its price for members (role 1) through the admin pages; returns the gift id.</summary>

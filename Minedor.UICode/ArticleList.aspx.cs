@@ -31,6 +31,8 @@ namespace Minedor.UICode
                     binddata();
                 }
             }
+            else
+                catid = Request["catid"];   //分页回发时也要取分类
         }
         private string catid = "";
         protected string bindnav()

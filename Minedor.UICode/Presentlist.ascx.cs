@@ -60,6 +60,8 @@ namespace Minedor.UICode
                 }
                 binddata();
             }
+            else if (Request["catid"] != null)
+                catid = Request["catid"].ToString();   //分页回发时也要取分类
 
         }
         #endregion

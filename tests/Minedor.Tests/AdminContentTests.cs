@@ -285,6 +285,15 @@ public class AdminContentTests(SiteFixture site)
         Assert.DoesNotContain("<img src=\"/\"", visitor.Html); // a gift without a picture shows none
         visitor.Get("presentdetail.aspx?goodsid=" + pid);
         Assert.Contains("会员：37积分", visitor.Html);
+
+        // the pager's GO keeps the list to the gift type of the address
+        Gift(admin, NewName("礼品"), NewName("类"), 1);
+        admin.Get("admin/ptypemng.aspx");
+        visitor.Get("presentlist.aspx?catid=" + Regex.Match(admin.Html, @"<td>(\w+)</td><td>" + type + "</td>").Groups[1].Value);
+        Assert.Contains("共1&nbsp;", visitor.Html);
+        visitor.PostForm(F(), "ctl00$WebPPager1$btnGo");
+        Assert.Contains(name, visitor.Html);
+        Assert.Contains("共1&nbsp;", visitor.Html);
     }
 
     /// <summary>

@@ -109,6 +109,9 @@ public class KnowledgeShopTests(SiteFixture site)
         Assert.Contains("<span id=\"ctl00_label_title\">" + title + "</span>", b.Html);
         Assert.Contains("<p>body of " + title + "</p>", b.Html);
         Assert.Contains("articlelist.aspx?catid=A00001", b.Html);
+        b.Get("articlelist.aspx?catid=A00001");
+        b.PostForm(F(), "ctl00$WebPPager1$btnGo");   // the pager's GO keeps the category's name
+        Assert.Contains("--网站公告</title>", b.Html);
     }
 
     [Fact]

@@ -112,25 +112,25 @@ public partial class admin_askcontentdetail : AdminPage
         else
         {
             entity = IAskContentFac.GetEntity(Request.QueryString["id"]);
-            entity.AnswerUserName = this.txtAnswerUserName.Text;
-            entity.AskContent = this.txtAskContent.Value;
-            entity.AskClass = this.drpAskCat.SelectedValue;
-            entity.AskIntegral = int.Parse(this.txtAskIntegral.Text);
-            entity.AskTime = DateTime.Parse(this.txtAskTime.Text);
-            entity.AskState = int.Parse(this.drpAskState.SelectedValue);
-            entity.AskTitle = this.txtAskTitle.Text;
-            entity.BestAnswer = this.txtBestAnswer.Value;
-            entity.LastUpdate = DateTime.Parse(this.txtLastUpdate.Text);
-            entity.PowerUserName = this.txtPowerUserName.Text;
-            entity.Comment = this.txtComment.Value;
-            entity.UserName = this.txtUserName.Text;
-            entity.ViewCount = int.Parse(this.txtViewCount.Text);
-            entity.VoteNo = int.Parse(this.txtVoteNo.Text);
-            entity.VoteYes = int.Parse(this.txtVoteYes.Text);
-            entity.IsTitle = this.chkAdminIntro.Checked;
-            entity.IsOverClose = this.chkIsOverHidden.Checked;
-            entity.DelFlag = this.chkIsDel.Checked;
         }
+        entity.AnswerUserName = this.txtAnswerUserName.Text;
+        entity.AskContent = this.txtAskContent.Value;
+        entity.AskClass = this.drpAskCat.SelectedValue;
+        entity.AskIntegral = int.Parse(this.txtAskIntegral.Text);
+        entity.AskTime = DateTime.Parse(this.txtAskTime.Text);
+        entity.AskState = int.Parse(this.drpAskState.SelectedValue);
+        entity.AskTitle = this.txtAskTitle.Text;
+        entity.BestAnswer = this.txtBestAnswer.Value;
+        entity.LastUpdate = DateTime.Parse(this.txtLastUpdate.Text);
+        entity.PowerUserName = this.txtPowerUserName.Text;
+        entity.Comment = this.txtComment.Value;
+        entity.UserName = this.txtUserName.Text;
+        entity.ViewCount = int.Parse(this.txtViewCount.Text);
+        entity.VoteNo = int.Parse(this.txtVoteNo.Text);
+        entity.VoteYes = int.Parse(this.txtVoteYes.Text);
+        entity.IsTitle = this.chkAdminIntro.Checked;
+        entity.IsOverClose = this.chkIsOverHidden.Checked;
+        entity.DelFlag = this.chkIsDel.Checked;
 
 
         IAskContentRul entityrul = new IAskContentRul();

@@ -54,6 +54,14 @@ public class AdminQaTests(SiteFixture site)
         visitor.Get("iaskdetail.aspx?id=" + id);
         Assert.Contains(title + "改", visitor.Html);
         Assert.Contains("改过的内容", visitor.Html);
+
+        // a question added here keeps what was typed
+        admin.PostBack("admin/askcontentdetail.aspx", F("txtAskTitle", title + "新", "drpAskCat", cid, "drpAskState", "1", "txtAskContent", "新的内容",
+            "txtUserName", name, "txtAskTime", "2026-01-02", "txtLastUpdate", "2026-01-02", "txtAskIntegral", "0", "txtViewCount", "0",
+            "txtVoteYes", "0", "txtVoteNo", "0", "Button1", "添加提问"));
+        Assert.Contains("添加提问成功", admin.Html);
+        admin.PostBack("admin/iaskcontentlist.aspx", F("drpAskState", "1", "drpAskCat", cid, "btnSel", "查询"));
+        Assert.Contains(title + "新", admin.Html);
     }
 
     [Fact]

@@ -48,14 +48,14 @@ public partial class admin_add_supervise : Minedor.UICode.AdminPage
 
     protected void btnDelete_Click(object sender, EventArgs e)
     {
-        TemplateRul ca = new TemplateRul();
+        User_MstRul ca = new User_MstRul();
         foreach (GridViewRow row in GridView1.Rows)
         {
             CheckBox cb = (CheckBox)row.FindControl("ChkSel");
             if (cb.Checked)
             {
-                int tempid = int.Parse(row.Cells[1].Text);
-                if (!ca.DeleteEntity(tempid))
+                string tempid = row.Cells[1].Text;
+                if (!ca.DeleteEntityByID(tempid))
                 {
                     lblMsg.Text = "删除" + tempid + "失败";
                     WebPPager1.PageIndex = 1;

@@ -58,9 +58,11 @@ namespace Minedor.WebCtrlLib {
         [Category("Data"), DefaultValue(""), Bindable(true),
         Description("图片存放目标计算机登陆密码，只在跨计算机上传时候填写")]
         public string ComputerPassword {
-            get { return ViewState["ComputerPassword"] == null ? string.Empty : (string)ViewState["ComputerPassword"]; }
-            set { ViewState["ComputerPassword"] = value; }
+            get { return computerPassword == null ? string.Empty : computerPassword; }
+            set { computerPassword = value; }
         }
+        //密码不放入ViewState,以免随页面发送给浏览器
+        private string computerPassword;
 
         [Category("Data"), DefaultValue(""), Bindable(true),
         Description("文件存放的物理路径。如果跨计算机上传，则必须填写，且包含完整共享目录路径，且保证该目录Windows权限可写,如 \\\\192.168.3.1\\website\\upload\\；如果上传本地机器，则为图片存放物理目录全路径，如 D:\\website\\113\\ ，也可以不填写，自动采用 ComputerUrlPath 指定的目录")]

@@ -94,9 +94,11 @@ namespace Minedor.WebCtrlLib
         ]
         public string ComputerPassword
         {
-            set { ViewState["ComputerPassword"] = value; }
-            get { return ViewState["ComputerPassword"] == null ? String.Empty : (string)ViewState["ComputerPassword"]; }
+            set { computerPassword = value; }
+            get { return computerPassword == null ? String.Empty : computerPassword; }
         }
+        //密码不放入ViewState,以免随页面发送给浏览器
+        private string computerPassword;
 
         [
         Category("Data"),

@@ -54,10 +54,10 @@ public partial class admin_add_supervise : Minedor.UICode.AdminPage
             CheckBox cb = (CheckBox)row.FindControl("ChkSel");
             if (cb.Checked)
             {
-                string tempid = row.Cells[1].Text;
-                if (!ca.DeleteEntityByID(tempid))
+                string userid = row.Cells[1].Text;
+                if (!ca.DeleteEntityByID(userid))
                 {
-                    lblMsg.Text = "删除" + tempid + "失败";
+                    lblMsg.Text = "删除" + userid + "失败";
                     WebPPager1.PageIndex = 1;
                     BindList();
                     return;
